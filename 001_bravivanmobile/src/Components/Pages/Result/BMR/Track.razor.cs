@@ -1,0 +1,37 @@
+using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Rendering;
+using bravivan.shared.metric;
+using bravivan.mobile.Resources.Resource.Text;
+using bravivan.mobile.Components.Pages.Result._Shared;
+using Microsoft.Extensions.Localization;
+
+namespace bravivan.mobile.Components.Pages.Result.BMR;
+
+/// <summary>
+/// The optional year segment is handed to _Track as given, without parsing.
+/// </summary>
+[Route("/bmr/track/{year?}")]
+public class Track : ComponentBase
+{
+  [Inject] private IStringLocalizer<TextResource> Localizer { get; set; } = default!;
+  [Parameter] public string Year { get; set; } = string.Empty;
+
+  protected override void BuildRenderTree(RenderTreeBuilder builder)
+  {
+    builder.OpenComponent<_Track>(0);
+    builder.AddComponentParameter(1, "Title", (string)Localizer["result.track"]);
+    // Same type id as the BMR goal page. It is a byte because component parameters are assigned by
+    // exact type.
+    builder.AddComponentParameter(2, "BodyMetricTypeId", (byte)13);
+    builder.AddComponentParameter(3, "Url", "/bmr/track");
+    builder.AddComponentParameter(4, "Year", Year);
+    // A fresh BMRMetricService is built on each render, cast to the interface _Track expects.
+    builder.AddComponentParameter(5, "MetricService", (IBaseMetricService)new BMRMetricService());
+    builder.AddComponentParameter(6, "CompareLink", "/bmr/compare");
+    builder.AddComponentParameter(7, "GoalLink", "/bmr/goal");
+    builder.AddComponentParameter(8, "TrackLink", "/bmr/track");
+    builder.AddComponentParameter(9, "IndexLink", "/bmr/index");
+    builder.AddComponentParameter(10, "Key", "BMRTrack");
+    builder.CloseComponent();
+  }
+}

@@ -1,0 +1,12 @@
+namespace bravivan.mobile
+{
+    /// <summary>
+    /// Local database lifecycle operations.
+    /// </summary>
+    public interface IDatabaseService
+    {
+        Task ResetAsync();
+        Task RecreateDatabaseAsync();  
+    }
+  
+}

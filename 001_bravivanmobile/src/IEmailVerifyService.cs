@@ -1,0 +1,16 @@
+using bravivan.mobile.model;
+using bravivan.shared.constant;
+
+namespace bravivan.mobile
+{
+    /// <summary>
+    /// Sends and checks email-address verification tokens.
+    /// </summary>
+    public interface IEmailVerifyService
+    {
+
+        Task<BaseTabletModel<EmptyTabletModel>> SendEmailAddressVerifyEmailsync(string email);
+        Task<BaseTabletModel<EmptyTabletModel>> VerifyEmailAsync(string email, string token);
+
+    }
+}

@@ -1,0 +1,14 @@
+namespace bravivan.mobile
+{
+    public interface IUnitCalculateService
+    {
+        string GetMassValueAsString(float? value, int decimalPoint = 2);
+        float GetMassValue(float? value);
+        float GetMassValueNoFormul(float? value);
+
+        /// <summary>
+        /// The parameter is in kilojoules and the result is in calories.
+        /// </summary>
+        float ConvertJoulToCal(float kjoul);
+    }
+}

@@ -1,0 +1,16 @@
+using bravivan.mobile.model;
+using bravivan.shared.api.contract.model;
+using bravivan.shared.api.contract.model.Account;
+using bravivan.shared.constant;
+
+namespace bravivan.mobile
+{
+    public interface IUserProfilePhotoService
+    {
+        /// <summary>
+        /// When thumbnail is true the photo is requested at thumbnail size.
+        /// </summary>
+        Task<byte[]> GetAsync(bool thumbnail);
+        Task<BaseTabletModel<User>> UpdateAsync(string fileName);
+    }
+}

@@ -1,0 +1,11 @@
+namespace bravivan.mobile.data.Database.Model;
+
+/// <summary>
+/// A country in the location lists that states and languages point to.
+/// </summary>
+public class CountryDbModel
+{
+    [System.ComponentModel.DataAnnotations.Key]
+    public int Id { get; set; }
+    public string Name { get; set; }
+}

@@ -1,0 +1,12 @@
+namespace bravivan.mobile.data.Database.Model;
+
+/// <summary>
+/// An image stored as raw bytes in the database.
+/// </summary>
+public class ImageDbModel
+{
+    [System.ComponentModel.DataAnnotations.Key]
+    public Guid Id { get; set; }
+    public byte[] Image { get; set; }
+    public DateTime CreatedDate { get; set; }
+}

@@ -1,0 +1,16 @@
+namespace bravivan.mobile.data.Database.Model;
+
+/// <summary>
+/// Formula converts a value from the default unit into this unit.
+/// </summary>
+public class UnitDbModel
+{
+    [System.ComponentModel.DataAnnotations.Key]
+    public int UnitId { get; set; }
+    public string UnitName { get; set; }
+    public string? UnitSymbol { get; set; }
+    public string QuantityName { get; set; }
+    public float Formula { get; set; }
+    public bool IsDefault { get; set; }
+    public int UnitTypeId { get; set; }
+}

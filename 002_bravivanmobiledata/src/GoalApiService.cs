@@ -1,0 +1,32 @@
+using bravivan.mobile.data.Interface;
+using bravivan.shared.api.contract.model;
+using bravivan.shared.api.contract.service.MobileApi;
+using bravivan.shared.api.contract.model.Identity;
+using bravivan.shared.api.contract.model.User;
+using System.Text.Json;
+
+
+
+namespace bravivan.mobile.data
+{
+    public class GoalApiService : BaseApiService, IGoalApiService
+    {
+        private readonly IUserGoalService _goalService;
+        public GoalApiService(IUserGoalService goalService)
+        {
+            _goalService = goalService;
+        }
+        public async Task<Response<EmptyDataResponse>> CreateAsync(CreateUserGoalRequest request)
+        {
+            try
+            {
+                return await _goalService.CreateGoalAsync(request);
+            }
+            catch (Exception ex)
+            {
+                return HandleException<EmptyDataResponse>(ex);
+
+            }
+        }
+    }
+}

@@ -1,0 +1,43 @@
+using bravivan.mobile.data.Database.Model;
+
+namespace bravivan.mobile.data;
+
+public interface IReadingDatabaseService
+{
+    #region Create
+    Task CreateAsync(List<ReadingDbModel> readings);
+    #endregion
+
+    #region Delete
+    Task DeleteAllAsync();
+    #endregion
+
+    #region Read
+    /// <summary>
+    /// This method will be used to read the last set of readings for bodymetrics provided
+    /// </summary>
+    Task<List<ReadingDbModel>> ReadByBodymetricTypeIdsAsync(List<byte> bodyMetricTypeIds, int count);
+    /// <summary>
+    /// Despite its name, this returns a whole reading model rather than a DateTime.
+    /// </summary>
+    Task<ReadingDbModel> GetLastestReadingDate();
+    Task<ReadingDbModel> ReadLatestByBodymetricTypeIdAsync(int bodyMetricTypeId, DateTime createdDate);
+    Task<ReadingDbModel> ReadLatestByBodymetricTypeIdsAsync(List<byte> bodyMetricTypes);
+    /// <summary>
+    /// Type ids come as byte here and as int in the overloads that take a date or a count.
+    /// </summary>
+    Task<ReadingDbModel> ReadLatestByBodymetricTypeIdAsync(byte bodyMetricTypeId);
+    Task<bool> UserHasScan();
+    Task<Tuple<int, int>> GetMaxMinYearAsync(int bodyMetricTypeId);
+    /// <summary>
+    /// Spelled Bodimetric, unlike its neighbours. It takes a date range, whereas
+    /// ReadByBodymetricTypeIdAsync takes a count.
+    /// </summary>
+    Task<List<ReadingDbModel>> ReadByBodimetricTypeIdAsync(byte bodyMetricTypeId, DateTime startDate, DateTime endDate);
+    Task<List<ReadingDbModel>> ReadByBodymetricTypeIdAsync(int bodyMetricTypeId, int count);
+    Task<List<ReadingDbModel>> ReadByBodimetricTypeIdsAsync(List<byte> bodyMetricTypeIds, DateTime startDate, DateTime endDate);
+    Task<ReadingDbModel> ReadLatestByBodymetricTypeIdsV2Async(List<byte> bodyMetricTypes);
+
+    Task<List<ReadingDbModel>> ReadAsync(int count);
+    #endregion
+}

@@ -1,0 +1,7 @@
+namespace bravivan.mobile.data;
+
+public interface IResetDatabaseService
+{
+    Task ResetAsync();
+    Task RecreateDatabaseAsync();
+}

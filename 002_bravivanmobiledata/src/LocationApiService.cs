@@ -1,0 +1,27 @@
+using bravivan.mobile.data.Interface;
+using bravivan.shared.api.contract.model;
+using bravivan.shared.api.contract.model.Identity;
+using bravivan.shared.api.contract.service.MobileApi;
+
+namespace bravivan.mobile.data
+{
+    public class LocationApiService : BaseApiService, ILocationApiService
+    {
+        private readonly IUserLocationService _locationApiService;
+        public LocationApiService(IUserLocationService locationApiService) => (_locationApiService) = (locationApiService);
+
+        public async Task<Response<GetUserLocationResponse>> GetAsync(string userId)
+        {
+            try
+            {
+
+                return await _locationApiService.GetAsync(new GetUserLocationRequest() { UserId = userId });
+
+            }
+            catch (Exception ex)
+            {
+                return HandleException<GetUserLocationResponse>(ex);
+            }
+        }
+    }
+}

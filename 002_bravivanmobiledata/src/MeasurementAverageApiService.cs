@@ -1,0 +1,34 @@
+using bravivan.mobile.data.Interface;
+using bravivan.shared.api.contract.model;
+using bravivan.shared.api.contract.model.Scan;
+using bravivan.shared.api.contract.service.MobileApi;
+
+namespace bravivan.mobile.data
+{
+    public class MeasurementAverageApiService : BaseApiService, IMeasurementAverageApiService
+    {
+        private readonly IMeasurementAverageService _averageApiService;
+        public MeasurementAverageApiService(IMeasurementAverageService averageApiService) => (_averageApiService) = (averageApiService);
+
+        public async Task<Response<List<GetMeasurementAverageResponse>>> GetAveragesAsync(List<byte> bodyMetricTypeIds, int age, float height, string gender)
+        {
+            try
+            {
+                var response = await _averageApiService.GetAverageAsync(new GetMeasurementAverageRequest
+                {
+                    Age = age,
+                    BodyMetricTypeIds = bodyMetricTypeIds,
+                    Gender = gender,
+                    Height = height
+                }) ?? throw new Exception();
+
+                return response;
+            }
+            catch (Exception ex)
+            {
+                return HandleException<List<GetMeasurementAverageResponse>>(ex);
+
+            }
+        }
+    }
+}

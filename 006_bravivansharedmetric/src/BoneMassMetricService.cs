@@ -1,0 +1,278 @@
+using bravivan.shared.model;
+
+namespace bravivan.shared.metric
+{
+    /// <summary>
+    /// Bone mineral mass history, gauge and comparison views. Type 7 is the mass, 1 is the weight
+    /// and 25 is the height.
+    /// </summary>
+    public class BoneMassMetricService : BaseMetricService, IBoneMassMetricService
+    {
+        private readonly IWheelGeneratorMass _wheelGenerator;
+        public BoneMassMetricService()
+        {
+            _wheelGenerator = new BoneMassWheelGenerator();
+            UnitFormula = GlobalMetricShared.UnitFormula;
+            UnitSymbol = GlobalMetricShared.UnitSymbol;
+            UnitName = GlobalMetricShared.UnitName;
+            InUnitName = "In " + GlobalMetricShared.UnitName;
+            InUnitNameLocalisation = "shared.in." + GlobalMetricShared.UnitName;
+            DecimalFormat = "0.00";
+            DigitToRound = 2;
+            Label = "Bone Mineral Mass:";
+
+            // The wheel needs both mass and weight, and comparison also needs the height reading.
+            MetricTypes = [7, 1];
+            CompareMetricTypes = [.. MetricTypes, 25];
+            TrackMetricTypes = [7];
+        }
+
+        /// <summary>
+        /// Readings are expected newest first, because the next element is used as the previous
+        /// visit. Readings that lack mass or weight are skipped, and the result is returned oldest
+        /// first.
+        /// </summary>
+        public List<T> GetIndexData<T>(List<Reading> readings) where T : class
+        {
+            List<BoneModel> response = [];
+
+            for (int i = 0; i < readings.Count; i++)
+            {
+                var reading = readings[i];
+                var massMeasure = reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == 7)?.BodyMetricValue;
+                var weightMeasure = reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == 1)?.BodyMetricValue;
+
+                if (massMeasure != null && weightMeasure != null)
+                {
+                    // The final reading has no prior visit, so it has no change value and no
+                    // arrow.
+                    float? previousMassMeasurement = (i + 1 == readings.Count) ? null : readings[i + 1].Measurements.FirstOrDefault(a => a.BodyMetricTypeId == 7)?.BodyMetricValue;
+
+                    var result = new BoneModel
+                    {
+                        BoneMass = massMeasure.Value,
+                        BonePercentage = MeasurementHelper.GetMetricPercentage(weightMeasure, massMeasure),
+                        Date = reading.CreatedDate,
+                        BoneMassChange = MeasurementHelper.GetMetricChange(previousMassMeasurement, massMeasure.Value),
+                    };
+
+                    // A zero change sets no arrow image. Only a rise or a fall gets one.
+                    if (result.BoneMassChange != null)
+                    {
+                        if (result.BoneMassChange > 0)
+                        {
+                            result.BoneMassChangeImage = "up-arw.png";
+                        }
+                        else if (result.BoneMassChange < 0)
+                        {
+                            result.BoneMassChangeImage = "down-arw.png";
+                        }
+                    }
+                    result.BoneMassAsStr = GetLabel(result.BoneMass);
+                    result.BoneMassChangeAsStr = GetLabel(result.BoneMassChange);
+                    result.BonePercentageAsStr = result.BonePercentage.ToString("0.0");
+                    result.DateAsStr = result.Date.ToString("dd-MMM-yyyy HH:mm");
+
+                    response.Add(result);
+
+                }
+            }
+            return [.. response.OrderBy(m => m.Date).Cast<T>()];
+        }
+        /// <summary>
+        /// The wheel generator is a single shared instance whose properties are overwritten on each
+        /// call, so calls must not overlap.
+        /// </summary>
+        public BaseMeasurementWheelModel GetMetricWheel(WheelRequestModel request)
+        {
+            // The percentage is derived from weight and mass before the wheel is built. For
+            // example, mass 3 on weight 60 gives 5 if the helper divides mass by weight ×100.
+            request.Percentage = MeasurementHelper.GetMetricPercentage(request.Weight, request.MetricValue);
+            _wheelGenerator.Gender = GlobalMetricShared.Gender;
+            _wheelGenerator.Mass = request.MetricValue;
+            _wheelGenerator.Weight = (float)request.Weight;
+            _wheelGenerator.UnitFormula = GlobalMetricShared.UnitFormula;
+            return MetricWheel(_wheelGenerator, request);
+        }
+        /// <summary>
+        /// Uses First-style lookups with no null guard, so the latest reading must contain height,
+        /// mass and weight.
+        /// </summary>
+        public CompareViewModel GetGompareViewModel(Reading latestReading)
+        {
+            var height = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == 25).BodyMetricValue;
+            return new CompareViewModel()
+            {
+                Age = GlobalMetricShared.Age,
+                Height = height,
+                Latest = GetMetricWheel(new WheelRequestModel()
+                {
+                    MetricValue = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == 7).BodyMetricValue,
+                    Weight = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == 1).BodyMetricValue,
+                })
+
+            };
+        }
+        /// <summary>
+        /// Returns null when the averages lack either the mass or the weight entry. Age and height
+        /// are not used here.
+        /// </summary>
+        public BaseMeasurementWheelModel GetGompareWheel(List<Tuple<byte, float>> averages, int age, float height)
+        {
+            var massAverage = averages.FirstOrDefault(m => m.Item1 == 7);
+            var weightAverage = averages.FirstOrDefault(m => m.Item1 == 1);
+            if (massAverage == null || weightAverage == null)
+            {
+                return null;
+            }
+            return GetMetricWheel(new WheelRequestModel() { Weight = weightAverage.Item2, MetricValue = massAverage.Item2 });
+
+        }
+    }
+
+    /// <summary>
+    /// Fat-free mass history, gauge, goal and comparison views. Type 4 is the mass and 1 is the
+    /// weight.
+    /// </summary>
+    public class FatFreeMassMetricService : BaseMetricService, IFatFreeMassMetricService
+    {
+        private readonly IWheelGeneratorPercentage _wheelGenerator;
+        public FatFreeMassMetricService()
+        {
+            _wheelGenerator = new FatFreeMassWheelGenerator();
+            UnitFormula = GlobalMetricShared.UnitFormula;
+            UnitSymbol = GlobalMetricShared.UnitSymbol;
+            UnitName = GlobalMetricShared.UnitName;
+            InUnitName = "In " + GlobalMetricShared.UnitName;
+            InUnitNameLocalisation = "shared.in." + GlobalMetricShared.UnitName;
+            DecimalFormat = "0.00";
+            DigitToRound = 2;
+            Interval = 10;
+            Label = "Total Fat Free Mass:";
+            MetricTypes = [4, 1];
+            CompareMetricTypes = [.. MetricTypes, 25];
+            GoalMetricTypes = [.. MetricTypes];
+            TrackMetricTypes = [4];
+
+        }
+
+        /// <summary>
+        /// Readings are expected newest first. The previous visit value comes from the following
+        /// element, and the output is sorted by date ascending.
+        /// </summary>
+        public List<T> GetIndexData<T>(List<Reading> readings) where T : class
+        {
+            List<BaseMeasurementWheelModel> response = [];
+
+            for (var i = 0; i < readings.Count; i++)
+            {
+                var reading = readings[i];
+                // The name reads backwards: this is true for the last element, which is the oldest
+                // visit, so it has no previous value.
+                var isFirst = i + 1 == readings.Count;
+                var massMeasure = reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == 4)?.BodyMetricValue;
+                float? previousMassMeasurement = isFirst ? null : readings[i + 1].Measurements.FirstOrDefault(a => a.BodyMetricTypeId == 4)?.BodyMetricValue;
+                var weightMeasure = reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == 1)?.BodyMetricValue;
+                if (massMeasure != null && weightMeasure != null)
+                {
+                    response.Add(GetMetricWheel(new WheelRequestModel()
+                    {
+                        Age = GlobalMetricShared.Age,
+                        MetricValue = (float)massMeasure,
+                        Weight = (float)weightMeasure,
+                        CreatedDate = reading.CreatedDate,
+                        PreviousMetricValue = previousMassMeasurement,
+                    }));
+                }
+            }
+            return [.. response.OrderBy(m => m.Date).Cast<T>()];
+        }
+
+
+        /// <summary>
+        /// This overwrites the shared wheel generator's state. Age is cast from a nullable value,
+        /// so a request without Age fails here.
+        /// </summary>
+        public BaseMeasurementWheelModel GetMetricWheel(WheelRequestModel request)
+        {
+            request.Percentage = MeasurementHelper.GetMetricPercentage(request.Weight, request.MetricValue);
+            _wheelGenerator.Age = (int)request.Age;
+            _wheelGenerator.Gender = GlobalMetricShared.Gender;
+            _wheelGenerator.Mass = request.MetricValue;
+            _wheelGenerator.Percentage = (float)request.Percentage;
+            _wheelGenerator.UnitFormula = GlobalMetricShared.UnitFormula;
+            return MetricWheel(_wheelGenerator, request);
+        }
+
+        /// <summary>
+        /// Completed goals without a secondary metric id are removed. Iterating a ToList copy makes
+        /// that removal safe during the loop.
+        /// </summary>
+        public GoalViewModel GetGoalViewModel(Reading latestReading, List<Goal> goals)
+        {
+
+            var lean = GetMetricWheel(new()
+            {
+                Age = GlobalMetricShared.Age,
+                Weight = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == 1).BodyMetricValue,
+                MetricValue = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == 4).BodyMetricValue,
+            });
+
+            var result = SetGoalBase(goals, lean);
+            result.WheelLabel = "Fat Free";
+            foreach (var goal in result.CompletedGoals.ToList())
+            {
+                if (goal.Goal.SecondryMetricTypeId != null)
+                {
+                    // The secondary metric id is passed as the weight, so the target wheel is
+                    // computed against that stored value.
+                    var lean1 = GetMetricWheel(new()
+                    {
+                        Age = GlobalMetricShared.Age,
+                        MetricValue = goal.Goal.TargetValue,
+                        Weight = goal.Goal.SecondryMetricTypeId,
+                    });
+                    goal.WheelProperties = lean1.Properties;
+                }
+                else
+                {
+                    result.CompletedGoals.Remove(goal);
+                }
+            }
+            return result;
+        }
+        public CompareViewModel GetGompareViewModel(Reading latestReading)
+        {
+            var height = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == 25).BodyMetricValue;
+            return new CompareViewModel()
+            {
+                Age = GlobalMetricShared.Age,
+                Height = height,
+                Latest = GetMetricWheel(new WheelRequestModel()
+                {
+                    Age = GlobalMetricShared.Age,
+                    MetricValue = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == 4).BodyMetricValue,
+                    Weight = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == 1).BodyMetricValue,
+                })
+
+            };
+        }
+        /// <summary>
+        /// Returns null unless both the fat-free mass average and the weight average are present.
+        /// Height is not used.
+        /// </summary>
+        public BaseMeasurementWheelModel GetGompareWheel(List<Tuple<byte, float>> averages, int age, float height)
+        {
+            var massAverage = averages.FirstOrDefault(m => m.Item1 == 4);
+            var weightAverage = averages.FirstOrDefault(m => m.Item1 == 1);
+            if (massAverage == null || weightAverage == null)
+            {
+                return null;
+            }
+            return GetMetricWheel(new WheelRequestModel() { Weight = weightAverage.Item2, MetricValue = massAverage.Item2, Age = age });
+        }
+
+
+
+    }
+}
