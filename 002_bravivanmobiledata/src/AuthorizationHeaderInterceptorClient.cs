@@ -1,4 +1,3 @@
-using bravivan.mobile.data.Interface;
 using Grpc.Core;
 using Grpc.Core.Interceptors;
 using Microsoft.Extensions.DependencyInjection;

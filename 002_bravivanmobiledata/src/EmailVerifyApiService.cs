@@ -1,4 +1,3 @@
-using bravivan.mobile.data.Interface;
 using bravivan.shared.api.contract.model;
 using bravivan.shared.api.contract.model.Identity;
 using bravivan.shared.api.contract.service.MobileApi;

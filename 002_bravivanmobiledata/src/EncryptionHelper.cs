@@ -1,4 +1,4 @@
-using bravivan.mobile.data;
+using bravivan.mobile;
 using System.Security.Cryptography;
 using System.Text;
 
