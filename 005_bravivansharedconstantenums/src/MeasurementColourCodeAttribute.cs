@@ -34,7 +34,7 @@ namespace bravivan.shared.constant.enums
         /// Throws from First when the value has no named member, such as an undefined cast number;
         /// returns null when the member lacks attribute T.
         /// </summary>
-        public static T Get<T>(Enum enumValue) where T:Attribute
+        public static T Get<T>(this Enum enumValue) where T:Attribute
         {
             return enumValue.GetType()
                              .GetMember(enumValue.ToString())

@@ -1,4 +1,4 @@
-using bravivan.shared.constant;
+using BPMType = bravivan.shared.constant.enums.BodyMetricType;
 
 namespace bravivan.shared.metric
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using bravivan.shared.constant.enums;
-using IConstantManager = bravivan.shared.constant.manager.IConstantManager;
 
 namespace bravivan.shared.metric;
 

@@ -1,5 +1,4 @@
 using System.Globalization;
-using bravivan.shared.constant;
 
 namespace bravivan.shared.metric
 {

@@ -1,7 +1,13 @@
-using bravivan.shared.model;
-
 namespace bravivan.shared.metric
 {
+    public interface IBoneMassMetricService : IBaseMetricService
+    {
+    }
+
+    public interface IFatFreeMassMetricService : IBaseMetricService
+    {
+    }
+
     /// <summary>
     /// Bone mineral mass history, gauge and comparison views. Type 7 is the mass, 1 is the weight
     /// and 25 is the height.
@@ -24,6 +30,7 @@ namespace bravivan.shared.metric
             // The wheel needs both mass and weight, and comparison also needs the height reading.
             MetricTypes = [7, 1];
             CompareMetricTypes = [.. MetricTypes, 25];
+            GoalMetricTypes = [.. MetricTypes];
             TrackMetricTypes = [7];
         }
 
@@ -93,6 +100,28 @@ namespace bravivan.shared.metric
             _wheelGenerator.Weight = (float)request.Weight;
             _wheelGenerator.UnitFormula = GlobalMetricShared.UnitFormula;
             return MetricWheel(_wheelGenerator, request);
+        }
+        public GoalViewModel GetGoalViewModel(Reading latestReading, List<Goal> goals)
+        {
+            var latest = GetMetricWheel(new WheelRequestModel()
+            {
+                Weight = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == 1).BodyMetricValue,
+                MetricValue = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == 7).BodyMetricValue,
+            });
+            var result = SetGoalBase(goals, latest);
+            result.WheelLabel = "Bone";
+            foreach (var goal in result.CompletedGoals.ToList())
+            {
+                if (goal.Goal.SecondryMetricTypeId != null)
+                {
+                    goal.WheelProperties = GetMetricWheel(new WheelRequestModel() { MetricValue = goal.Goal.TargetValue, Weight = goal.Goal.SecondryMetricTypeId }).Properties;
+                }
+                else
+                {
+                    result.CompletedGoals.Remove(goal);
+                }
+            }
+            return result;
         }
         /// <summary>
         /// Uses First-style lookups with no null guard, so the latest reading must contain height,

@@ -1,5 +1,3 @@
-using bravivan.shared.constant;
-using bravivan.shared.helper;
 
 namespace bravivan.shared.metric
 {

@@ -1,9 +1,14 @@
 using System;
+using MetricTypeEnum = bravivan.shared.constant.enums.BodyMetricType;
 using System.Collections.Generic;
 using System.Linq;
 
 namespace bravivan.shared.metric
 {
+    public interface IFatMassMetricService : IBaseMetricService
+    {
+    }
+
     /// <summary>
     /// Builds fat-mass display models from scale readings: segment breakdowns, changes since the
     /// previous reading, rating colour and wheel, goals and comparisons.

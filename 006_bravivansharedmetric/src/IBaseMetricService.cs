@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using IConstantManager = bravivan.shared.constant.manager.IConstantManager;
 
 namespace bravivan.shared.metric;
 

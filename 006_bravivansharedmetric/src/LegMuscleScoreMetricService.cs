@@ -1,9 +1,14 @@
 using System;
+using MetricTypeEnum = bravivan.shared.constant.enums.BodyMetricType;
 using System.Collections.Generic;
 using System.Linq;
 
 namespace bravivan.shared.metric
 {
+    public interface ILegMuscleScoreMetricService : IBaseMetricService
+    {
+    }
+
     /// <summary>
     /// Builds leg muscle score display models. The score has no unit, so it is shown as a plain
     /// score.

@@ -1,5 +1,9 @@
 namespace bravivan.shared.metric;
 
+public interface IMetabolicAgeMetricService : IBaseMetricService
+{
+}
+
 /// <summary>
 /// Reports metabolic age from type 15, with type 18 as the age input to the wheel. One generator
 /// instance is reused, so its properties are set again before every wheel is built.

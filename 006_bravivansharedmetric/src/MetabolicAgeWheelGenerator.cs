@@ -1,6 +1,5 @@
 using System;
 using bravivan.shared.constant.enums;
-using IConstantManager = bravivan.shared.constant.manager.IConstantManager;
 
 namespace bravivan.shared.metric
 {

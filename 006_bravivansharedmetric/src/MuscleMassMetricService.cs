@@ -1,4 +1,11 @@
+using BodyMetricTypeEnumerations = bravivan.shared.constant.enums.BodyMetricType;
+using MetricTypesEnum = bravivan.shared.constant.enums.BodyMetricType;
+
 namespace bravivan.shared.metric;
+
+public interface IMuscleMassMetricService : IBaseMetricService
+{
+}
 
 /// <summary>
 /// Reports muscle mass (type 5), its share of weight (type 1) and the per-limb and trunk split. One

@@ -1,9 +1,10 @@
-using bravivan.shared.common.Rating;
-using bravivan.shared.constant.Dto;
-using bravivan.shared.constant.Model;
-using bravivan.shared.constant.ViewModel;
+using MetricType = bravivan.shared.constant.enums.BodyMetricType;
 
 namespace bravivan.shared.metric;
+
+public interface IPhaseAngleMetricService : IBaseMetricService
+{
+}
 
 public class PhaseAngleMetricService : BaseMetricService, IPhaseAngleMetricService
 {
@@ -102,6 +103,21 @@ public class PhaseAngleMetricService : BaseMetricService, IPhaseAngleMetricServi
         // Rounding goes through decimal to one place, so 6.25 becomes 6.2 under the default
         // banker's rounding.
         return (float)Math.Round((decimal)(totalPhaseAngle / numOfReading), 1);
+    }
+
+    public GoalViewModel GetGoalViewModel(Reading latestReading, List<Goal> goals)
+    {
+        var latestModel = GetMetricWheel(new WheelRequestModel
+        {
+            MetricValue = GetIndexData<PhaseAngleModel>([latestReading]).First().PhaseAngleScore
+        });
+        var viewModel = SetGoalBase(goals, latestModel);
+        viewModel.WheelLabel = "Phase Angle";
+        foreach (var completedGoal in viewModel.CompletedGoals)
+        {
+            completedGoal.WheelProperties = GetMetricWheel(new WheelRequestModel { MetricValue = completedGoal.Goal.TargetValue }).Properties;
+        }
+        return viewModel;
     }
 
     public CompareViewModel GetGompareViewModel(Reading latestReading)

@@ -72,7 +72,7 @@ public class PhysiqueScoreBravivanScoreGenerator : BaseScoreGenerator, IScoreGen
         PhysiqueScore physiqueScore = _physiqueScoreCalculator.Calculate(percentage, trunkPhase.Value, Gender, Age);
 
         // The score is the numeric physique type scaled by 11. For example, type 9 gives 99.
-        // NoType yields its own enum value times 11.
+        // Unknown yields its own enum value times 11.
         int score = 11 * (int)physiqueScore.PhysiqueScoreType;
         BravivanScoreItem.Score = (int)(decimal.Round(score));
 

@@ -70,10 +70,10 @@ public class PhysiqueScoreCalculator : IPhysiqueScoreCalculator
                 }
             };
         }
-        // NoType is returned when no row matches both the ranges and the demographic.
+        // Unknown is returned when no row matches both the ranges and the demographic.
         return new PhysiqueScore
         {
-            PhysiqueScoreType = PhysiqueScoreType.NoType,
+            PhysiqueScoreType = PhysiqueScoreType.Unknown,
         };
     }
 

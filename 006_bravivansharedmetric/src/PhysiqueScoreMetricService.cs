@@ -1,7 +1,5 @@
-using bravivan.shared.common.Metric.Physique;
-using bravivan.shared.constant.Dto;
+using MetricType = bravivan.shared.constant.enums.BodyMetricType;
 using bravivan.shared.constant.enums;
-using bravivan.shared.constant.ViewModel;
 
 namespace bravivan.shared.metric;
 

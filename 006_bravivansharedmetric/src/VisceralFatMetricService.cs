@@ -1,10 +1,10 @@
-using bravivan.shared.common.Rating;
-using bravivan.shared.constant;
-using bravivan.shared.constant.Dto;
-using bravivan.shared.constant.Model;
-using bravivan.shared.constant.ViewModel;
+using MetricType = bravivan.shared.constant.enums.BodyMetricType;
 
 namespace bravivan.shared.metric;
+
+public interface IVisceralFatMetricService : IBaseMetricService
+{
+}
 
 public class VisceralFatMetricService : BaseMetricService, IVisceralFatMetricService
 {

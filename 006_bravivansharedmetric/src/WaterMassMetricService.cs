@@ -3,10 +3,14 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using static bravivan.shared.constant.Constant;
+using Enums = bravivan.shared.constant.enums;
 
 namespace bravivan.shared.metric
 {
+    public interface IWaterMassMetricService : IBaseMetricService
+    {
+    }
+
     /// <summary>
     /// Chart service for water mass: builds history rows, the percentage wheel, goal summaries and
     /// population comparisons from scan readings.

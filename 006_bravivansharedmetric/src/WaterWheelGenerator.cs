@@ -1,5 +1,4 @@
 using bravivan.shared.constant.enums;
-using IConstantManager = bravivan.shared.constant.manager.IConstantManager;
 using System.Linq;
 
 namespace bravivan.shared.metric

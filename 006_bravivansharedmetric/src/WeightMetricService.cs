@@ -2,10 +2,14 @@ using bravivan.shared.constant.enums;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using static bravivan.shared.constant.Constant;
+using Enums = bravivan.shared.constant.enums;
 
 namespace bravivan.shared.metric
 {
+    public interface IWeightMetricService : IBaseMetricService
+    {
+    }
+
     /// <summary>
     /// Chart service for weight, rendered as a BMI wheel from weight and height.
     /// </summary>
