@@ -34,7 +34,7 @@ namespace bravivan.mobile
                 var user = await _userDatabaseService.GetUserAsync();
                 // user.UserId is read without a null check, so a missing local user throws and is
                 // captured by the catch.
-                var goal = await _goalDatabaseService.CreateAsync(null, user.UserId, user?.CloudUserId, bodyMetricTypeId, startValue, targetValue, DateTime.UtcNow);
+                var goal = await _goalDatabaseService.CreateAsync(null, user.UserId, user?.CloudUserId, bodyMetricTypeId, startValue, targetValue, DateTime.UtcNow, completedDate: null);
                 if (await _internetService.IsInternetConnected() && user?.CloudUserId != null)
                 {
                     // CreatedDate is sent as day-first text, for example 05-03-2024 14:07:09.

@@ -1,6 +1,5 @@
 using bravivan.mobile.model;
 using bravivan.shared.api.contract.model;
-using bravivan.shared.api.contract.model.Account;
 using bravivan.shared.constant;
 
 namespace bravivan.mobile

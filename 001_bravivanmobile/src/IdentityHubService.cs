@@ -1,5 +1,4 @@
 using bravivan.mobile.data;
-using bravivan.shared.api.contract.statics;
 using Sentry;
 
 namespace bravivan.mobile

@@ -4,7 +4,6 @@ using bravivan.mobile.data.Database;
 using bravivan.mobile.data.Database.Model;
 using bravivan.shared.api.contract.model;
 using bravivan.shared.api.contract.model.Scan;
-using bravivan.shared.constant.Enum;
 using Sentry;
 
 namespace bravivan.mobile

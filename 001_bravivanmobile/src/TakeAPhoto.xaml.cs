@@ -114,9 +114,9 @@ public partial class TakeAPhoto : ContentPage
             var tempFilePath = "temp-user-photo.png";
             var filePath = Path.Combine(cacheFolder, tempFilePath);
 
-            cameraView.GetSnapShot(ImageFormat.PNG);
+            cameraView.GetSnapShot(Camera.MAUI.ImageFormat.PNG);
 
-            if (await cameraView.SaveSnapShot(ImageFormat.PNG, filePath))
+            if (await cameraView.SaveSnapShot(Camera.MAUI.ImageFormat.PNG, filePath))
             {
                 await _userPhotoService.UpdateAsync(filePath);
             }

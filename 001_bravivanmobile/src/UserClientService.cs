@@ -31,7 +31,7 @@ public class UserClientService : IUserClientService
 
             // Status 1 means created, 2 invalid input and 3 already exists; every other code maps
             // to a generic retry message.
-            if(response.StatusCode == 1) return BaseTabletModel<EmptyTabletModel>.Success();
+            if(response.StatusCode == 1) return BaseTabletModel<EmptyTabletModel>.Success(null);
             if (response.StatusCode == 2) return BaseTabletModel<EmptyTabletModel>.Fail("error.message.invalid.input");
             if (response.StatusCode == 3) return BaseTabletModel<EmptyTabletModel>.Fail("error.message.user.already.exist");
             
@@ -52,7 +52,7 @@ public class UserClientService : IUserClientService
 
         // Only a 404 means the email is free to register.
         if (!response.IsSuccessful && response.StatusCode == 404) 
-            return BaseTabletModel<EmptyTabletModel>.Success();
+            return BaseTabletModel<EmptyTabletModel>.Success(null);
         
         // Any other failure shows the first error from the response.
         return BaseTabletModel<EmptyTabletModel>.Fail(response.Error.Errors.FirstOrDefault());

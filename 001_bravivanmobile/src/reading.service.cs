@@ -42,7 +42,7 @@ namespace bravivan.mobile
                 return readingDb.Select(r => new shared.metric.Reading
                 {
                     CreatedDate = _timeZoneService.ConverDateToTimeZoneDate(r.CreatedDate),
-                    Measurements = r.Measurements.Select(m => new Measurement
+                    Measurements = r.Measurements.Select(m => new shared.metric.Measurement
                     {
                         BodyMetricTypeId = m.BodyMetricTypeId,
                         BodyMetricValue = m.BodyMetricValue
@@ -86,7 +86,7 @@ namespace bravivan.mobile
                 {
                     ReadingId = r.ReadingId,
                     CreatedDate = _timeZoneService.ConverDateToTimeZoneDate(r.CreatedDate),
-                    Measurements = r.Measurements.Select(m => new Measurement
+                    Measurements = r.Measurements.Select(m => new shared.metric.Measurement
                     {
                         BodyMetricTypeId = m.BodyMetricTypeId,
                         BodyMetricValue = m.BodyMetricValue
@@ -194,7 +194,7 @@ namespace bravivan.mobile
                 {
                     ReadingId = r.ReadingId,
                     CreatedDate = _timeZoneService.ConverDateToTimeZoneDate(r.CreatedDate),
-                    Measurements = r.Measurements.Select(m => new Measurement
+                    Measurements = r.Measurements.Select(m => new shared.metric.Measurement
                     {
                         BodyMetricTypeId = m.BodyMetricTypeId,
                         BodyMetricValue = m.BodyMetricValue

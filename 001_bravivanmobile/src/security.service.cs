@@ -85,15 +85,18 @@ namespace bravivan.mobile {
 
         /// <summary>
         /// Wipes every preference the app stores, not only the block keys; only the App attempt
-        /// count is kept, so clearing cannot lift the app lock.
+        /// count and block time are kept, so clearing cannot lift the app lock.
         /// </summary>
         public static void Clear()
         {
             var attemptcount = Preferences.Default.Get($"Secure-{BlockAction.App}-Count", 0);
+            var lastBlockTime = Preferences.Default.Get($"Secure-{BlockAction.App}-LastBlockTime", DateTime.MinValue);
             Preferences.Default.Clear();
 
             // Keep the app attempt count
             Preferences.Default.Set($"Secure-{BlockAction.App}-Count", attemptcount);
+            if (lastBlockTime != DateTime.MinValue)
+                Preferences.Default.Set($"Secure-{BlockAction.App}-LastBlockTime", lastBlockTime);
         }
 
     }

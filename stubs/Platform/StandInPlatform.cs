@@ -4,6 +4,8 @@
 // MauiProgram.CreateMauiApp(); then run the app's UI work on the main thread, e.g. with
 // MainThread.InvokeOnMainThreadAsync.
 using System.Reflection;
+using Microsoft.Maui.Controls;
+using Microsoft.Maui.Controls.Internals;
 using Microsoft.Maui.Devices;
 using Microsoft.Maui.Dispatching;
 using Microsoft.Maui.Media;
@@ -29,6 +31,7 @@ public static class StandInPlatform
         CallInternal(typeof(Browser), "SetDefault", new StandInBrowser());
         CallInternal(typeof(Launcher), "SetDefault", new StandInLauncher());
         CallInternal(typeof(MediaPicker), "SetDefault", new StandInMediaPicker());
+        DependencyService.RegisterSingleton<IFontNamedSizeService>(new StandInFontNamedSize());
     }
 
     private static void CallInternal(Type essentialsType, string method, params object[] arguments)

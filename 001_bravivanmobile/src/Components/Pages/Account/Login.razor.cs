@@ -1,4 +1,3 @@
-using bravivan.mobile.security;
 using bravivan.mobile.model;
 using bravivan.mobile.Components.Pages._Shared;
 using Microsoft.AspNetCore.Components;

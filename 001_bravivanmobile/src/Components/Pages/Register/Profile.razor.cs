@@ -1,5 +1,4 @@
 using bravivan.mobile.Components.Pages._Shared;
-using bravivan.mobile.Helper;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Routing;

@@ -1,8 +1,4 @@
-using bravivan.mobile.android.repository;
-using bravivan.mobile.client;
 using bravivan.mobile.data;
-using bravivan.mobile.Interface;
-using bravivan.mobile.localisation;
 using bravivan.mobile.model;
 using bravivan.mobile.Components.Pages._Shared;
 using bravivan.mobile.Resources.Resource.Text;
@@ -20,7 +16,6 @@ using Microsoft.Maui.Devices;
 using Microsoft.Maui.Storage;
 using System.Globalization;
 using System.Text.Json;
-using ZXing;
 
 namespace bravivan.mobile.Components.Pages.Register
 {

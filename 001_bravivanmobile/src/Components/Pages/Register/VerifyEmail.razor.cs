@@ -1,6 +1,4 @@
-using bravivan.mobile.client;
 using bravivan.mobile.data;
-using bravivan.mobile.Interface;
 using System;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Components;
@@ -9,8 +7,6 @@ using Microsoft.AspNetCore.Components.Routing;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.JSInterop;
 using Microsoft.Maui.Storage;
-using bravivan.mobile.localisation;
-using bravivan.mobile.Models;
 using bravivan.mobile.Components.Pages._Shared;
 using bravivan.mobile.Resources.Resource.Text;
 using Microsoft.Extensions.Localization;
@@ -61,7 +57,7 @@ namespace bravivan.mobile.Components.Pages.Register
 
             builder.OpenElement(19, "p");
             builder.AddAttribute(20, CssScope);
-            builder.AddContent(21, Localizer["register.verify.your.email.desc"].Value);
+            builder.AddContent(21, Localizer["register.verify.your.email.desc", Email].Value);
             builder.CloseElement();
 
             builder.OpenElement(23, "div");

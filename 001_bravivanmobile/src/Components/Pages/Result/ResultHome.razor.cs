@@ -228,7 +228,7 @@ public class ResultHome : ComponentBase
 
         // Stores the scroll position before leaving so GetScrollValue can restore it on return.
         await SetScrollValue();
-        HapticFeedback.Default.Perform();
+        HapticFeedback.Default.Perform(HapticFeedbackType.Click);
         // Navigates inside the app without a full reload, and adds a history entry rather than
         // replacing one.
         navigationManager!.NavigateTo($"{path}", false, false);

@@ -1,5 +1,4 @@
 using bravivan.mobile.Helpers;
-using bravivan.mobile.Model;
 using System.Globalization;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
@@ -11,10 +10,6 @@ using Microsoft.Maui.Controls;
 using bravivan.mobile.Resources.Resource.Text;
 using Microsoft.Maui.Devices;
 using Camera.MAUI;
-using bravivan.mobile.AppMessages;
-using bravivan.shared.constant.Identity;
-using bravivan.mobile.Model.Services.UserPhotos;
-using bravivan.mobile.AppMessage;
 using bravivan.mobile.model;
 using bravivan.shared.metric;
 using bravivan.mobile.Components.Pages._Shared;
@@ -298,7 +293,7 @@ public class Profile : ComponentBase
         try
         {
             // The cached copy is preferred here; no server sync is forced on page load.
-            var imageBytes = await userPhotoService.GetAsync(forceSyncFromServer: false);
+            var imageBytes = await userPhotoService.GetAsync(thumbnail: false);
             if (imageBytes != null && imageBytes.Length > 0)
             {
                 imageSource = Convert.ToBase64String(imageBytes);

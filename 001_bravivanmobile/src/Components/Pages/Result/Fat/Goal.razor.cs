@@ -25,12 +25,12 @@ public class Goal : ComponentBase
     /// <param name="__builder">The builder used to construct the render tree.</param>
     protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
     {
-        // The fat goal passes both a primary id of 4 and a secondary id of 1; the primary is a
+        // The fat goal passes both a primary id of 3 and a secondary id of 1; the primary is a
         // byte and the secondary a nullable byte.
         __builder.OpenComponent<_Shared._Goal>(0);
         __builder.AddComponentParameter(1, "Title", (string)Localizer["result.goal"]);
         __builder.AddComponentParameter(2, "MetricService", (IBaseMetricService)new FatMassMetricService());
-        __builder.AddComponentParameter(3, "BodyMetricTypeId", (byte)4);
+        __builder.AddComponentParameter(3, "BodyMetricTypeId", (byte)3);
         // Url matches this component's route "/fat/goal".
         __builder.AddComponentParameter(4, "Url", "/fat/goal");
         // The secondary id is passed as a nullable byte, like the metabolic age goal page passes

@@ -1,5 +1,4 @@
 using bravivan.mobile.Components.Pages.Result._Shared;
-using bravivan.shared.constant.BodyMetric;
 using bravivan.shared.metric;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;

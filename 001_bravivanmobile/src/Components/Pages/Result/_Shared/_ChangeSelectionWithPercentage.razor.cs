@@ -8,7 +8,6 @@ namespace bravivan.mobile.Components.Pages.Result._Shared
     using global::Microsoft.AspNetCore.Components;
     using global::Microsoft.AspNetCore.Components.Web;
     using global::Sentry;
-    using global::Sentry.Maui.Infrastructure;
     using global::System;
     using global::System.Net.Http;
     using global::System.Threading.Tasks;

@@ -9,7 +9,6 @@ namespace bravivan.mobile.Components.Pages.Result._Shared
     using global::Microsoft.AspNetCore.Components.Web;
     using global::Microsoft.JSInterop;
     using global::Sentry;
-    using global::Sentry.Maui.Infrastructure;
     using global::System;
     using global::System.Net.Http;
     using global::System.Net.Http.Json;

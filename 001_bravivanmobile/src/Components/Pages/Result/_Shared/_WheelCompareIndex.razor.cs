@@ -10,7 +10,7 @@ using bravivan.mobile.Components.Pages._Shared;
 using Microsoft.Extensions.Localization;
 using bravivan.mobile.Resources.Resource.Text;
 using bravivan.mobile.model;
-using bravivan.mobile.data.Repostories;
+using BodimetricEnum = bravivan.shared.constant.enums.BodyMetricType;
 
 namespace bravivan.mobile.Components.Pages.Result._Shared;
 
@@ -221,7 +221,7 @@ public class _WheelCompareIndex : ComponentBase
             // requested.
             if (loginState.Age > 99)
             {
-                await JS.InvokeVoidAsync("Alert", Localizer["result.age.not.set"].Value, Localizer["result.age.not.set.desc"].Value, Localizer["shared.ok"].Value, "error");
+                await JS.InvokeVoidAsync("Alert", Localizer["result.age.not.set"].Value, Localizer["result.age.not.set.desc", Title].Value, Localizer["shared.ok"].Value, "error");
                 return;
             }
 
@@ -246,7 +246,7 @@ public class _WheelCompareIndex : ComponentBase
             // wheel.
             if (avgritd.IsSuccessful && avgritd.Data.Count == 0)
             {
-                await JS.InvokeVoidAsync("Alert", Localizer["result.no.average.data"].Value, Localizer["result.no.average.data.desc"].Value, Localizer["shared.ok"].Value, "error");
+                await JS.InvokeVoidAsync("Alert", Localizer["result.no.average.data"].Value, Localizer["result.no.average.data.desc", Title].Value, Localizer["shared.ok"].Value, "error");
                 return;
             }
             // Only a non-null wheel is pushed to the script, so the average gauge keeps its

@@ -1,0 +1,8 @@
+namespace bravivan.mobile;
+
+/// <summary>
+/// Registered by MauiProgram; nothing reads it yet.
+/// </summary>
+public class RefreshViewState
+{
+}
