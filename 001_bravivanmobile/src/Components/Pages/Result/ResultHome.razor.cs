@@ -16,6 +16,7 @@ namespace bravivan.mobile.Components.Pages.Result;
 
 [Route("/result/home")]
 [Route("/result/home/{Sync:bool}")]
+[Route("/user/home")]
 public class ResultHome : ComponentBase
 {
     [Inject] private IReadingService? readingService { get; set; }
