@@ -455,7 +455,7 @@ function RenderTrack(currentYear, maxYear, minYear, maxValue, minValue, tracks) 
     for (var i = 0; i <= 4; i++) {
         var v = lo + (hi - lo) * i / 4;
         ctx.beginPath(); ctx.moveTo(left, y(v)); ctx.lineTo(w - right, y(v)); ctx.stroke();
-        ctx.fillText(v.toFixed(1), left - 10, y(v));
+        ctx.fillText(v.toFixed(hi - lo < 2 ? 2 : 1), left - 10, y(v));
     }
     ctx.textAlign = 'center';
     ctx.textBaseline = 'top';
@@ -496,6 +496,6 @@ function RenderUserHome(scrollValue) {
     }
     home.ontouchstart = function (e) { start(e.touches[0].clientY); };
     home.ontouchend = function (e) { end(e.changedTouches[0].clientY); };
-    home.onmousedown = function (e) { start(e.clientY); };
+    home.onmousedown = function (e) { e.preventDefault(); start(e.clientY); };
     home.onmouseup = function (e) { end(e.clientY); };
 }
