@@ -144,15 +144,13 @@ public class PasswordService(Store store) : IPasswordService
 public class UserLocationService(Store store) : IUserLocationService
 {
     /// <summary>
-    /// The app never sends a location, so no user of this store has one: success with no data, which the
-    /// app's LocationService takes as nothing to download.
+    /// The user's location: the app never sends one, so it is the one the account was given.
     /// </summary>
     public Task<Response<GetUserLocationResponse>> GetAsync(GetUserLocationRequest request, CallContext context = default)
     {
         lock (store.Sync)
         {
-            store.RequireUser(context);
-            return Task.FromResult(Response<GetUserLocationResponse>.Success());
+            return Task.FromResult(Response<GetUserLocationResponse>.Success(store.RequireUser(context).Location));
         }
     }
 }

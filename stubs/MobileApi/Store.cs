@@ -25,6 +25,9 @@ public class StoredUser
     public string EmailCode { get; set; }
     /// <summary>A new account weighs in kilograms (mass unit 1, the app's default).</summary>
     public GetUserUnitResponse Unit { get; set; } = new() { MassUnitId = 1 };
+    /// <summary>A new account is placed in the United Kingdom (ISO 3166 country 826), in English.</summary>
+    public GetUserLocationResponse Location => _location ??= new() { UserLocationId = Guid.NewGuid().ToString(), UserId = UserId.ToString(), CountryId = 826, LocalizationCultureId = "en" };
+    private GetUserLocationResponse _location;
     public GetUserProfilePhotoResponse ProfilePhoto { get; set; }
     public List<GetUserGoalResponse> Goals { get; } = new();
 

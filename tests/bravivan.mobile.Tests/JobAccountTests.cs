@@ -287,7 +287,7 @@ public class JobAccountTests(MobileApiFixture api)
         var reading = Db(app, db => db.Reading.Include(r => r.Measurements).Single());
         Assert.Equal(new DateTime(2025, 12, 13, 9, 30, 0), reading.CreatedDate);
         Assert.Equal([(1, 72.4f), (2, 21.5f)], reading.Measurements.OrderBy(m => m.BodyMetricTypeId).Select(m => ((int)m.BodyMetricTypeId, m.BodyMetricValue)));
-        Assert.Equal(1, Db(app, db => db.UserUnit.Single().MassUnitId));
+        Assert.Equal((1, 826), (Db(app, db => db.UserUnit.Single().MassUnitId), Db(app, db => db.Location.Single().CountryId)));
         Assert.Equal((email, "kg"), (app.Get<LoginState>().User.Email, app.Get<LoginState>().UserUnit.UnitSymbol));
     }
 
