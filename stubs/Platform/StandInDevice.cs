@@ -1,12 +1,12 @@
 // Stand-in for the Android device behind MAUI Essentials' DeviceInfo and HapticFeedback: an Android
-// phone whose version is the DEVICE_VERSION setting (default 14); a vibration is a log line.
+// phone whose version is the DEVICE_VERSION setting (default 14), read at each check; a vibration is a log line.
 using Microsoft.Maui.Devices;
 
 namespace bravivan.stubs.Platform;
 
 internal sealed class StandInDeviceInfo : IDeviceInfo
 {
-    public string VersionString { get; } = Environment.GetEnvironmentVariable("DEVICE_VERSION") is { Length: > 0 } version ? version : "14";
+    public string VersionString => Environment.GetEnvironmentVariable("DEVICE_VERSION") is { Length: > 0 } version ? version : "14";
 
     public Version Version => Version.Parse(VersionString.Contains('.') ? VersionString : VersionString + ".0");
 

@@ -9,8 +9,6 @@ namespace bravivan.stubs.Platform;
 
 internal sealed class StandInMediaPicker : IMediaPicker
 {
-    private readonly string? photo = Environment.GetEnvironmentVariable("PICK_PHOTO");
-
     public bool IsCaptureSupported => true;
 
     public Task<FileResult?> PickPhotoAsync(MediaPickerOptions? options = null) => Task.FromResult(Photo());
@@ -25,7 +23,7 @@ internal sealed class StandInMediaPicker : IMediaPicker
 
     public Task<FileResult?> CaptureVideoAsync(MediaPickerOptions? options = null) => throw new NotSupportedException("The app takes no video.");
 
-    private FileResult? Photo() => string.IsNullOrEmpty(photo) || !File.Exists(photo) ? null : LocalFileResult.Create(photo);
+    private static FileResult? Photo() => Environment.GetEnvironmentVariable("PICK_PHOTO") is { Length: > 0 } photo && File.Exists(photo) ? LocalFileResult.Create(photo) : null;
 }
 
 /// <summary>

@@ -1,5 +1,4 @@
 using System.Net.Http.Json;
-using System.Reflection;
 using bravivan.mobile.api.Tests;
 using bravivan.mobile.Components;
 using bravivan.mobile.Components.Pages;
@@ -18,7 +17,6 @@ using Microsoft.Extensions.Localization;
 using Microsoft.Maui;
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Controls;
-using Microsoft.Maui.Devices;
 using Microsoft.Maui.Storage;
 using NotSupported = bravivan.mobile.Components.Pages.Device.NotSupported;
 using RegisterAccount = bravivan.mobile.Components.Pages.Register.Account;
@@ -396,28 +394,5 @@ public class JobAccountTests(MobileApiFixture api)
     }
 
     /// <summary>The phone reports this Android version until disposed.</summary>
-    private static IDisposable OnAndroid(string version) => new AndroidScope(version);
-
-    private sealed class AndroidScope : IDeviceInfo, IDisposable
-    {
-        private static readonly MethodInfo SetCurrent = typeof(DeviceInfo).GetMethod("SetCurrent", BindingFlags.Static | BindingFlags.NonPublic)!;
-        private readonly IDeviceInfo _previous = DeviceInfo.Current;
-
-        public AndroidScope(string version)
-        {
-            VersionString = version;
-            SetCurrent.Invoke(null, [this]);
-        }
-
-        public string VersionString { get; }
-        public Version Version => new(int.Parse(VersionString), 0);
-        public DevicePlatform Platform => DevicePlatform.Android;
-        public DeviceIdiom Idiom => DeviceIdiom.Phone;
-        public DeviceType DeviceType => DeviceType.Virtual;
-        public string Model => "test";
-        public string Manufacturer => "test";
-        public string Name => "test";
-
-        public void Dispose() => SetCurrent.Invoke(null, [_previous]);
-    }
+    private static IDisposable OnAndroid(string version) => TestApp.Setting("DEVICE_VERSION", version);
 }

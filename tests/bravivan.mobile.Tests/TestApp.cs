@@ -2,13 +2,11 @@
 // as on the phone, on the platform stand-in (stubs/Platform), with the app data folder (local
 // database, preferences) in a temporary folder. Tests share that process-wide state, so they run
 // one at a time; each starts from a fresh install (TestApp.StartAsync).
-using System.Reflection;
 using System.Runtime.CompilerServices;
 using bravivan.stubs.Platform;
 using Microsoft.Data.Sqlite;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Maui.Hosting;
-using Microsoft.Maui.Networking;
 using Microsoft.Maui.Storage;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -47,7 +45,10 @@ public sealed class TestApp : IDisposable
     public T Get<T>() where T : notnull => Services.GetRequiredService<T>();
 
     /// <summary>The phone without a network until disposed.</summary>
-    public static IDisposable Offline() => new NetworkAccessScope(NetworkAccess.None);
+    public static IDisposable Offline() => Setting("NETWORK_ACCESS", "None");
+
+    /// <summary>A stand-in setting (read at each use) changed until disposed.</summary>
+    public static IDisposable Setting(string name, string? value) => new SettingScope(name, value);
 
     public void Dispose()
     {
@@ -55,23 +56,17 @@ public sealed class TestApp : IDisposable
         SqliteConnection.ClearAllPools();
     }
 
-    private sealed class NetworkAccessScope : IConnectivity, IDisposable
+    private sealed class SettingScope : IDisposable
     {
-        private static readonly MethodInfo SetCurrent = typeof(Connectivity).GetMethod("SetCurrent", BindingFlags.Static | BindingFlags.NonPublic)!;
-        private readonly IConnectivity _previous = Connectivity.Current;
+        private readonly string _name;
+        private readonly string? _previous;
 
-        public NetworkAccessScope(NetworkAccess access)
+        public SettingScope(string name, string? value)
         {
-            NetworkAccess = access;
-            SetCurrent.Invoke(null, [this]);
+            (_name, _previous) = (name, Environment.GetEnvironmentVariable(name));
+            Environment.SetEnvironmentVariable(name, value);
         }
 
-        public NetworkAccess NetworkAccess { get; }
-
-        public IEnumerable<ConnectionProfile> ConnectionProfiles => [];
-
-        public event EventHandler<ConnectivityChangedEventArgs> ConnectivityChanged { add { } remove { } }
-
-        public void Dispose() => SetCurrent.Invoke(null, [_previous]);
+        public void Dispose() => Environment.SetEnvironmentVariable(_name, _previous);
     }
 }
