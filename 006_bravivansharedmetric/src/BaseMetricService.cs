@@ -35,8 +35,7 @@ namespace bravivan.shared.metric
             // Only this rounded value is used for display; with UnitFormula 1 and DigitToRound 1,
             // a reading of 24.36 shows as 24.4.
             var valueInUnit = (float)Math.Round(request.MetricValue * UnitFormula, DigitToRound);
-            // Change is derived from the unconverted values, so ChangeInUnitAsStr stays in the
-            // stored unit while ChangeInUnitWithSymbol multiplies by UnitFormula.
+            // Change is derived from the unconverted values and multiplied by UnitFormula for display.
             var changeInUnit = MeasurementHelper.GetMetricChange(request.PreviousMetricValue, request.MetricValue);
             var model = new BaseMeasurementWheelModel
             {
@@ -48,7 +47,7 @@ namespace bravivan.shared.metric
                 ChangeInUnitWithSymbol = changeInUnit != null ? (changeInUnit.Value * UnitFormula).ToString(DecimalFormat, new CultureInfo("en-GB")) + " " + UnitSymbol : "N/A",
                 ValueInUnitWithSymbol = valueInUnit.ToString(DecimalFormat, new CultureInfo("en-GB")) + " " + UnitSymbol,
                 DateAsStr = request.CreatedDate?.ToString("dd-MMM-yyyy HH:mm"),
-                ChangeInUnitAsStr = changeInUnit != null ? changeInUnit.Value.ToString(DecimalFormat, new CultureInfo("en-GB")) ?? "" : "N/A",
+                ChangeInUnitAsStr = changeInUnit != null ? (changeInUnit.Value * UnitFormula).ToString(DecimalFormat, new CultureInfo("en-GB")) ?? "" : "N/A",
                 Percentage = request.Percentage,
                 PercentageAsStr = request.Percentage == null ? "" : request.Percentage.Value.ToString("0.0")
             };
@@ -100,13 +99,13 @@ namespace bravivan.shared.metric
                 }
                 viewModel.CompletedGoals.Add(m);
             }
-            // With no active goal, a placeholder starts and targets the latest wheel value, which
-            // is already in the display unit rather than the stored unit.
+            // With no active goal, a placeholder starts and targets the latest wheel value, turned
+            // back from the display unit into the stored unit.
             if (viewModel.Goal == null)
             {
                 viewModel.Goal = new GoalModel();
-                viewModel.Goal.Goal.StartValue = viewModel.Latest.ValueInUnit;
-                viewModel.Goal.Goal.TargetValue = viewModel.Latest.ValueInUnit;
+                viewModel.Goal.Goal.StartValue = viewModel.Latest.ValueInUnit / UnitFormula;
+                viewModel.Goal.Goal.TargetValue = viewModel.Latest.ValueInUnit / UnitFormula;
                 viewModel.HasGoal = false;
             }
             else

@@ -71,8 +71,7 @@ namespace bravivan.shared.metric
 
 
 
-            // These are shared across every metric item. Each branch below sets both, and a change
-            // of NaN would leave the previous item's values in place.
+            // Reset for each metric item, so an item with no change shows none.
             string colourStyle = string.Empty, change = string.Empty;
             // The first score by date keeps its default Change, so it shows the neutral blue
             // style.
@@ -100,6 +99,7 @@ namespace bravivan.shared.metric
 
                     scores[i].Scores[j].MetricItems.ForEach(m =>
                     {
+                        (colourStyle, change) = (string.Empty, string.Empty);
                         if (m.Change == 0) { colourStyle = "blue"; change = m.ChangeStr; }
                         else if (m.Change > 0) { colourStyle = "green"; change = "+" + m.ChangeStr; }
                         else if (m.Change < 0) { colourStyle = "red"; change = m.ChangeStr; }

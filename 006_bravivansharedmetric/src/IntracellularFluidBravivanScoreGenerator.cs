@@ -57,6 +57,8 @@ public class IntracellularFluidBravivanScoreGenerator : BaseScoreGenerator, ISco
     public BravivanScoreItemModel GetScore(List<BravivanScoreMeasurement> measurements, Guid? previousReadingId,
         Guid? lastReadingId)
     {
+        // The instance serves every reading, so the last reading's values are cleared first.
+        (ExtraCellularWaterLast, IntraCellularWaterLast) = (null, null);
         var intraCellularWaterLast =
             GetMetricValue(measurements, 42, lastReadingId);
         // Previous values are stored on the instance before the null check, so they stay set even

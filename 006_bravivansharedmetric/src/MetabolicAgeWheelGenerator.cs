@@ -22,10 +22,10 @@ namespace bravivan.shared.metric
                 return MeasurementColour.RatingHealthy;
             // Below AgeParam − 5 but above zero.
             if (metricValue < (AgeParam + 5) && metricValue > 0)
-                return MeasurementColour.RatingImprove;
+                return MeasurementColour.RatingExcellent;
             // Above AgeParam + 5.
             if (metricValue > (AgeParam + 5))
-                return MeasurementColour.RatingExcellent;
+                return MeasurementColour.RatingImprove;
             // Zero or negative values fall through to healthy.
             return MeasurementColour.RatingHealthy;
         }

@@ -157,9 +157,10 @@ public class PhaseAngleBravivanScoreGenerator : BaseScoreGenerator, IScoreGenera
             && previous_left_trunk_phase_angle != null
             && previous_phase_angle != null)
         {
-            // This divides by the latest reading's count, not a count of the previous reading's
-            // own non-zero values.
-            var previousReadingValue = (previous_right_arm_phase_angle + previous_left_arm_phase_angle + previous_right_leg_phase_angle + previous_left_leg_phase_angle + previous_right_trunk_phase_angle + previous_left_trunk_phase_angle + previous_phase_angle) / count;
+            // Divided by the previous reading's own count of non-zero values.
+            float?[] previousAngles = [previous_right_arm_phase_angle, previous_left_arm_phase_angle, previous_right_leg_phase_angle, previous_left_leg_phase_angle, previous_right_trunk_phase_angle, previous_left_trunk_phase_angle, previous_phase_angle];
+            var previousCount = Math.Max(1, previousAngles.Count(a => a != 0));
+            var previousReadingValue = (previous_right_arm_phase_angle + previous_left_arm_phase_angle + previous_right_leg_phase_angle + previous_left_leg_phase_angle + previous_right_trunk_phase_angle + previous_left_trunk_phase_angle + previous_phase_angle) / previousCount;
 
             BravivanScoreItem.MetricItems[0].PreviousValue = previousReadingValue;
         }

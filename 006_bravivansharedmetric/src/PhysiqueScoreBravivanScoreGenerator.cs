@@ -26,11 +26,10 @@ public class PhysiqueScoreBravivanScoreGenerator : BaseScoreGenerator, IScoreGen
         int age,
         string gender) : base(sortIndex, "physique-score", "0")
     {
-        // TrunkPhaseAngle is registered so its value can be passed to the calculator as the muscle
-        // score argument.
+        // The inputs of PhysiqueScoreMetricService: weight, fat mass and the muscle score.
         BodyMetricTypes.Add((byte)BodyMetricType.Weight);
-        BodyMetricTypes.Add((byte)BodyMetricType.MuscleMass);
-        BodyMetricTypes.Add((byte)BodyMetricType.TrunkPhaseAngle);
+        BodyMetricTypes.Add((byte)BodyMetricType.Fat);
+        BodyMetricTypes.Add((byte)BodyMetricType.Musle);
 
         Age = age;
         Gender = gender;
@@ -57,19 +56,18 @@ public class PhysiqueScoreBravivanScoreGenerator : BaseScoreGenerator, IScoreGen
     public BravivanScoreItemModel GetScore(List<BravivanScoreMeasurement> measurements, Guid? previousReadingId, Guid? lastReadingId)
     {
         float? weight = GetMetricValue(measurements, (byte)BodyMetricType.Weight, lastReadingId);
-        float? muscle = GetMetricValue(measurements, (byte)BodyMetricType.MuscleMass, lastReadingId);
-        float? trunkPhase = GetMetricValue(measurements, (byte)BodyMetricType.TrunkPhaseAngle, lastReadingId);
+        float? fat = GetMetricValue(measurements, (byte)BodyMetricType.Fat, lastReadingId);
+        float? muscleScore = GetMetricValue(measurements, (byte)BodyMetricType.Musle, lastReadingId);
 
         // All three latest values are required. Otherwise the item is returned with no score and
         // no metric item.
-        if (weight == null || muscle == null || trunkPhase == null)
+        if (weight == null || fat == null || muscleScore == null)
         {
             return BravivanScoreItem;
         }
-        // Muscle mass as a percentage of weight, rounded to 2 decimals. This is passed in the
-        // calculator's fat percentage position.
-        var percentage = MeasurementHelper.GetMetricPercentage(weight, muscle);
-        PhysiqueScore physiqueScore = _physiqueScoreCalculator.Calculate(percentage, trunkPhase.Value, Gender, Age);
+        // Fat mass as a percentage of weight, rounded to 2 decimals.
+        var percentage = MeasurementHelper.GetMetricPercentage(weight, fat);
+        PhysiqueScore physiqueScore = _physiqueScoreCalculator.Calculate(percentage, muscleScore.Value, Gender, Age);
 
         // The score is the numeric physique type scaled by 11. For example, type 9 gives 99.
         // Unknown yields its own enum value times 11.
@@ -77,8 +75,8 @@ public class PhysiqueScoreBravivanScoreGenerator : BaseScoreGenerator, IScoreGen
         BravivanScoreItem.Score = (int)(decimal.Round(score));
 
         float? previousWeight = GetMetricValue(measurements, (byte)BodyMetricType.Weight, previousReadingId);
-        float? previousMuscle = GetMetricValue(measurements, (byte)BodyMetricType.MuscleMass, previousReadingId);
-        float? previousTrunkPhase = GetMetricValue(measurements, (byte)BodyMetricType.TrunkPhaseAngle, previousReadingId);
+        float? previousFat = GetMetricValue(measurements, (byte)BodyMetricType.Fat, previousReadingId);
+        float? previousMuscleScore = GetMetricValue(measurements, (byte)BodyMetricType.Musle, previousReadingId);
 
         // The metric item holds the type number, not the 11× score, so latest and previous values
         // compare as types.
@@ -86,11 +84,11 @@ public class PhysiqueScoreBravivanScoreGenerator : BaseScoreGenerator, IScoreGen
 
         // Without a full previous reading, PreviousValue stays unset and only the latest type is
         // reported.
-        if (previousWeight == null || previousMuscle == null || previousTrunkPhase == null)
+        if (previousWeight == null || previousFat == null || previousMuscleScore == null)
             return BravivanScoreItem;
 
-        var previousPercentage = MeasurementHelper.GetMetricPercentage(previousWeight, previousMuscle);
-        PhysiqueScore previousPhysiqueScore = _physiqueScoreCalculator.Calculate(previousPercentage, previousTrunkPhase.Value, Gender, Age);
+        var previousPercentage = MeasurementHelper.GetMetricPercentage(previousWeight, previousFat);
+        PhysiqueScore previousPhysiqueScore = _physiqueScoreCalculator.Calculate(previousPercentage, previousMuscleScore.Value, Gender, Age);
 
         BravivanScoreItem.MetricItems[0].PreviousValue = (int)previousPhysiqueScore.PhysiqueScoreType;
         return BravivanScoreItem;

@@ -173,8 +173,8 @@ namespace bravivan.shared.metric
             ];
             // Tanita's visceral fat rating: 1-12 healthy, 13-59 excess.
             VisceralFatRating = [Band(0, 12, MeasurementColour.Green), Band(12, 59, MeasurementColour.Red)];
-            // BMR score on its 0-24 dial: a higher score is a higher BMR than expected.
-            BMRScoreRating = [Band(0, 8, MeasurementColour.Red), Band(8, 16, MeasurementColour.Yellow), Band(16, 24, MeasurementColour.Green)];
+            // BMR score on its 0-24 dial: a lower score is the better one, as the overall score rates it.
+            BMRScoreRating = [Band(0, 8, MeasurementColour.Green), Band(8, 16, MeasurementColour.Yellow), Band(16, 24, MeasurementColour.Red)];
             // Overall score out of 1000 (ten items of up to about 100 each).
             BodiraxScore = [Band(0, 400, MeasurementColour.Red), Band(400, 600, MeasurementColour.Yellow), Band(600, 800, MeasurementColour.Green), Band(800, 1000, MeasurementColour.Blue)];
             // Leg muscle score: low, below standard, standard; at or above the top band it scores full.

@@ -147,8 +147,8 @@ public class JobResultTests(MobileApiFixture api)
         Assert.Equal(["6", "9"], physique.FindAll(".goal-counter span").Select(e => e.TextContent));
         Assert.Contains("21.6%", physique.FindAll(".individual-result p").Select(e => e.TextContent));
         var score = ctx.Render<Components.Pages.Result.BravivanScore.Index>();
-        Assert.Equal(["709", "714"], score.FindAll(".GaugeMeter").Select(e => e.GetAttribute("data-text")));
-        Assert.Equal("+5", score.FindAll(".change")[1].TextContent);
+        Assert.Equal(["753", "791"], score.FindAll(".GaugeMeter").Select(e => e.GetAttribute("data-text")));
+        Assert.Equal("+38", score.FindAll(".change")[1].TextContent);
     }
 
     [Fact]
@@ -206,6 +206,12 @@ public class JobResultTests(MobileApiFixture api)
         Assert.Equal(70f, Assert.Single(app.Get<MobileDbContext>().Goal.ToList()).TargetValue);
         var stored = Assert.Single(cloud.Goals);
         Assert.Equal((1, 72.4f, 70f, null), (stored.BodyMetricTypeId, stored.StartValue, stored.TargetValue, stored.CompletedDate));
+
+        // The session has ended at the stand-in: Set logs out instead of reloading the goal page.
+        api.Store.ExpireTokens();
+        await SetGoalAsync(ctx, "70", "69");
+        Assert.EndsWith("/account/logout", Uri(ctx));
+        Assert.Equal(70f, stored.TargetValue);
 
         // A reading reaches it; signed in again, the reached goal is not the open one and the target starts at the latest value.
         await PostReadingAsync(email, DateTime.UtcNow.AddMinutes(1), 69.5f);

@@ -47,6 +47,7 @@ public class MetricTests
         Assert.Equal(2, rows.Count);
         Assert.Equal("N/A", rows[0].ChangeInUnitWithSymbol);
         Assert.Equal((value, change, colour), (rows[1].ValueInUnitAsStr, rows[1].ChangeInUnitWithSymbol, rows[1].Properties.ValueColour));
+        Assert.StartsWith(rows[1].ChangeInUnitAsStr + " ", change);
     }
 
     [Fact]
@@ -84,8 +85,9 @@ public class MetricTests
         Assert.Equal(["0", "8", "17", "25", "33", "42"], bmi.Properties.NumberList);
 
         var age = Get<IMetabolicAgeMetricService>();
-        Assert.Equal("#e67e22", age.GetMetricWheel(new WheelRequestModel { MetricValue = 20, Age = 30 }).Properties.ValueColour);
-        Assert.Equal("#1e88e5", age.GetMetricWheel(new WheelRequestModel { MetricValue = 40, Age = 30 }).Properties.ValueColour);
+        // A metabolic age over five years below the real age is excellent, one over five above it is to improve.
+        Assert.Equal("#1e88e5", age.GetMetricWheel(new WheelRequestModel { MetricValue = 20, Age = 30 }).Properties.ValueColour);
+        Assert.Equal("#e67e22", age.GetMetricWheel(new WheelRequestModel { MetricValue = 40, Age = 30 }).Properties.ValueColour);
         Assert.Equal("#7e57c2", Get<IPhaseAngleMetricService>().GetMetricWheel(new WheelRequestModel { MetricValue = 6 }).Properties.ValueColour);
         // No weight gives no percentage, so the water dial is drawn empty.
         var empty = Get<IWaterMassMetricService>().GetMetricWheel(new WheelRequestModel { MetricValue = 44 }).Properties;
@@ -106,7 +108,8 @@ public class MetricTests
         Assert.Equal(("Goal Completed", "176.37lb", Green), (completed.ButtonLabel, completed.TargetValueInUnitWithSymbo, completed.WheelProperties.ValueColour));
 
         var bone = Get<IBoneMassMetricService>().GetGoalViewModel(At(3, 1, 80, 7, 3.6f), []);
-        Assert.Equal((false, "Bone", 7.94f), (bone.HasGoal, bone.WheelLabel, bone.Goal.Goal.TargetValue));
+        // The placeholder goal is stored in kg, so the pound user is offered the latest value once converted.
+        Assert.Equal((false, "Bone", 7.94f), (bone.HasGoal, bone.WheelLabel, bone.Goal.TargetValueInUnit));
 
         var phase = Get<IPhaseAngleMetricService>().GetGoalViewModel(At(3, 77, 6, 80, 5.4f), [new Goal { TargetValue = 7 }]);
         Assert.Equal((true, "6", "#7e57c2"), (phase.HasGoal, phase.Latest.ValueInUnitAsStr, phase.CompletedGoals[0].WheelProperties.ValueColour));
@@ -161,20 +164,32 @@ public class MetricTests
     [Fact]
     public void Overall_score_adds_ten_rated_items_and_compares_with_the_previous_reading()
     {
-        float[] common = [80, 5.4f, 81, 5.2f, 78, 5.8f, 79, 5.6f, 77, 6, 76, 6.2f, 82, 6, 5, 30.4f, 40, 17.6f, 42, 26.4f,
-            4, 64.8f, 12, 6, 15, 26, 18, 30, 30, 105, 14, 12];
-        var latest = At(3, [1, 80, 8, 44, .. common]);
-        var previous = At(1, [1, 84, 8, 44, .. common]);
+        float[] common = [82, 6, 5, 30.4f, 3, 15.2f, 6, 0.5f, 4, 64.8f, 12, 6, 18, 30];
+        // The previous reading lacks one phase angle, the water split and the leg-muscle score.
+        var latest = At(3, [1, 80, 8, 44, 80, 5.4f, 81, 5.2f, 78, 5.8f, 79, 5.6f, 77, 6, 76, 6.2f, 40, 17.6f, 42, 26.4f, 15, 26, 30, 105, 14, 4, .. common]);
+        var previous = At(1, [1, 84, 8, 44, 80, 6, 81, 6, 78, 6, 79, 6, 77, 6, 83, 6, 15, 28, 14, 20, .. common]);
 
         var scores = Get<IBravivanScoreMetricService>().GetBravivanScore([latest, previous]);
 
         var score = scores[1];
         Assert.Equal(["phase-angle", "muscle-mass", "water-mass", "fat-free-mass", "visceral-fat-rating", "metabolic-age",
             "leg-muscle-score", "physique-score", "intracellular-fluid", "BMR-score"], score.Scores.Select(s => s.MetricName));
-        Assert.Equal([48, 38, 85, 88, 90, 70, 84, 22, 100, 50], score.Scores.Select(s => s.Score ?? -1));
-        Assert.Equal((675f, "675", Green), (score.TotalScore, score.TotalScoreAsStr, score.WheelProperty.ValueColour));
-        Assert.Equal(("+10", "green"), (score.ChangeAsStr, score.ChangeStyle));
+        Assert.Equal([48, 38, 85, 88, 90, 70, 84, 55, 100, 83], score.Scores.Select(s => s.Score ?? -1));
+        Assert.Equal((741f, "741", Green), (score.TotalScore, score.TotalScoreAsStr, score.WheelProperty.ValueColour));
+        Assert.Equal(("+318", "green"), (score.ChangeAsStr, score.ChangeStyle));
         Assert.Equal(("Water Mass", "97.00lb"), (score.Scores[2].MetricLabel, score.Scores[2].LastValueAsStr));
         Assert.Equal(["0.00", "blue"], new[] { score.Scores[2].Changes[0, 0], score.Scores[2].Changes[0, 1] });
+        // Each row keeps its own change: metabolic age falls by two, leg muscle has none to show.
+        Assert.Equal(["-2", "green", "", ""], new[] { score.Scores[5].Changes[0, 0], score.Scores[5].Changes[0, 1], score.Scores[6].Changes[0, 0], score.Scores[6].Changes[0, 1] });
+        // The previous average is taken over its own six angles.
+        Assert.Equal(6f, score.Scores[0].MetricItems[0].PreviousValue);
+        // The physique row rates the reading as the physique screen does.
+        var physique = Get<IPhysiqueScoreMetricService>().GetIndexData<PhysiqueScoreModel>([latest])[0];
+        Assert.Equal((physique.Rating, 11 * physique.Rating), (score.Scores[7].MetricItems[0].LastValue, score.Scores[7].Score));
+        // A low BMR score is the better one, in its band and in its item score.
+        var bmr = new BasalMetabolicRateScoreWheelGenerator();
+        Assert.Equal((MeasurementColour.Green, MeasurementColour.Red, 17), (bmr.GetRatingColour(4), bmr.GetRatingColour(20), scores[0].Scores[9].Score));
+        // The previous reading has no water split, so its row shows no values left from the latest.
+        Assert.Equal("/lb", scores[0].Scores[8].LastValueAsStr);
     }
 }
