@@ -93,12 +93,12 @@ public partial class _Goal : ComponentBase
                 BodyMetricTypeId,
                 GoalModel.Goal.Goal.StartValue, MetricService.GetValueInUnitForGoal(target));
 
-            // Status 1001 triggers a logout navigation, but the reload to Url still runs right
-            // after it, so the later navigation may replace the logout. Other failures are
-            // ignored, and the page simply reloads.
+            // Status 1001 logs out and stops here. Other failures are ignored, and the page
+            // simply reloads.
             if (!response.IsSuccessful && response.StatusCode == 1001)
             {
                 navigationManager.NavigateTo("/account/logout", false);
+                return;
             }
             // The forceLoad argument is true, which performs a full page load. That reruns
             // initialization, so the saved goal is read back fresh.
