@@ -104,8 +104,8 @@ namespace bravivan.shared.metric
             if (viewModel.Goal == null)
             {
                 viewModel.Goal = new GoalModel();
-                viewModel.Goal.Goal.StartValue = viewModel.Latest.ValueInUnit / UnitFormula;
-                viewModel.Goal.Goal.TargetValue = viewModel.Latest.ValueInUnit / UnitFormula;
+                viewModel.Goal.Goal.StartValue = GetValueInUnitForGoal(viewModel.Latest.ValueInUnit);
+                viewModel.Goal.Goal.TargetValue = viewModel.Goal.Goal.StartValue;
                 viewModel.HasGoal = false;
             }
             else

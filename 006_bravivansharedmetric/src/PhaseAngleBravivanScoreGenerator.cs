@@ -160,7 +160,7 @@ public class PhaseAngleBravivanScoreGenerator : BaseScoreGenerator, IScoreGenera
             // Divided by the previous reading's own count of non-zero values.
             float?[] previousAngles = [previous_right_arm_phase_angle, previous_left_arm_phase_angle, previous_right_leg_phase_angle, previous_left_leg_phase_angle, previous_right_trunk_phase_angle, previous_left_trunk_phase_angle, previous_phase_angle];
             var previousCount = Math.Max(1, previousAngles.Count(a => a != 0));
-            var previousReadingValue = (previous_right_arm_phase_angle + previous_left_arm_phase_angle + previous_right_leg_phase_angle + previous_left_leg_phase_angle + previous_right_trunk_phase_angle + previous_left_trunk_phase_angle + previous_phase_angle) / previousCount;
+            var previousReadingValue = previousAngles.Aggregate((sum, angle) => sum + angle) / previousCount;
 
             BravivanScoreItem.MetricItems[0].PreviousValue = previousReadingValue;
         }
