@@ -227,6 +227,7 @@ public class JobAccountTests(MobileApiFixture api)
         await Fill(routes, "input.input-field", user.EmailCode);
         await Click(routes, "a.btx-btn");
         Assert.Equal(text["shared.security.error"].Value, Alert(ctx).Item1);
+        Assert.Contains("30 minutes", (string)Alert(ctx).Item2);
         Assert.Equal("register/verifyemail", Path(ctx));
 
         Preferences.Default.Set("Secure-VerifyEmail-LastBlockTime", DateTime.Now.AddMinutes(-31));
