@@ -47,7 +47,7 @@ public class UserService(Store store) : IUserService
         lock (store.Sync)
         {
             store.RequireToken(context);
-            var user = new StoredUser { Email = request.Email?.Trim().ToLowerInvariant() };
+            var user = new StoredUser { Email = request.Email?.Trim().ToLowerInvariant(), Unit = new() { MassUnitId = store.MassUnitId } };
             if (!Store.IsEmail(user.Email) || string.IsNullOrEmpty(request.Password)
                 || !user.SetProfile(request.FirstName, request.LastName, request.DateOfBirth, request.Gender))
                 return Task.FromResult(Response<GetDataResponse>.Fail("error.message.invalid.input", 2, true));

@@ -20,7 +20,7 @@ public static class MobileApiServer
         var builder = WebApplication.CreateBuilder(args);
         if (string.IsNullOrEmpty(builder.Configuration["urls"]))
             builder.WebHost.UseUrls(DefaultUrl);
-        builder.Services.AddSingleton(new Store(builder.Configuration["IDENTITY_HUB_SECURITY_KEY"] ?? DefaultHubSecurityKey));
+        builder.Services.AddSingleton(new Store(builder.Configuration["IDENTITY_HUB_SECURITY_KEY"] ?? DefaultHubSecurityKey, builder.Configuration.GetValue("MASS_UNIT_ID", 1)));
         builder.Services.AddCodeFirstGrpc();
 
         var app = builder.Build();

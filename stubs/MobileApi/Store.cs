@@ -23,8 +23,8 @@ public class StoredUser
     public bool EmailConfirmed { get; set; }
     /// <summary>The last verification code "mailed" (printed); null once used.</summary>
     public string EmailCode { get; set; }
-    /// <summary>A new account weighs in kilograms (mass unit 1, the app's default).</summary>
-    public GetUserUnitResponse Unit { get; set; } = new() { MassUnitId = 1 };
+    /// <summary>The account's units; a new account takes the store's MassUnitId.</summary>
+    public GetUserUnitResponse Unit { get; set; }
     /// <summary>A new account is placed in the United Kingdom (ISO 3166 country 826), in English.</summary>
     public GetUserLocationResponse Location => _location ??= new() { UserLocationId = Guid.NewGuid().ToString(), UserId = UserId.ToString(), CountryId = 826, LocalizationCultureId = "en" };
     private GetUserLocationResponse _location;
@@ -62,7 +62,7 @@ public class StoredUser
 
 public record StoredReading(Guid UserId, DateTime CreatedDate, bool Deleted, GetReadingResponse Reading);
 
-public class Store(string hubSecurityKey)
+public class Store(string hubSecurityKey, int massUnitId)
 {
     /// <summary>The one date-time format of the contract (UTC), as the app parses it.</summary>
     public const string DateFormat = "dd-MM-yyyy HH:mm:ss";
@@ -79,6 +79,8 @@ public class Store(string hubSecurityKey)
     public Dictionary<string, Guid> HubLogins { get; } = new();
     /// <summary>The key the identity hub expects (setting IDENTITY_HUB_SECURITY_KEY).</summary>
     public string HubSecurityKey { get; set; } = hubSecurityKey;
+    /// <summary>The mass unit new accounts weigh in (setting MASS_UNIT_ID): 1 kilograms, 2 pounds.</summary>
+    public int MassUnitId { get; set; } = massUnitId;
 
     public StoredUser FindUser(string email)
     {
