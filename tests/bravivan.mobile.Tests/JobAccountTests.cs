@@ -67,6 +67,9 @@ public class JobAccountTests(MobileApiFixture api)
     private static Task Click<T>(IRenderedComponent<T> page, string selector, int index = 0) where T : IComponent =>
         page.FindAll(selector)[index].ClickAsync(new());
 
+    /// <summary>The preferences as the platform stand-in keeps them on disk.</summary>
+    private static string PreferencesFile() => File.ReadAllText(System.IO.Path.Combine(FileSystem.AppDataDirectory, "preferences.json"));
+
     /// <summary>A read of the local database as it is now on disk.</summary>
     private static T Db<T>(TestApp app, Func<MobileDbContext, T> query)
     {
@@ -187,6 +190,7 @@ public class JobAccountTests(MobileApiFixture api)
         Assert.Contains("3-2-1985", summary.Markup);
         await Click(summary, "a.btx-btn");
         Assert.Equal("register/verifyemail", Path(ctx));
+        Assert.DoesNotContain(Password, PreferencesFile());
         lock (api.Store.Sync)
         {
             var user = api.Store.FindUser(email);
@@ -212,6 +216,7 @@ public class JobAccountTests(MobileApiFixture api)
         await Fill(routes, "#password", Password);
         await Click(routes, "a.login");
         routes.WaitForAssertion(() => Assert.Contains(email, routes.FindAll("label").Select(l => l.TextContent)));
+        Assert.DoesNotContain(Password, PreferencesFile());
 
         lock (api.Store.Sync)
             user.EmailCode = null;

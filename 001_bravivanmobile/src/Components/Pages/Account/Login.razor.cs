@@ -1,5 +1,6 @@
 using bravivan.mobile.model;
 using bravivan.mobile.Components.Pages._Shared;
+using bravivan.mobile.Helpers;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Routing;
@@ -153,7 +154,7 @@ public class Login : ComponentBase
                     if (!result.IsSuccessful && result.Message == "error.message.confirm.email.address")
                     {
                         Preferences.Default.Set("Register-Email", Email);
-                        Preferences.Default.Set("Register-Password", Password);
+                        PreferenceHelper.SetEncrypted("Register-Password", Password);
                         navigationManager.NavigateTo("/register/verifyemail", forceLoad: false, replace: false);
                     }
                     else

@@ -1,6 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using bravivan.mobile.Components.Pages._Shared;
+using bravivan.mobile.Helpers;
 using bravivan.mobile.Resources.Resource.Text;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
@@ -223,14 +224,14 @@ public class Account : ComponentBase
 
     private string Password
     {
-        get => Preferences.Default.Get<string>("Register-Password", string.Empty);
-        set => Preferences.Default.Set<string>("Register-Password", value);
+        get => PreferenceHelper.GetEncrypted("Register-Password");
+        set => PreferenceHelper.SetEncrypted("Register-Password", value);
     }
 
     private string ConfirmPassword
     {
-        get => Preferences.Default.Get<string>("Register-ConfirmPassword", string.Empty);
-        set => Preferences.Default.Set<string>("Register-ConfirmPassword", value);
+        get => PreferenceHelper.GetEncrypted("Register-ConfirmPassword");
+        set => PreferenceHelper.SetEncrypted("Register-ConfirmPassword", value);
     }
 
     protected override async Task OnAfterRenderAsync(bool firstRender)

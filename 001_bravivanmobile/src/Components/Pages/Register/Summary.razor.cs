@@ -1,6 +1,7 @@
 using bravivan.mobile.data;
 using bravivan.mobile.model;
 using bravivan.mobile.Components.Pages._Shared;
+using bravivan.mobile.Helpers;
 using bravivan.mobile.Resources.Resource.Text;
 using bravivan.shared.api.contract.model;
 using Camera.MAUI;
@@ -32,7 +33,7 @@ namespace bravivan.mobile.Components.Pages.Register
         [Inject] private IStringLocalizer<TextResource> Localizer { get; set; }
 
         private string Email => Preferences.Get("Register-Email", string.Empty);
-        private string Password => Preferences.Get("Register-Password", string.Empty);
+        private string Password => PreferenceHelper.GetEncrypted("Register-Password");
         private string FirstName => Preferences.Get("Register-FirstName", string.Empty);
         private string LastName => Preferences.Get("Register-LastName", string.Empty);
         private int Gender => Preferences.Get("Register-Gender", 0);

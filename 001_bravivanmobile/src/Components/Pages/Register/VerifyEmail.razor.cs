@@ -8,6 +8,7 @@ using Microsoft.AspNetCore.Components.Web;
 using Microsoft.JSInterop;
 using Microsoft.Maui.Storage;
 using bravivan.mobile.Components.Pages._Shared;
+using bravivan.mobile.Helpers;
 using bravivan.mobile.Resources.Resource.Text;
 using Microsoft.Extensions.Localization;
 
@@ -26,7 +27,7 @@ namespace bravivan.mobile.Components.Pages.Register
         [Inject] private IJSRuntime JS { get; set; }
         [Inject] private IStringLocalizer<TextResource> Localizer { get; set; }
         private string Email => Preferences.Get("Register-Email", string.Empty);
-        private string Password => Preferences.Get("Register-Password", string.Empty);
+        private string Password => PreferenceHelper.GetEncrypted("Register-Password");
         public string Code { get; set; }
 
         protected override void BuildRenderTree(RenderTreeBuilder builder)
