@@ -279,6 +279,7 @@ public class Account : ComponentBase
         }
         catch (Exception ex)
         {
+            await JS.InvokeVoidAsync("ButtonLoading", "proceed", false);
             await JS.InvokeVoidAsync("Alert", Localizer["shared.error"].Value, ex.Message, Localizer["shared.ok"].Value, "error");
         }
     }

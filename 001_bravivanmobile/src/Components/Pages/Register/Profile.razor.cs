@@ -397,6 +397,7 @@ public class Profile : ComponentBase
         {
             // Any exception from the check or the navigation is shown to the user as an alert with
             // its message and is not rethrown.
+            await JS.InvokeVoidAsync("ButtonLoading", "login", false);
             await JS.InvokeVoidAsync("Alert", Localizer["shared.error"].Value, ex.Message, Localizer["shared.ok"].Value, "error");
         }
     }

@@ -189,6 +189,7 @@ namespace bravivan.mobile.Components.Pages.Register
             }
             catch (Exception ex)
             {
+                await JS.InvokeVoidAsync("ButtonLoading", "login", false);
                 await JS.InvokeVoidAsync("Alert", Localizer["shared.error"].Value, ex.Message, Localizer["shared.ok"].Value, "error");
 
             }
