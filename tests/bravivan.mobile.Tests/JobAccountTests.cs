@@ -329,6 +329,11 @@ public class JobAccountTests(MobileApiFixture api)
 
         await Fill(page, "#firstName", "Beth");
         await Fill(page, "#lastName", "Gray");
+        foreach (var (value, index) in new[] { "31", "4", "1990" }.Select((v, i) => (v, i)))
+            await Fill(page, "select", value, index);
+        await Click(page, "a.btx-btn.rectangle");
+        Assert.Equal(Texts(app)["error.message.date.of.birth.invalid.date"].Value, Alert(ctx).Item2);
+        Assert.Equal("", Path(ctx));
         foreach (var (value, index) in new[] { "7", "8", "1990" }.Select((v, i) => (v, i)))
             await Fill(page, "select", value, index);
         await Fill(page, "#GenderMale", "on");

@@ -165,7 +165,12 @@ namespace bravivan.mobile.Components.Pages.Register
                 }
                 else
                 {
-                    DateTime.TryParseExact($"{DateOfBirthDay.ToString("00")}-{DateOfBirthMonth.ToString("00")}-{DateOfBirthYear}", "dd'-'MM'-'yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime date);
+                    if (!DateTime.TryParseExact($"{DateOfBirthDay.ToString("00")}-{DateOfBirthMonth.ToString("00")}-{DateOfBirthYear}", "dd'-'MM'-'yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime date))
+                    {
+                        await JS.InvokeVoidAsync("Alert", Localizer["account.invalid.date.of.birth"].Value, Localizer["account.invalid.date.of.birth.message"].Value, Localizer["shared.ok"].Value, "error");
+                        await JS.InvokeVoidAsync("ButtonLoading", "login", false);
+                        return;
+                    }
                     var response = await userClientService.RegisterUserAsync(Email, Password, FirstName, LastName, date, Gender);
                     if (response.IsSuccessful)
                     {

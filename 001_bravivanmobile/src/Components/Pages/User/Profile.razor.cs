@@ -313,9 +313,13 @@ public class Profile : ComponentBase
     async Task UpdateUser()
     {
         // Day and month are padded to two digits to fit the exact format, e.g. 5, 3, 1990 becomes
-        // "05-03-1990". The parse result is not checked: when it fails, dob keeps
-        // default(DateTime) and that value is still sent.
-        DateTime.TryParseExact($"{DateOfBirthDay:00}-{DateOfBirthMonth:00}-{DateOfBirthYear}", "dd'-'MM'-'yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime dob);
+        // "05-03-1990". An impossible date, such as 31 April, is refused with an alert and nothing
+        // is sent.
+        if (!DateTime.TryParseExact($"{DateOfBirthDay:00}-{DateOfBirthMonth:00}-{DateOfBirthYear}", "dd'-'MM'-'yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime dob))
+        {
+            await JS.InvokeVoidAsync("Alert", Localizer["shared.validation.error"].Value, Localizer["error.message.date.of.birth.invalid.date"].Value, Localizer["shared.ok"].Value, "error");
+            return;
+        }
         var userResult = await userService.UpdateUserAsync(FirstName, LastName, dob, Gender);
 
         if (userResult.IsSuccessful)
