@@ -1,6 +1,6 @@
 // Stand-in for MAUI's MessagingCenter, which is internal in Microsoft.Maui.Controls 10: a small message
-// bus with the two calls the app makes. A subscription lives as long as its subscriber: the bus holds
-// subscribers weakly and each callback only while its subscriber is alive.
+// bus with the three calls the app makes. A subscription lives until it is removed or its subscriber is
+// gone: the bus holds subscribers weakly and each callback only while its subscriber is alive.
 using System.Runtime.CompilerServices;
 
 namespace Microsoft.Maui.Controls;
@@ -14,6 +14,15 @@ public static class MessagingCenter
         lock (subscriptions)
         {
             subscriptions.GetOrCreateValue(subscriber).Add((message, typeof(TSender), callback));
+        }
+    }
+
+    public static void Unsubscribe<TSender>(object subscriber, string message) where TSender : class
+    {
+        lock (subscriptions)
+        {
+            if (subscriptions.TryGetValue(subscriber, out var list))
+                list.RemoveAll(s => s.Message == message && s.SenderType == typeof(TSender));
         }
     }
 

@@ -17,7 +17,7 @@ using bravivan.mobile.Components.Pages._Shared;
 namespace bravivan.mobile.Components.Pages.User;
 
 [Microsoft.AspNetCore.Components.Route("/user/profile")]
-public class Profile : ComponentBase
+public class Profile : ComponentBase, IDisposable
 {
     private bool isNavigatingToTakePhoto = false;
 
@@ -368,5 +368,10 @@ public class Profile : ComponentBase
             // disabled for good.
             isNavigatingToTakePhoto = false;
         }
+    }
+
+    public void Dispose()
+    {
+        MessagingCenter.Unsubscribe<TakeAPhoto>(this, "UserProfileUpdate");
     }
 }
