@@ -164,7 +164,10 @@ namespace bravivan.mobile.Components.Pages.Register
         {
             await JS.InvokeVoidAsync("ButtonLoading", "rectangle", true);
             var response = await emailVerifyService.SendEmailAddressVerifyEmailsync(Email);
-            SecurityService.IncrementCount(SecurityService.BlockAction.ResendCode);
+            if (response.IsSuccessful)
+                SecurityService.IncrementCount(SecurityService.BlockAction.ResendCode);
+            else
+                await JS.InvokeVoidAsync("Alert", Localizer["shared.error"].Value, Localizer[response.Message].Value, Localizer["shared.ok"].Value, "error");
             StateHasChanged();
             await JS.InvokeVoidAsync("ButtonLoading", "rectangle", false);
         }
