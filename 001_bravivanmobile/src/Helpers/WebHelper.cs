@@ -33,9 +33,9 @@ namespace bravivan.mobile.Helpers
 
             foreach (var pair in pairs)
             {
-                // Splitting on every "=" keeps only the text before a second "=" as the value,
-                // e.g. "a=b=c" gives key "a", value "b".
-                var keyValue = pair.Split('=');
+                // Splitting on the first "=" only keeps any later "=" in the value, e.g. "a=b=c"
+                // gives key "a", value "b=c".
+                var keyValue = pair.Split('=', 2);
 
                 string key = Uri.UnescapeDataString(keyValue[0]);
                 string value = keyValue.Length > 1 ? Uri.UnescapeDataString(keyValue[1]) : string.Empty;
