@@ -29,6 +29,8 @@ namespace bravivan.mobile.data
                         request.Headers.Add(HttpRequestHeader.ContentType.ToString(), "application/x-www-form-urlencoded");
                         var response = await httpClient.SendAsync(request);
                         var result = await response.Content.ReadAsStringAsync();
+                        if (!response.IsSuccessStatusCode)
+                            return false;
                     }
                 }
                 return true;
@@ -56,6 +58,8 @@ namespace bravivan.mobile.data
                         request.Headers.Add(HttpRequestHeader.ContentType.ToString(), "application/x-www-form-urlencoded");
                         var response = await httpClient.SendAsync(request);
                         var result = await response.Content.ReadAsStringAsync();
+                        if (!response.IsSuccessStatusCode)
+                            return false;
                     }
                 }
                 return true;

@@ -172,8 +172,8 @@ public class MobileApiJobTests(MobileApiFixture fixture)
         var hub = app.Get<IIdentityHubApiService>();
         var store = fixture.Store;
 
-        await hub.LoginUsingIdentityAsync("kiosk-1", userId.ToString());
-        await hub.LoginUsingWebsiteAsync("kiosk-2", userId.ToString());
+        Assert.True(await hub.LoginUsingIdentityAsync("kiosk-1", userId.ToString()));
+        Assert.True(await hub.LoginUsingWebsiteAsync("kiosk-2", userId.ToString()));
         Assert.Equal(userId, store.HubLogins["kiosk-1"]);
         Assert.Equal(userId, store.HubLogins["kiosk-2"]);
 
@@ -181,8 +181,8 @@ public class MobileApiJobTests(MobileApiFixture fixture)
         store.HubSecurityKey = "another key";
         try
         {
-            await hub.LoginUsingIdentityAsync("kiosk-3", userId.ToString());
-            await hub.LoginUsingWebsiteAsync("kiosk-4", userId.ToString());
+            Assert.False(await hub.LoginUsingIdentityAsync("kiosk-3", userId.ToString()));
+            Assert.False(await hub.LoginUsingWebsiteAsync("kiosk-4", userId.ToString()));
         }
         finally
         {
