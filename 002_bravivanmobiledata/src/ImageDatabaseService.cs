@@ -32,16 +32,11 @@ namespace bravivan.mobile.data
         /// <returns>Task.</returns>
         public async Task CreateAsync(List<ImageDbModel> images)
         {
-            // Every stored image whose Id appears in the incoming list is marked for removal, so
-            // an existing row is replaced by nothing rather than updated. The query runs before
-            // anything is added, so new entities are not part of it.
-            var imageToDelete = _dbcontext.Image.Where(m => images.Select(m => m.Id).Contains(m.Id)).ToList();
             var imagesToInsert = new List<ImageDbModel>();
             foreach (var image in images)
             {
-                // One lookup per image. An Id already present is skipped, and the row loaded on
-                // the line above is then removed, so an image sent again ends up deleted. A
-                // duplicate Id inside the list that is absent from the store is added twice.
+                // One lookup per image. An Id already present is skipped, so the stored image is
+                // kept. A duplicate Id inside the list that is absent from the store is added twice.
                 if ( await _dbcontext.Image.FirstOrDefaultAsync(m=> m.Id == image.Id) == null)
                 {
                     imagesToInsert.Add(image);
@@ -49,8 +44,7 @@ namespace bravivan.mobile.data
             }
            
             await _dbcontext.Image.AddRangeAsync(imagesToInsert);
-            _dbcontext.Image.RemoveRange(imageToDelete);
-            // Adds and removals are written in one save; an empty list changes nothing.
+            // The adds are written in one save; an empty list changes nothing.
             await _dbcontext.SaveChangesAsync();                 
         }
 

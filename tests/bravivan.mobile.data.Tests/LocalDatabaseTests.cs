@@ -114,4 +114,18 @@ public class LocalDatabaseTests : IDisposable
         Assert.Null(await tokens.GetAsync(isUserToken: true));
         Assert.Equal("app-token", await Get<ITokenService>().PopulateTokenAsync(isUserToken: false));
     }
+
+    [Fact]
+    public async Task An_image_stored_again_is_kept_beside_a_new_one()
+    {
+        var images = Get<IImageDatabaseService>();
+        var id = Guid.NewGuid();
+        await images.CreateAsync([new ImageDbModel { Id = id, Image = [1] }]);
+
+        await images.CreateAsync([new ImageDbModel { Id = id, Image = [1] }, new ImageDbModel { Id = Guid.NewGuid(), Image = [2] }]);
+
+        var stored = await images.GetImagesAsync();
+        Assert.Equal(2, stored.Count);
+        Assert.Contains(id, stored.Select(i => i.Id));
+    }
 }
