@@ -8,9 +8,9 @@ namespace bravivan.mobile.data
 {
     public class AuthorizationHeaderInterceptor : Interceptor
     {
-        private IServiceCollection services;
+        private IServiceProvider services;
         private bool isUserToken = false;
-        public AuthorizationHeaderInterceptor(IServiceCollection services, bool isUserToken)
+        public AuthorizationHeaderInterceptor(IServiceProvider services, bool isUserToken)
         {
             this.services = services;
             this.isUserToken = isUserToken;
@@ -20,8 +20,7 @@ namespace bravivan.mobile.data
             ClientInterceptorContext<TRequest, TResponse> context,
             AsyncUnaryCallContinuation<TRequest, TResponse> continuation)
         {
-            var serviceProvider = services.BuildServiceProvider();
-            var tokenService = serviceProvider.GetRequiredService<ITokenService>();
+            var tokenService = services.GetRequiredService<ITokenService>();
             var token = Task.Run(() => tokenService.PopulateTokenAsync(isUserToken)).Result;
             var metadata = new Metadata
             {

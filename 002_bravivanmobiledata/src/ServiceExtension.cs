@@ -50,57 +50,57 @@ namespace bravivan.mobile.data
             services.AddTransient<IUserService>(sp =>
             {
                 var channel = GrpcChannel.ForAddress(SystemConstants.MobileApiUrl, SystemConstants.GetGrpcChannelOptions());
-                var invoker = channel.Intercept(new AuthorizationHeaderInterceptor(services, true));
+                var invoker = channel.Intercept(new AuthorizationHeaderInterceptor(sp, true));
                 return invoker.CreateGrpcService<IUserService>();
             });
             services.AddTransient<IUserLocationService>(sp =>
             {
                 var channel = GrpcChannel.ForAddress(SystemConstants.MobileApiUrl, SystemConstants.GetGrpcChannelOptions());
-                var invoker = channel.Intercept(new AuthorizationHeaderInterceptor(services, true));
+                var invoker = channel.Intercept(new AuthorizationHeaderInterceptor(sp, true));
                 return invoker.CreateGrpcService<IUserLocationService>();
             });
             services.AddTransient<IPasswordService>(sp =>
             {
                 var channel = GrpcChannel.ForAddress(SystemConstants.MobileApiUrl, SystemConstants.GetGrpcChannelOptions());
-                var invoker = channel.Intercept(new AuthorizationHeaderInterceptor(services, false));
+                var invoker = channel.Intercept(new AuthorizationHeaderInterceptor(sp, false));
                 return invoker.CreateGrpcService<IPasswordService>();
             });
             services.AddTransient<IEmailVerifyService>(sp =>
             {
                 var channel = GrpcChannel.ForAddress(SystemConstants.MobileApiUrl, SystemConstants.GetGrpcChannelOptions());
-                var invoker = channel.Intercept(new AuthorizationHeaderInterceptor(services, false));
+                var invoker = channel.Intercept(new AuthorizationHeaderInterceptor(sp, false));
                 return invoker.CreateGrpcService<IEmailVerifyService>();
             });
             services.AddTransient<IMeasurementAverageService>(sp =>
             {
                 var channel = GrpcChannel.ForAddress(SystemConstants.MobileApiUrl, SystemConstants.GetGrpcChannelOptions());
-                var invoker = channel.Intercept(new AuthorizationHeaderInterceptor(services, true));
+                var invoker = channel.Intercept(new AuthorizationHeaderInterceptor(sp, true));
                 return invoker.CreateGrpcService<IMeasurementAverageService>();
             });
             services.AddTransient<IReadingService>(sp =>
             {
                 var channel = GrpcChannel.ForAddress(SystemConstants.MobileApiUrl, SystemConstants.GetGrpcChannelOptions());
-                var invoker = channel.Intercept(new AuthorizationHeaderInterceptor(services, true));
+                var invoker = channel.Intercept(new AuthorizationHeaderInterceptor(sp, true));
                 return invoker.CreateGrpcService<IReadingService>();
             });
             services.AddTransient<IUserGoalService>(sp =>
             {
                 var channel = GrpcChannel.ForAddress(SystemConstants.MobileApiUrl, SystemConstants.GetGrpcChannelOptions());
-                var invoker = channel.Intercept(new AuthorizationHeaderInterceptor(services, true));
+                var invoker = channel.Intercept(new AuthorizationHeaderInterceptor(sp, true));
                 return invoker.CreateGrpcService<IUserGoalService>();
             });
 
             services.AddTransient<ISyncLoginService>(sp =>
             {
                 var channel = GrpcChannel.ForAddress(SystemConstants.MobileApiUrl, SystemConstants.GetGrpcChannelOptions());
-                var invoker = channel.Intercept(new AuthorizationHeaderInterceptor(services, true));
+                var invoker = channel.Intercept(new AuthorizationHeaderInterceptor(sp, true));
                 return invoker.CreateGrpcService<ISyncLoginService>();
             });
 
             services.AddTransient<IUserProfilePhotoService>(sp =>
             {
                 var channel = GrpcChannel.ForAddress(SystemConstants.MobileApiUrl, SystemConstants.GetGrpcChannelOptions());
-                var invoker = channel.Intercept(new AuthorizationHeaderInterceptor(services, true));
+                var invoker = channel.Intercept(new AuthorizationHeaderInterceptor(sp, true));
                 return invoker.CreateGrpcService<IUserProfilePhotoService>();
             });
         }
