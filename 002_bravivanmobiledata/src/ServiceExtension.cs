@@ -47,59 +47,60 @@ namespace bravivan.mobile.data
         }
         public static void ConfigureGrpcServices(this IServiceCollection services)
         {
+            services.AddSingleton(sp => GrpcChannel.ForAddress(SystemConstants.MobileApiUrl, SystemConstants.GetGrpcChannelOptions()));
             services.AddTransient<IUserService>(sp =>
             {
-                var channel = GrpcChannel.ForAddress(SystemConstants.MobileApiUrl, SystemConstants.GetGrpcChannelOptions());
+                var channel = sp.GetRequiredService<GrpcChannel>();
                 var invoker = channel.Intercept(new AuthorizationHeaderInterceptor(sp, true));
                 return invoker.CreateGrpcService<IUserService>();
             });
             services.AddTransient<IUserLocationService>(sp =>
             {
-                var channel = GrpcChannel.ForAddress(SystemConstants.MobileApiUrl, SystemConstants.GetGrpcChannelOptions());
+                var channel = sp.GetRequiredService<GrpcChannel>();
                 var invoker = channel.Intercept(new AuthorizationHeaderInterceptor(sp, true));
                 return invoker.CreateGrpcService<IUserLocationService>();
             });
             services.AddTransient<IPasswordService>(sp =>
             {
-                var channel = GrpcChannel.ForAddress(SystemConstants.MobileApiUrl, SystemConstants.GetGrpcChannelOptions());
+                var channel = sp.GetRequiredService<GrpcChannel>();
                 var invoker = channel.Intercept(new AuthorizationHeaderInterceptor(sp, false));
                 return invoker.CreateGrpcService<IPasswordService>();
             });
             services.AddTransient<IEmailVerifyService>(sp =>
             {
-                var channel = GrpcChannel.ForAddress(SystemConstants.MobileApiUrl, SystemConstants.GetGrpcChannelOptions());
+                var channel = sp.GetRequiredService<GrpcChannel>();
                 var invoker = channel.Intercept(new AuthorizationHeaderInterceptor(sp, false));
                 return invoker.CreateGrpcService<IEmailVerifyService>();
             });
             services.AddTransient<IMeasurementAverageService>(sp =>
             {
-                var channel = GrpcChannel.ForAddress(SystemConstants.MobileApiUrl, SystemConstants.GetGrpcChannelOptions());
+                var channel = sp.GetRequiredService<GrpcChannel>();
                 var invoker = channel.Intercept(new AuthorizationHeaderInterceptor(sp, true));
                 return invoker.CreateGrpcService<IMeasurementAverageService>();
             });
             services.AddTransient<IReadingService>(sp =>
             {
-                var channel = GrpcChannel.ForAddress(SystemConstants.MobileApiUrl, SystemConstants.GetGrpcChannelOptions());
+                var channel = sp.GetRequiredService<GrpcChannel>();
                 var invoker = channel.Intercept(new AuthorizationHeaderInterceptor(sp, true));
                 return invoker.CreateGrpcService<IReadingService>();
             });
             services.AddTransient<IUserGoalService>(sp =>
             {
-                var channel = GrpcChannel.ForAddress(SystemConstants.MobileApiUrl, SystemConstants.GetGrpcChannelOptions());
+                var channel = sp.GetRequiredService<GrpcChannel>();
                 var invoker = channel.Intercept(new AuthorizationHeaderInterceptor(sp, true));
                 return invoker.CreateGrpcService<IUserGoalService>();
             });
 
             services.AddTransient<ISyncLoginService>(sp =>
             {
-                var channel = GrpcChannel.ForAddress(SystemConstants.MobileApiUrl, SystemConstants.GetGrpcChannelOptions());
+                var channel = sp.GetRequiredService<GrpcChannel>();
                 var invoker = channel.Intercept(new AuthorizationHeaderInterceptor(sp, true));
                 return invoker.CreateGrpcService<ISyncLoginService>();
             });
 
             services.AddTransient<IUserProfilePhotoService>(sp =>
             {
-                var channel = GrpcChannel.ForAddress(SystemConstants.MobileApiUrl, SystemConstants.GetGrpcChannelOptions());
+                var channel = sp.GetRequiredService<GrpcChannel>();
                 var invoker = channel.Intercept(new AuthorizationHeaderInterceptor(sp, true));
                 return invoker.CreateGrpcService<IUserProfilePhotoService>();
             });

@@ -26,8 +26,8 @@ public class UserClientApiService : BaseApiService, IUserClientApiService
     {
         try
         {
-            // A new channel is created on every call and is not disposed here.
-            var channel = GrpcChannel.ForAddress(SystemConstants.MobileApiUrl, SystemConstants.GetGrpcChannelOptions());
+            // A new channel is created on every call and disposed when the call returns.
+            using var channel = GrpcChannel.ForAddress(SystemConstants.MobileApiUrl, SystemConstants.GetGrpcChannelOptions());
             // The false flag is passed to the interceptor for these calls, which create or look up
             // an account rather than act as a signed-in user.
             var interceptor = new AuthorizationHeaderInterceptorClient(_serviceProvider, false);
@@ -52,7 +52,7 @@ public class UserClientApiService : BaseApiService, IUserClientApiService
     {
         try
         {
-            var channel = GrpcChannel.ForAddress(SystemConstants.MobileApiUrl, SystemConstants.GetGrpcChannelOptions());
+            using var channel = GrpcChannel.ForAddress(SystemConstants.MobileApiUrl, SystemConstants.GetGrpcChannelOptions());
             var interceptor = new AuthorizationHeaderInterceptorClient(_serviceProvider, false);
             var invoker = channel.Intercept(interceptor);
             var mobileUserService = invoker.CreateGrpcService<IUserService>();
