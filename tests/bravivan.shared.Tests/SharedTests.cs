@@ -1,4 +1,5 @@
 using bravivan.shared.api.contract.model;
+using bravivan.shared.api.contract.model.User;
 using bravivan.shared.constant.enums;
 using bravivan.shared.security;
 
@@ -39,5 +40,13 @@ public class SharedTests
         Assert.Equal(404, failed.StatusCode);
         Assert.Equal("error.message.user.not.found", failed.Error.Errors[0]);
         Assert.Equal(500, ResponseValidator.Validate<EmptyDataResponse>(null).StatusCode);
+    }
+
+    [Fact]
+    public void Membership_delete_request_keeps_its_cancel_date_through_the_gRPC_serializer()
+    {
+        var sent = new DeleteUserMembershipRequest { UserMembershipId = "m-1", CancelDate = "01-02-2026" };
+
+        Assert.Equal("01-02-2026", ProtoBuf.Serializer.DeepClone(sent).CancelDate);
     }
 }

@@ -10,6 +10,7 @@ namespace bravivan.shared.api.contract.model.User
     {
         [DataMember(Order = 1)]
         public string UserMembershipId { get; set; }
+        [DataMember(Order = 2)]
         public string CancelDate { get; set; }
     }
 }
