@@ -81,7 +81,7 @@ namespace bravivan.shared.metric
             }
 
             //Value
-            result.Value = Weight;
+            result.Value = Weight * UnitFormula;
 
             return result;
         }

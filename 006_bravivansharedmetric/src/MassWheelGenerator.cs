@@ -56,7 +56,7 @@ namespace bravivan.shared.metric
             }
 
             //Value
-            result.Value = Mass;
+            result.Value = Mass * UnitFormula;
 
             return result;
         }

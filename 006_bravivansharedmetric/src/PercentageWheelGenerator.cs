@@ -64,7 +64,7 @@ namespace bravivan.shared.metric
             }
 
             //Value
-            result.Value = Mass;
+            result.Value = Mass * UnitFormula;
 
             return result;
         }
