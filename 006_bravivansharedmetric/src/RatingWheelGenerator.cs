@@ -27,9 +27,8 @@ public abstract class RatingWheelGenerator : IRatingWheelGenerator
         var result = new WheelProperties();
 
         result.Min = 0;
-        // The value is truncated before doubling, e.g. 7.8 gives Max 14 while the labels use 7.8
-        // and reach 13.
-        result.Max = (int)MetricValue * 2;
+        // Twice the value itself, e.g. 7.8 gives Max 15.6 and labels reaching 13.
+        result.Max = MetricValue * 2;
 
         //Numbers
         for (int i = 0; i < 6; i++)
