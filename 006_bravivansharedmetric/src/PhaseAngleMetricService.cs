@@ -52,7 +52,7 @@ public class PhaseAngleMetricService : BaseMetricService, IPhaseAngleMetricServi
                 PhaseAngleRightLegRightArm = Math.Abs(reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)MetricType.PhaseAngleRightLegRightArm)?.BodyMetricValue ?? 0),
                 PhaseAngleRightLegLeftLeg = Math.Abs(reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)MetricType.PhaseAngleRightLegLeftLeg)?.BodyMetricValue ?? 0),
                 Date = reading.CreatedDate,
-                ReadingId = Guid.NewGuid()
+                ReadingId = reading.ReadingId
             };
             // When the right-leg/right-arm reading is missing or zero, the left-leg/left-arm value
             // stands in, so the pair is never counted as absent while its partner has a value.
@@ -135,7 +135,7 @@ public class PhaseAngleMetricService : BaseMetricService, IPhaseAngleMetricServi
         {
             Age = GlobalMetricShared.Age,
             Latest = latestWheel,
-            Height = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)MetricType.Height).BodyMetricValue
+            Height = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)MetricType.Height)?.BodyMetricValue ?? 0
         };
     }
 
