@@ -78,8 +78,8 @@ namespace bravivan.shared.metric
 
         public CompareViewModel GetGompareViewModel(Reading latestReading)
         {
-            // Throws if the reading has no Height or BMI measurement.
-            var height = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BPMType.Height)!.BodyMetricValue;
+            // Throws if the reading has no BMI measurement; a missing height gives 0.
+            var height = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BPMType.Height)?.BodyMetricValue ?? 0;
             return new CompareViewModel
             {
                 Age = GlobalMetricShared.Age,

@@ -95,7 +95,7 @@ namespace bravivan.shared.metric
 
         public CompareViewModel GetGompareViewModel(Reading latestReading)
         {
-            var height = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BPMType.Height)!.BodyMetricValue;
+            var height = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BPMType.Height)?.BodyMetricValue ?? 0;
             return new CompareViewModel
             {
                 Age = GlobalMetricShared.Age,

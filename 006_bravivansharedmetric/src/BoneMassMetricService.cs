@@ -124,12 +124,12 @@ namespace bravivan.shared.metric
             return result;
         }
         /// <summary>
-        /// Uses First-style lookups with no null guard, so the latest reading must contain height,
-        /// mass and weight.
+        /// Uses First-style lookups with no null guard, so the latest reading must contain mass and
+        /// weight; a missing height gives 0.
         /// </summary>
         public CompareViewModel GetGompareViewModel(Reading latestReading)
         {
-            var height = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == 25).BodyMetricValue;
+            var height = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == 25)?.BodyMetricValue ?? 0;
             return new CompareViewModel()
             {
                 Age = GlobalMetricShared.Age,
@@ -272,7 +272,7 @@ namespace bravivan.shared.metric
         }
         public CompareViewModel GetGompareViewModel(Reading latestReading)
         {
-            var height = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == 25).BodyMetricValue;
+            var height = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == 25)?.BodyMetricValue ?? 0;
             return new CompareViewModel()
             {
                 Age = GlobalMetricShared.Age,

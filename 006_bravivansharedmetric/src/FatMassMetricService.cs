@@ -237,11 +237,12 @@ namespace bravivan.shared.metric
         }
 
         /// <summary>
-        /// The latest reading must contain Height, FatMass and Mass, or the member access throws.
+        /// The latest reading must contain FatMass and Mass, or the member access throws; a missing
+        /// Height gives 0.
         /// </summary>
         public CompareViewModel GetGompareViewModel(Reading latestReading)
         {
-            var height = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)MetricTypeEnum.Height).BodyMetricValue;
+            var height = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)MetricTypeEnum.Height)?.BodyMetricValue ?? 0;
             return new CompareViewModel
             {
                 Age = GlobalMetricShared.Age,

@@ -123,11 +123,11 @@ namespace bravivan.shared.metric
         }
 
         /// <summary>
-        /// The latest reading must contain Height and SegmentalMuscleScore.
+        /// The latest reading must contain SegmentalMuscleScore; a missing Height gives 0.
         /// </summary>
         public CompareViewModel GetGompareViewModel(Reading latestReading)
         {
-            var height = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)MetricTypeEnum.Height).BodyMetricValue;
+            var height = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)MetricTypeEnum.Height)?.BodyMetricValue ?? 0;
             return new CompareViewModel
             {
                 Age = GlobalMetricShared.Age,

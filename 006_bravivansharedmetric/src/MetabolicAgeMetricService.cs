@@ -123,13 +123,13 @@ public class MetabolicAgeMetricService : BaseMetricService,
     }
 
     /// <summary>
-    /// Requires type 25 and type 15 in the latest reading, or it throws. The wheel uses the shared
-    /// age, not the reading's type 18.
+    /// Requires type 15 in the latest reading, or it throws; a missing type 25 gives height 0. The
+    /// wheel uses the shared age, not the reading's type 18.
     /// </summary>
     public CompareViewModel GetGompareViewModel(Reading latestReading)
     {
         var latestHeight = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == 25)
-                                        .BodyMetricValue;
+                                        ?.BodyMetricValue ?? 0;
 
         var metabolicAge = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == 15)
                                         .BodyMetricValue;

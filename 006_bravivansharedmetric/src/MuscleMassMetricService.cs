@@ -324,12 +324,12 @@ public class MuscleMassMetricService : BaseMetricService,
     }
 
     /// <summary>
-    /// Requires types 25, 5 and 1 in the latest reading, or it throws.
+    /// Requires types 5 and 1 in the latest reading, or it throws; a missing type 25 gives height 0.
     /// </summary>
     public CompareViewModel GetGompareViewModel(Reading latestReading)
     {
         var latestHeight = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == 25)
-                                        .BodyMetricValue;
+                                        ?.BodyMetricValue ?? 0;
 
         var muscleMass = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == 5)
                                       .BodyMetricValue;

@@ -75,7 +75,7 @@ public class VisceralFatMetricService : BaseMetricService, IVisceralFatMetricSer
     {
         var latestModel = GetMetricWheel(new WheelRequestModel
         {
-            MetricValue = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)MetricType.VisceralFatMass).BodyMetricValue
+            MetricValue = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)MetricType.VisceralFatMass)?.BodyMetricValue ?? 0
         });
 
         var viewModel = SetGoalBase(goals, latestModel);
@@ -94,7 +94,7 @@ public class VisceralFatMetricService : BaseMetricService, IVisceralFatMetricSer
 
     public CompareViewModel GetGompareViewModel(Reading latestReading)
     {
-        var height = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)MetricType.Height).BodyMetricValue;
+        var height = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)MetricType.Height)?.BodyMetricValue ?? 0;
 
         return new()
         {

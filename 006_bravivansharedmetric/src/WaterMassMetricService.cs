@@ -177,11 +177,11 @@ namespace bravivan.shared.metric
             return goalModel;
         }
         /// <summary>
-        /// Height must be present on the reading, or the lookup throws.
+        /// A reading without a height gives height 0.
         /// </summary>
         public CompareViewModel GetGompareViewModel(Reading latestReading)
         {
-            var height = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)Enums.BodyMetricType.Height).BodyMetricValue;
+            var height = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)Enums.BodyMetricType.Height)?.BodyMetricValue ?? 0;
             return new CompareViewModel
             {
                 Age = GlobalMetricShared.Age,

@@ -78,7 +78,7 @@ namespace bravivan.shared.metric
             var latestReadingData = GetMetricWheel(new WheelRequestModel()
             {
                 MetricValue = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)Enums.BodyMetricType.Weight).BodyMetricValue,
-                Height = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)Enums.BodyMetricType.Height).BodyMetricValue,
+                Height = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)Enums.BodyMetricType.Height)?.BodyMetricValue ?? 0,
             });
             var goalModel = SetGoalBase(goals, latestReadingData);
             goalModel.WheelLabel = "Weight";
@@ -104,7 +104,7 @@ namespace bravivan.shared.metric
         }
         public CompareViewModel GetGompareViewModel(Reading latestReading)
         {
-            var height = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)Enums.BodyMetricType.Height).BodyMetricValue;
+            var height = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)Enums.BodyMetricType.Height)?.BodyMetricValue ?? 0;
             return new CompareViewModel
             {
                 Age = GlobalMetricShared.Age,
