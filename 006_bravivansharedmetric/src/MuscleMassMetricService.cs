@@ -69,7 +69,7 @@ public class MuscleMassMetricService : BaseMetricService,
             // changes stay unset.
             if (i + 1 < readings.Count())
             {
-                var previousList = readings[i + 1].Measurements.ToList();
+                var previousList = readings[i + 1].Measurements?.ToList() ?? [];
 
                 previousLeftArmMuscleMass =
                     previousList.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricTypeEnumerations.SgmAmArmsMuscleMassLeft)
