@@ -88,7 +88,7 @@ public class PhysiqueScoreMetricService : IPhysiqueScoreMetricService
     {
         var model = new PhysiqueScoreGoalViewModel
         {
-            Latest = this.GetIndexData<PhysiqueScoreModel>(new List<Reading> { latestReading }).First(),
+            Latest = this.GetIndexData<PhysiqueScoreModel>(new List<Reading> { latestReading }).FirstOrDefault(),
             GoalFat = fatGaols.FirstOrDefault(m => !m.CompletedDate.HasValue),
             GoalMuscle = muscleScoreGaols.FirstOrDefault(m => !m.CompletedDate.HasValue),
             BodyPhysiqueRatings = this.GetPhysiqueRatings(GlobalMetricShared.Age),
@@ -103,18 +103,19 @@ public class PhysiqueScoreMetricService : IPhysiqueScoreMetricService
         }
         else
         {
-            // In the default goal, 20 is passed as the fat percentage and 0 as the muscle score.
+            // In the default goal, 20 is passed as the fat percentage and 0 as the muscle score;
+            // each default goal starts from the latest value of its own metric (0 without one).
             model.Goal = this.GetPhysiqueScore(20, 0, GlobalMetricShared.Age);
             model.GoalFat = new Goal
             {
                 StartDate = DateTime.UtcNow,
-                StartValue = model.Latest.Rating,
+                StartValue = model.Latest?.FatPercentage ?? 0,
                 TargetValue = 20
             };
             model.GoalMuscle = new Goal
             {
                 StartDate = DateTime.UtcNow,
-                StartValue = model.Latest.Rating,
+                StartValue = model.Latest?.MuscleScore ?? 0,
                 TargetValue = 0
             };
             model.HasGoal = false;
