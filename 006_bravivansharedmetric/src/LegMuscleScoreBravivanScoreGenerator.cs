@@ -37,11 +37,11 @@ public class LegMuscleScoreBravivanScoreGenerator : BaseScoreGenerator, IScoreGe
                                                                             m.MetricValueTo >=
                                                                             legMuscleScoreLast);
         if (upperBorder == null) return BravivanScoreItem;
-        // No matching band but at or above the top border's Value gives the full 100; below it no
-        // score is set.
+        // No matching band but at or above the top border's upper limit gives the full 100; below
+        // it no score is set.
         if (ratingBorders == null)
         {
-            if (legMuscleScoreLast >= upperBorder.Value)
+            if (legMuscleScoreLast >= upperBorder.MetricValueTo)
             {
                 BravivanScoreItem.Score = 100;
             }
