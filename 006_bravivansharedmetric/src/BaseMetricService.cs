@@ -49,7 +49,7 @@ namespace bravivan.shared.metric
                 DateAsStr = request.CreatedDate?.ToString("dd-MMM-yyyy HH:mm"),
                 ChangeInUnitAsStr = changeInUnit != null ? (changeInUnit.Value * UnitFormula).ToString(DecimalFormat, new CultureInfo("en-GB")) ?? "" : "N/A",
                 Percentage = request.Percentage,
-                PercentageAsStr = request.Percentage == null ? "" : request.Percentage.Value.ToString("0.0")
+                PercentageAsStr = request.Percentage == null ? "" : request.Percentage.Value.ToString("0.0", new CultureInfo("en-GB"))
             };
             return model;
         }

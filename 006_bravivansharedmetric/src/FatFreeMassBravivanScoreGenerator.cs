@@ -46,8 +46,8 @@ public class FatFreeMassBravivanScoreGenerator : BaseScoreGenerator, IScoreGener
             return BravivanScoreItem;
         }
 
-        // The top border skips bands flagged IgnoreForScore, so it can sit below the matched band
-        // and push the score above 100.
+        // The top border skips bands flagged IgnoreForScore, so it can sit below the matched band;
+        // the score is then capped at 100.
         var upperBorder = RatingConfig.FatFreeMassRating
             .Where(m => m.AgeFrom <= Age && m.AgeTo >= Age &&
                         m.Gender == Gender && m.IgnoreForScore == false)
@@ -60,7 +60,7 @@ public class FatFreeMassBravivanScoreGenerator : BaseScoreGenerator, IScoreGener
         // Percentage scaled to the top border, e.g. 75% fat-free mass against a top border of 80
         // gives 100/80*75 = 93.75, rounded to 94.
         var scoreValue = 100f / upperBorder.MetricValueTo * ffmPercent;
-        BravivanScoreItem.Score = (int)float.Round(scoreValue);
+        BravivanScoreItem.Score = (int)float.Round(Math.Min(scoreValue, 100));
         BravivanScoreItem.MetricItems.Add(new BravivanScoreMetricItemModel
         {
             LastValue = ffmLast.Value * UnitFormula,
