@@ -57,7 +57,8 @@ public class MetricTests
         Assert.Equal(("19.0", "33.51lb", "-1.76lb", "52.6", "down-arw.png"), (fat.FatPercentageAsStr, fat.FatMassAsStr, fat.FatMassChangeAsStr, fat.TrunkFatMassPercentageAsStr, fat.TrunkFatMassChangeImage));
         Assert.Equal(("Green", "body-fat-green.png"), (fat.RatingColour, fat.Image));
 
-        var muscle = Get<IMuscleMassMetricService>().GetIndexData<MuscleModel>([At(3, 1, 80, 5, 24, 74, 6.6f), At(1, 1, 82, 5, 24.4f, 74, 6)])[1];
+        // A reading with no measurements list is skipped, also where it follows another one.
+        var muscle = Get<IMuscleMassMetricService>().GetIndexData<MuscleModel>([At(3, 1, 80, 5, 24, 74, 6.6f), At(1, 1, 82, 5, 24.4f, 74, 6), new() { Measurements = null! }])[1];
         Assert.Equal(("30.0", "-0.88lb", "27.5", "up-arw.png"), (muscle.MusclePercentageAsStr, muscle.MuscleMassChangeAsStr, muscle.RightLegMuscleMassPercentageAsStr, muscle.RightLegMuscleMassChangeImage));
         Assert.Equal(("Yellow", "muscle-amber-body.png"), (muscle.RatingColour, muscle.Image));
 
@@ -78,11 +79,14 @@ public class MetricTests
         var fat = Get<IFatMassMetricService>().GetMetricWheel(new WheelRequestModel { MetricValue = 24, Weight = 80, Age = 30 });
         Assert.Equal((0, 176f, Red, 75), (fat.Properties.Min, fat.Properties.Max, fat.Properties.ValueColour, fat.Properties.ColourList.Count));
         Assert.Equal([Blue, Green, Yellow, Red], fat.Properties.ColourList.Distinct());
-        Assert.Equal("30.0", fat.PercentageAsStr);
+        Assert.Equal(("30.0", 52.91f), (fat.PercentageAsStr, MathF.Round(fat.Properties.Value, 2)));
 
         var bmi = Get<IBMIMetricService>().GetMetricWheel(new WheelRequestModel { MetricValue = 17 });
         Assert.Equal((50f, Blue), (bmi.Properties.Max, bmi.Properties.ValueColour));
         Assert.Equal(["0", "8", "17", "25", "33", "42"], bmi.Properties.NumberList);
+        // The BMR dial runs to twice its value, fractions included.
+        var bmr = Get<IBMRMetricService>().GetMetricWheel(new WheelRequestModel { MetricValue = 1000 }).Properties;
+        Assert.Equal(bmr.Value * 2, bmr.Max);
 
         var age = Get<IMetabolicAgeMetricService>();
         // A metabolic age over five years below the real age is excellent, one over five above it is to improve.
@@ -96,6 +100,7 @@ public class MetricTests
         GlobalMetricShared.Gender = "";
         var unrated = new BoneMassMetricService().GetMetricWheel(new WheelRequestModel { MetricValue = 3.6f, Weight = 80 }).Properties;
         Assert.Equal([Fallback], unrated.ColourList.Append(unrated.ValueColour).Distinct());
+        Assert.Equal(7.94f, MathF.Round(unrated.Value, 2));
     }
 
     [Fact]
@@ -113,6 +118,9 @@ public class MetricTests
 
         var phase = Get<IPhaseAngleMetricService>().GetGoalViewModel(At(3, 77, 6, 80, 5.4f), [new Goal { TargetValue = 7 }]);
         Assert.Equal((true, "6", "#7e57c2"), (phase.HasGoal, phase.Latest.ValueInUnitAsStr, phase.CompletedGoals[0].WheelProperties.ValueColour));
+        // With no visceral fat reading yet, the goal starts from 0.
+        var visceral = Get<IVisceralFatMetricService>().GetGoalViewModel(At(3, 25, 180), []);
+        Assert.Equal((false, 0f), (visceral.HasGoal, visceral.Goal.TargetValueInUnit));
     }
 
     [Fact]
@@ -121,8 +129,11 @@ public class MetricTests
         var weight = Get<IWeightMetricService>();
         var model = weight.GetGompareViewModel(At(3, 1, 80, 25, 180));
         Assert.Equal((30, 180f, "176.37"), (model.Age, model.Height, model.Latest.ValueInUnitAsStr));
-        Assert.Equal(Yellow, weight.GetGompareWheel([Tuple.Create((byte)1, 85f)], 40, 180).Properties.ValueColour);
+        var average = weight.GetGompareWheel([Tuple.Create((byte)1, 85f)], 40, 180).Properties;
+        Assert.Equal((Yellow, 187.39f), (average.ValueColour, MathF.Round(average.Value, 2)));
         Assert.Null(weight.GetGompareWheel([Tuple.Create((byte)25, 180f)], 40, 180));
+        // A latest reading without a height is compared at height 0.
+        Assert.Equal((0f, "6"), (Get<IPhaseAngleMetricService>().GetGompareViewModel(At(3, 77, 6)).Height, Get<IVisceralFatMetricService>().GetGompareViewModel(At(3, 12, 6)).Latest.ValueInUnitAsStr));
 
         // The average's age picks the fat bands: 21.5 % is over-fat at 30 but healthy at 45.
         var fat = Get<IFatMassMetricService>();
@@ -138,6 +149,9 @@ public class MetricTests
         Assert.Equal((33.51f, 35.27f, 2022, 2024), (fat.MinValue, fat.MaxValue, fat.MinYear, fat.CurrentYear));
 
         Assert.Equal(1800f, Get<IBMRMetricService>().GetTrackViewModel([At(3, 13, 7531.2f)], 2024, 2024, 2024).MaxValue);
+        // Each phase-angle track entry links back to its reading.
+        var reading = At(3, 77, 6);
+        Assert.Equal(reading.ReadingId, Get<IPhaseAngleMetricService>().GetTrackViewModel([reading], 2024, 2024, 2024).Tracks[0].Id);
     }
 
     [Fact]
@@ -154,6 +168,8 @@ public class MetricTests
 
         var goal = physique.GetGoalViewModel(At(3, 1, 80, 3, 15.2f, 6, 0.5f), [], []);
         Assert.Equal((false, "Standard Optimal"), (goal.HasGoal, goal.Goal.RatingName));
+        // A latest reading without a muscle score has no physique to show.
+        Assert.Null(physique.GetGoalViewModel(At(3, 1, 80, 3, 15.2f), [], []).Latest);
 
         GlobalMetricShared.Gender = "F";
         Assert.Equal(PhysiqueScoreType.StandardOptimal, physique.GetPhysiqueScore(30, 0, 30).PhysiqueScore.PhysiqueScoreType);
