@@ -27,7 +27,13 @@ public class InfoTests
             Assert.Contains("<p>", page.Markup);
             Assert.Equal(record.Url, page.Instance.BackPath);
         }
-        Assert.Contains("Fat", ctx.Render<Info>(p => p.Add(i => i.Key, "FatIndex")).Instance.Title);
+        var info = ctx.Render<Info>(p => p.Add(i => i.Key, "FatIndex"));
+        Assert.Contains("Fat", info.Instance.Title);
+
+        // A link to another info page keeps the page mounted and sets only its key.
+        info.Render(p => p.Add(i => i.Key, "BMIIndex"));
+        Assert.Contains("BMI", info.Instance.Title);
+        Assert.Equal("/bmi/index", info.Instance.BackPath);
     }
 
     [Fact]

@@ -70,14 +70,14 @@
             }
 
             /// <summary>
-            /// This runs once per component instance, so the content is resolved only on first
-            /// initialization.
+            /// This runs whenever the parameters are set, so the content is resolved again when the
+            /// page stays mounted and is opened with another key.
             /// </summary>
-            protected override async Task OnInitializedAsync()
+            protected override async Task OnParametersSetAsync()
             {
 
                 // With duplicate keys, the first record wins. An unknown key leaves Title,
-                // BackPath and Html null.
+                // BackPath and Html as they were (null on the first key).
                 var infoRecord = SystemConstants.InfoPageRecords.FirstOrDefault(m => m.Key == Key);
 
                 if (infoRecord != null)
