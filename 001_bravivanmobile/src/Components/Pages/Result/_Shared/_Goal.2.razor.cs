@@ -74,14 +74,16 @@ public partial class _Goal : ComponentBase
         TargetValue = goalViewModel.Goal.TargetValueInUnit;
         GoalModel = goalViewModel;
     }
+    private bool goalRendered;
     /// <summary>
-    /// The gauge script runs only on first render. If GoalModel arrives on a later render,
-    /// RenderGoal is never called.
+    /// The gauge script runs once, on the first render that holds GoalModel, which may come after
+    /// the first render because initialization awaits.
     /// </summary>
     protected override async Task OnAfterRenderAsync(bool firstRender)
     {
-        if (firstRender && GoalModel != null)
+        if (!goalRendered && GoalModel != null)
         {
+            goalRendered = true;
             await JS.InvokeVoidAsync("RenderGoal", GoalModel.Latest.Properties.Min, GoalModel.Latest.Properties.Max, MetricService.Interval, MetricService.UnitSymbol);
         }
     }

@@ -53,6 +53,7 @@ public class _WheelCompareIndex : ComponentBase
     [Inject] IStringLocalizer<TextResource> Localizer { get; set; } = default!;
 
     private CompareViewModel? Model { get; set; }
+    private bool compareRendered;
 
     protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
@@ -192,10 +193,11 @@ public class _WheelCompareIndex : ComponentBase
 
     protected override async Task OnAfterRenderAsync(bool firstRender)
     {
-        // The script only runs on the first render, after the gauge elements exist in the page,
-        // and only when a model was built.
-        if (firstRender && Model != null)
+        // The script runs once, on the first render after a model was built, when the gauge
+        // elements exist in the page.
+        if (!compareRendered && Model != null)
         {
+            compareRendered = true;
             // The first argument tells the script whether a latest reading exists. Without one,
             // the Latest values below are all passed as null.
             await JS.InvokeVoidAsync("RenderCompare",
