@@ -12,7 +12,7 @@ namespace bravivan.mobile.Components.Pages.Result._Shared
     /// Yearly history chart for one body metric. The server side only supplies data; drawing and
     /// the year buttons are handled by page script that works on the canvas below.
     /// </summary>
-    public class _Track  : ComponentBase
+    public class _Track  : ComponentBase, IDisposable
     {
         [Parameter]
         public string Title { get; set; }
@@ -75,9 +75,9 @@ namespace bravivan.mobile.Components.Pages.Result._Shared
         private DotNetObjectReference<_Track> trackObjRef;
         protected override async Task OnAfterRenderAsync(bool firstRender)
         {
-            // The canvas exists only after the first render, and only when Model is set, so the
-            // chart is drawn once, here.
-            if (firstRender && Model != null)
+            // The canvas exists only after the render that first holds Model, so the chart is
+            // drawn once, here, on that render.
+            if (trackObjRef == null && Model != null)
             {
 
 
@@ -97,6 +97,8 @@ namespace bravivan.mobile.Components.Pages.Result._Shared
         {
             navigationManager.NavigateTo($"{Url}/{year}", true);
         }
+
+        public void Dispose() => trackObjRef?.Dispose();
 
         /// <summary>
         /// Sequence numbers are fixed literals in source order, as the diff needs. The b-9hsncj3hh2
