@@ -29,6 +29,7 @@ public class ResultHome : ComponentBase
 
     [Parameter] public bool Sync { get; set; }
     public bool ShowSyncLoading = false;
+    private bool isReadingAvailable;
 
     private const string FindBravivanMachinePath = "/bravivan/find";
     private const string WeightPath = "/weight/index";
@@ -95,7 +96,7 @@ public class ResultHome : ComponentBase
         builder.CloseElement();
         builder.CloseElement();
 
-        if (!readingService!.IsReadingAvailable)
+        if (!isReadingAvailable)
         {
             builder.AddMarkupContent(24, $"<br {ScopeAttribute}><br {ScopeAttribute}><br {ScopeAttribute}><br {ScopeAttribute}>");
             builder.OpenElement(25, "div");
@@ -174,6 +175,7 @@ public class ResultHome : ComponentBase
 
     protected override async Task OnInitializedAsync()
     {
+        isReadingAvailable = (await readingService!.GetAsync(1)).Any();
         try
         {
             // Only the "/result/home/true" route syncs. The plain route skips this whole block.
@@ -187,6 +189,7 @@ public class ResultHome : ComponentBase
                 Preferences.Default.Set("scrollValue", 0);
                 var user = await userService.GetUserAsync();
                 var response = await syncService!.SyncDatabaseForLoginAsync(user.Data.UserId);
+                isReadingAvailable = (await readingService!.GetAsync(1)).Any();
                 ShowSyncLoading = false;
                 // Logs out only on a failed sync whose code is 1001. Any other failure leaves the
                 // user on this page with no message.
@@ -199,6 +202,7 @@ public class ResultHome : ComponentBase
         }
         catch (Exception exception)
         {
+            ShowSyncLoading = false;
             await JS.InvokeVoidAsync("Alert", Localizer["shared.error"].Value, exception.Message,
                 Localizer["shared.ok"].Value, "error");
         }
@@ -215,8 +219,8 @@ public class ResultHome : ComponentBase
 
     private async Task NavigateToUrl(string path)
     {
-        // Checks again at click time, because the tiles are drawn from IsReadingAvailable, which
-        // was read at render time. Without a reading, the user gets an alert and stays on this
+        // Checks again at click time, because the tiles are drawn from isReadingAvailable, which
+        // was read when the page loaded. Without a reading, the user gets an alert and stays on this
         // page.
         var readingExist = await readingService!.ReadingExistAsync();
         if (!readingExist)
