@@ -33,7 +33,7 @@ namespace bravivan.mobile
             {
                 var user = await _userDatabaseService.GetUserAsync();
                 // user.UserId is read without a null check, so a missing local user throws and is
-                // captured by the catch.
+                // captured by the catch, which reports a failure.
                 var goal = await _goalDatabaseService.CreateAsync(null, user.UserId, user?.CloudUserId, bodyMetricTypeId, startValue, targetValue, DateTime.UtcNow, completedDate: null);
                 if (await _internetService.IsInternetConnected() && user?.CloudUserId != null)
                 {
@@ -54,10 +54,11 @@ namespace bravivan.mobile
             catch (Exception error)
             {
                 Sentry.SentrySdk.CaptureException(error);
+                return Response<EmptyDataResponse>.Fail("Unknown", 1000, true);
             }
 
-            // Reached when offline, when there is no cloud id, or after an exception, all reported
-            // as success because the goal is kept locally.
+            // Reached when offline or when there is no cloud id, reported as success because the
+            // goal is kept locally.
             return Response<EmptyDataResponse>.Success();
         }
 

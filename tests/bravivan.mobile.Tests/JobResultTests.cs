@@ -217,6 +217,8 @@ public class JobResultTests(MobileApiFixture api)
         await PostReadingAsync(email, DateTime.UtcNow.AddMinutes(1), 69.5f);
         Assert.NotNull(stored.CompletedDate);
         await app.Get<IDatabaseService>().RecreateDatabaseAsync();
+        // With no user on the phone a goal cannot be kept, and the goal service says so.
+        Assert.False((await app.Get<IGoalService>().CreateGoalAsync(1, 72.4f, 69f)).IsSuccessful);
         await SignInAsync(app, ctx, email);
         Assert.NotNull(Assert.Single(app.Get<MobileDbContext>().Goal.ToList()).CompletedDate);
         var page = ctx.Render<Components.Pages.Result.Weight.Goal>();
