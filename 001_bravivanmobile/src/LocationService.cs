@@ -55,9 +55,8 @@ namespace bravivan.mobile
                 Sentry.SentrySdk.CaptureException(error);
             }
 
-            // Exceptions are reported as success with no data, so callers cannot tell a crash from
-            // an empty result.
-            return Response<GetUserLocationResponse>.Success();
+            // Exceptions are reported as a failure, as the API services report theirs.
+            return Response<GetUserLocationResponse>.Fail("Unknown", 1000, true);
         }
     }
 }

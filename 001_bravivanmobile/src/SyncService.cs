@@ -105,10 +105,10 @@ public class SyncService(
         }
         catch (Exception ex)
         {
-            // Errors are reported and swallowed, and the caller gets success with no data.
+            // Errors are reported, and the caller gets a failure with no data.
             Sentry.SentrySdk.CaptureException(ex);
         }
 
-        return Response<GetLoginDataResponse>.Success();
+        return Response<GetLoginDataResponse>.Fail("Unknown", 1000, true);
     }
 }
