@@ -70,10 +70,9 @@ namespace bravivan.mobile
             catch (Exception error)
             {
                 SentrySdk.CaptureException(error);
+                return Response<List<Tuple<byte, float>>>.Fail("Unknown", 1000, true);
             }
 
-            // After an exception, whatever was collected so far is returned as a success, possibly
-            // a partial list.
             return Response<List<Tuple<byte, float>>>.Success(returnList);
         }
     }

@@ -180,6 +180,13 @@ public class JobResultTests(MobileApiFixture api)
         await page.Find("#CurrentAge").ChangeAsync(new ChangeEventArgs { Value = "93" });
         Assert.Equal(text["result.age.not.set"].Value, Alert(ctx));
         Assert.Equal(2, ctx.JSInterop.Invocations["RefreshAvarega"].Count);
+
+        // The session has ended at the stand-in: an age not in the cache logs out, and the page does not fail.
+        app.Get<LoginState>().User!.DateOfBirth = new DateTime(1985, 2, 3);
+        api.Store.ExpireTokens();
+        await page.Find("#CurrentAge").ChangeAsync(new ChangeEventArgs { Value = "50" });
+        Assert.EndsWith("/account/logout", Uri(ctx));
+        page.Render();
     }
 
     [Fact]

@@ -233,15 +233,20 @@ public class _WheelCompareIndex : ComponentBase
             // The trunk segmental impedance type is left out of the average request, while the
             // other compare types are sent.
             var avgritd = await averageService.GetAverageAsync(MetricService.CompareMetricTypes.Where(m => m != (int)BodimetricEnum.Segmental_Impedance_Trunk).ToList(), age, Model.Height, loginState.Gender);
-            // This branch has no return, so the checks below still run after the logout navigation
-            // has started.
+            // Logs out and stops here: a failure has no averages to draw.
             if (!avgritd.IsSuccessful && avgritd.StatusCode == StatusUserNotFound)
             {
                 navigationManager.NavigateTo(LogOutLink, false, false);
+                return;
             }
             if (!avgritd.IsSuccessful && avgritd.StatusCode == StatusNoInternetConnectivity)
             {
                 await JS.InvokeVoidAsync("Alert", Localizer["shared.no.internet"].Value, Localizer["error.message.error.please.try.againg.later"].Value, Localizer["shared.ok"].Value, "error");
+                return;
+            }
+            if (!avgritd.IsSuccessful)
+            {
+                await JS.InvokeVoidAsync("Alert", Localizer["shared.error"].Value, Localizer["error.message.error.please.try.againg.later"].Value, Localizer["shared.ok"].Value, "error");
                 return;
             }
             // A successful reply with no rows shows an alert instead of building an empty average
