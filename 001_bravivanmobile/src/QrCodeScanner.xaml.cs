@@ -33,9 +33,8 @@ public partial class QrCodeScanner : ContentPage
             }
             else if (cameraView.Cameras.Count >= 2)
             {
-                // Throws when two or more cameras exist but none faces back; the catch below
-                // reports it and the view stays without a camera.
-                cameraView.Camera = cameraView.Cameras.First(a => a.Position == CameraPosition.Back);
+                // The back camera, or the first one when none faces back.
+                cameraView.Camera = cameraView.Cameras.FirstOrDefault(a => a.Position == CameraPosition.Back) ?? cameraView.Cameras.First();
             }
             if (cameraView.Camera is not null)
             {
@@ -78,6 +77,9 @@ public partial class QrCodeScanner : ContentPage
             // the main thread.
             MainThread.BeginInvokeOnMainThread(async () =>
             {
+                // Frames detected while a code is handled are dropped, so one scan logs in once.
+                if (!cameraView.BarCodeDetectionEnabled) { return; }
+                cameraView.BarCodeDetectionEnabled = false;
                 try
                 {
                     foreach (var result in e.Result)
@@ -97,6 +99,7 @@ public partial class QrCodeScanner : ContentPage
                             // Runs only after login completes; if it throws, the page stays open
                             // and the error is reported.
                             await Close();
+                            return;
                         }
                     }
                 }
@@ -104,6 +107,8 @@ public partial class QrCodeScanner : ContentPage
                 {
                     SentrySdk.CaptureException(ex);
                 }
+                // The code was ignored or its handling failed: the user can scan again.
+                cameraView.BarCodeDetectionEnabled = true;
             });
         }
         catch (Exception ex)
