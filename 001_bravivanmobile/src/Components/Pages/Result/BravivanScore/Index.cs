@@ -139,9 +139,9 @@ public class Index : ComponentBase
                     var itemCount = score.MetricItems.Count();
 
                     builder.OpenElement(58, "div");
-                    // The title text goes inside the class value, so it becomes extra class
-                    // tokens, not a title attribute.
-                    builder.AddAttribute(59, "class", "body-record data-record " + score.ClassName + " title=" + score.Score.ToString());
+                    builder.AddAttribute(59, "class", "body-record data-record " + score.ClassName);
+                    // 55 is a free literal; the attributes keep this order on every render.
+                    builder.AddAttribute(55, "title", score.Score.ToString());
                     builder.AddAttribute(60, CssScope);
 
                     builder.OpenElement(61, "div");
