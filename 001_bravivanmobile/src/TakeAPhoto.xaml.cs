@@ -73,7 +73,7 @@ public partial class TakeAPhoto : ContentPage
 
             if (takenFile != null)
             {
-                var sourceStream = await takenFile.OpenReadAsync();
+                using var sourceStream = await takenFile.OpenReadAsync();
 
                 var cacheFolder = FileSystem.Current.CacheDirectory;
                 // Both buttons write this same cache file, so each save overwrites the previous
