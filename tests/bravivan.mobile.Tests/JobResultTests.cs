@@ -180,6 +180,13 @@ public class JobResultTests(MobileApiFixture api)
         await page.Find("#CurrentAge").ChangeAsync(new ChangeEventArgs { Value = "93" });
         Assert.Equal(text["result.age.not.set"].Value, Alert(ctx));
         Assert.Equal(2, ctx.JSInterop.Invocations["RefreshAvarega"].Count);
+
+        // The session has ended at the stand-in: an age not in the cache logs out, and the page does not fail.
+        app.Get<LoginState>().User!.DateOfBirth = new DateTime(1985, 2, 3);
+        api.Store.ExpireTokens();
+        await page.Find("#CurrentAge").ChangeAsync(new ChangeEventArgs { Value = "50" });
+        Assert.EndsWith("/account/logout", Uri(ctx));
+        page.Render();
     }
 
     [Fact]
@@ -217,6 +224,8 @@ public class JobResultTests(MobileApiFixture api)
         await PostReadingAsync(email, DateTime.UtcNow.AddMinutes(1), 69.5f);
         Assert.NotNull(stored.CompletedDate);
         await app.Get<IDatabaseService>().RecreateDatabaseAsync();
+        // With no user on the phone a goal cannot be kept, and the goal service says so.
+        Assert.False((await app.Get<IGoalService>().CreateGoalAsync(1, 72.4f, 69f)).IsSuccessful);
         await SignInAsync(app, ctx, email);
         Assert.NotNull(Assert.Single(app.Get<MobileDbContext>().Goal.ToList()).CompletedDate);
         var page = ctx.Render<Components.Pages.Result.Weight.Goal>();

@@ -53,6 +53,7 @@ public class _WheelCompareIndex : ComponentBase
     [Inject] IStringLocalizer<TextResource> Localizer { get; set; } = default!;
 
     private CompareViewModel? Model { get; set; }
+    private bool compareRendered;
 
     protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
@@ -192,10 +193,11 @@ public class _WheelCompareIndex : ComponentBase
 
     protected override async Task OnAfterRenderAsync(bool firstRender)
     {
-        // The script only runs on the first render, after the gauge elements exist in the page,
-        // and only when a model was built.
-        if (firstRender && Model != null)
+        // The script runs once, on the first render after a model was built, when the gauge
+        // elements exist in the page.
+        if (!compareRendered && Model != null)
         {
+            compareRendered = true;
             // The first argument tells the script whether a latest reading exists. Without one,
             // the Latest values below are all passed as null.
             await JS.InvokeVoidAsync("RenderCompare",
@@ -231,15 +233,20 @@ public class _WheelCompareIndex : ComponentBase
             // The trunk segmental impedance type is left out of the average request, while the
             // other compare types are sent.
             var avgritd = await averageService.GetAverageAsync(MetricService.CompareMetricTypes.Where(m => m != (int)BodimetricEnum.Segmental_Impedance_Trunk).ToList(), age, Model.Height, loginState.Gender);
-            // This branch has no return, so the checks below still run after the logout navigation
-            // has started.
+            // Logs out and stops here: a failure has no averages to draw.
             if (!avgritd.IsSuccessful && avgritd.StatusCode == StatusUserNotFound)
             {
                 navigationManager.NavigateTo(LogOutLink, false, false);
+                return;
             }
             if (!avgritd.IsSuccessful && avgritd.StatusCode == StatusNoInternetConnectivity)
             {
                 await JS.InvokeVoidAsync("Alert", Localizer["shared.no.internet"].Value, Localizer["error.message.error.please.try.againg.later"].Value, Localizer["shared.ok"].Value, "error");
+                return;
+            }
+            if (!avgritd.IsSuccessful)
+            {
+                await JS.InvokeVoidAsync("Alert", Localizer["shared.error"].Value, Localizer["error.message.error.please.try.againg.later"].Value, Localizer["shared.ok"].Value, "error");
                 return;
             }
             // A successful reply with no rows shows an alert instead of building an empty average
