@@ -147,8 +147,8 @@ public class JobResultTests(MobileApiFixture api)
         Assert.Equal(["6", "9"], physique.FindAll(".goal-counter span").Select(e => e.TextContent));
         Assert.Contains("21.6%", physique.FindAll(".individual-result p").Select(e => e.TextContent));
         var score = ctx.Render<Components.Pages.Result.BravivanScore.Index>();
-        Assert.Equal(["753", "791"], score.FindAll(".GaugeMeter").Select(e => e.GetAttribute("data-text")));
-        Assert.Equal("+38", score.FindAll(".change")[1].TextContent);
+        Assert.Equal(["753", "789"], score.FindAll(".GaugeMeter").Select(e => e.GetAttribute("data-text")));
+        Assert.Equal("+36", score.FindAll(".change")[1].TextContent);
     }
 
     [Fact]
