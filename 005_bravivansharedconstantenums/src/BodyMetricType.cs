@@ -52,35 +52,6 @@ namespace bravivan.shared.constant.enums
         TrunkPhaseAngle = 82,
         RightTrunkResistance = 84,
         RightTrunkReactance = 85,
-        Segmental_Impedance_Trunk = 86,
-
-        /// <summary>
-        /// Second names for the codes above, as the metric library calls them.
-        /// </summary>
-        Weight = BodyWeight,
-        Mass = BodyWeight,
-        BodyFatPercentage = FatPercentage,
-        Fat = FatMass,
-        LeanBodyMass = FatFreeMass,
-        SgmAmMuscleMass = MuscleMass,
-        Musle = MuscleScore,
-        BMIScore = BodyMassIndex,
-        VisceralFatMass = VisceralFatRating,
-        VisceralLevel = VisceralFatRating,
-        BMR = BasalMetabolicRatekJ,
-        SegmentalMuscleScore = LegMuscleScore,
-        SgmAmTrunkMuscleMass = TrunkMuscleMass,
-        SgmAmArmsMuscleMassLeft = LeftArmMuscleMass,
-        SgmAmArmsMuscleMassRight = RightArmMuscleMass,
-        SgmAmLegsMuscleMassLeft = LeftLegMuscleMass,
-        SgmAmLegsMuscleMassRight = RightLegMuscleMass,
-        PhaseAngle = PhaseAngleRightLegLeftLeg,
-        RightTrunkPhaseAngle = PhaseAngleLeftLegLeftArm,
-        LeftTrunkPhaseAngle = PhaseAngleRightLegRightArm,
-        RightLegPhaseAngle = PhaseAngleRightLeg,
-        LeftLegPhaseAngle = PhaseAngleLeftLeg,
-        RightArmPhaseAngle = PhaseAngleRightArm,
-        LeftArmPhaseAngle = PhaseAngleLeftArm
-
+        SegmentalImpedanceTrunk = 86
     }
 }

@@ -8,8 +8,8 @@ namespace bravivan.shared.constant.enums
     /// Applied to enum fields so a hex display colour travels with each member; read back through
     /// EnumAttributes.Get.
     /// </summary>
-    [System.AttributeUsage(System.AttributeTargets.Field)]
-    public class MeasurementColourCodeAttribute : System.Attribute
+    [AttributeUsage(AttributeTargets.Field)]
+    public class MeasurementColourCodeAttribute : Attribute
     {
         public string ColourCode { get; private set; }
         public MeasurementColourCodeAttribute(string strValue)

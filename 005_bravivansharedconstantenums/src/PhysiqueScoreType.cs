@@ -1,5 +1,3 @@
-using System.ComponentModel.DataAnnotations;
-
 namespace bravivan.shared.constant.enums
 {
     /// <summary>
@@ -14,22 +12,22 @@ namespace bravivan.shared.constant.enums
         /// </summary>
         [PhysiqueScoreColour("red")]  //#db2518
         [PhysiqueScoreName("Hidden Obese")]
-        [PhysiqueScoreNameocalisation("result.physique.score.hidden.obese")]
+        [PhysiqueScoreNameLocalisation("result.physique.score.hidden.obese")]
         HiddenObese = 1,
 
         [PhysiqueScoreColour("red")]  //#db2518
         [PhysiqueScoreName("Obesity Warning")]
-        [PhysiqueScoreNameocalisation("result.physique.score.obesity.warning")]
+        [PhysiqueScoreNameLocalisation("result.physique.score.obesity.warning")]
         ObeseWarning = 2,
 
         [PhysiqueScoreColour("amber")]  //f7db00
         [PhysiqueScoreName("Solid Built")]
-        [PhysiqueScoreNameocalisation("result.physique.score.solid.built")]
+        [PhysiqueScoreNameLocalisation("result.physique.score.solid.built")]
         SolidBuilt = 3,
 
         [PhysiqueScoreColour("amber")]  //f7db00
         [PhysiqueScoreName("Standard Slim")]
-        [PhysiqueScoreNameocalisation("result.physique.score.standard.slim")]
+        [PhysiqueScoreNameLocalisation("result.physique.score.standard.slim")]
         StandardSlim = 4,
 
         /// <summary>
@@ -38,27 +36,27 @@ namespace bravivan.shared.constant.enums
         /// </summary>
         [PhysiqueScoreColour("green")]  //#15b54e
         [PhysiqueScoreName("Standard Optimal")]
-        [PhysiqueScoreNameocalisation("result.physique.score.standards.optimal")]
+        [PhysiqueScoreNameLocalisation("result.physique.score.standards.optimal")]
         StandardOptimal = 5,
 
         [PhysiqueScoreColour("green")]  //#15b54e
         [PhysiqueScoreName("Standard Muscular")]
-        [PhysiqueScoreNameocalisation("result.physique.score.standard.muscular")]
+        [PhysiqueScoreNameLocalisation("result.physique.score.standard.muscular")]
         StandardMuscular = 6,
 
         [PhysiqueScoreColour("amber")]  //f7db00
         [PhysiqueScoreName("Muscular Warning")]
-        [PhysiqueScoreNameocalisation("result.physique.score.muscular.warning")]
+        [PhysiqueScoreNameLocalisation("result.physique.score.muscular.warning")]
         MuscularWarning = 7,
 
         [PhysiqueScoreColour("green")]  //#15b54e
         [PhysiqueScoreName("Slim Muscular")]
-        [PhysiqueScoreNameocalisation("result.physique.score.slim.muscular")]
+        [PhysiqueScoreNameLocalisation("result.physique.score.slim.muscular")]
         SlimMuscular = 8,
 
         [PhysiqueScoreColour("green")]  //#15b54e
         [PhysiqueScoreName("Very Muscular")]
-        [PhysiqueScoreNameocalisation("result.physique.score.very.muscular")]
+        [PhysiqueScoreNameLocalisation("result.physique.score.very.muscular")]
         VeryMuscular = 9,
 
         /// <summary>
@@ -66,7 +64,7 @@ namespace bravivan.shared.constant.enums
         /// </summary>
         [PhysiqueScoreColour("")]
         [PhysiqueScoreName("Unknown")]
-        [PhysiqueScoreNameocalisation("result.physique.score.unknown.physique.score")]
+        [PhysiqueScoreNameLocalisation("result.physique.score.unknown.physique.score")]
         Unknown = 0
     }
 }

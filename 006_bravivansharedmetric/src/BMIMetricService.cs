@@ -1,4 +1,4 @@
-using BPMType = bravivan.shared.constant.enums.BodyMetricType;
+using bravivan.shared.constant.enums;
 
 namespace bravivan.shared.metric
 {
@@ -22,10 +22,10 @@ namespace bravivan.shared.metric
             DigitToRound = 1;
             Interval = 5;
             Label = "BMI:";
-            MetricTypes = [(byte)BPMType.BMIScore];
+            MetricTypes = [(byte)BodyMetricType.BodyMassIndex];
             GoalMetricTypes = MetricTypes;
             // Height is fetched with the BMI score so the compare view can show it.
-            CompareMetricTypes = [.. MetricTypes, (byte)BPMType.Height];
+            CompareMetricTypes = [.. MetricTypes, (byte)BodyMetricType.Height];
             TrackMetricTypes = MetricTypes;
         }
 
@@ -40,8 +40,8 @@ namespace bravivan.shared.metric
             {
                 var reading = readings[i];
                 bool isLast = i + 1 == readings.Count;
-                var metricValue = reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BPMType.BMIScore)?.BodyMetricValue;
-                var previousMetricValue = !isLast ? readings[i + 1].Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BPMType.BMIScore)?.BodyMetricValue : null;
+                var metricValue = reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.BodyMassIndex)?.BodyMetricValue;
+                var previousMetricValue = !isLast ? readings[i + 1].Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.BodyMassIndex)?.BodyMetricValue : null;
                 // Readings without a BMI score are skipped but still serve as the neighbour of the
                 // reading before them, giving that one a null change.
                 if (metricValue is not null)
@@ -63,7 +63,7 @@ namespace bravivan.shared.metric
 
         public GoalViewModel GetGoalViewModel(Reading latestReading, List<Goal> goals)
         {
-            var latestWheel = GetMetricWheel(new WheelRequestModel { MetricValue = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BPMType.BMIScore)!.BodyMetricValue });
+            var latestWheel = GetMetricWheel(new WheelRequestModel { MetricValue = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.BodyMassIndex)!.BodyMetricValue });
             var viewModel = SetGoalBase(goals, latestWheel);
             viewModel.WheelLabel = "BMI";
             foreach (var g in viewModel.CompletedGoals)
@@ -79,12 +79,12 @@ namespace bravivan.shared.metric
         public CompareViewModel GetGompareViewModel(Reading latestReading)
         {
             // Throws if the reading has no BMI measurement; a missing height gives 0.
-            var height = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BPMType.Height)?.BodyMetricValue ?? 0;
+            var height = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.Height)?.BodyMetricValue ?? 0;
             return new CompareViewModel
             {
                 Age = GlobalMetricShared.Age,
                 Height = height,
-                Latest = GetMetricWheel(new WheelRequestModel { MetricValue = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BPMType.BMIScore)!.BodyMetricValue, Height = height })
+                Latest = GetMetricWheel(new WheelRequestModel { MetricValue = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.BodyMassIndex)!.BodyMetricValue, Height = height })
             };
         }
 
@@ -93,7 +93,7 @@ namespace bravivan.shared.metric
         /// </summary>
         public BaseMeasurementWheelModel? GetGompareWheel(List<Tuple<byte, float>> averages, int age, float height)
         {
-            var bmiScore = averages.FirstOrDefault(m => m.Item1 == (byte)BPMType.BMIScore);
+            var bmiScore = averages.FirstOrDefault(m => m.Item1 == (byte)BodyMetricType.BodyMassIndex);
             if (bmiScore == null) return null;
             return GetMetricWheel(new WheelRequestModel { MetricValue = bmiScore.Item2 });
         }

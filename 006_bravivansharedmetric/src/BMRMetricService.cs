@@ -1,4 +1,4 @@
-using BPMType = bravivan.shared.constant.enums.BodyMetricType;
+using bravivan.shared.constant.enums;
 
 namespace bravivan.shared.metric
 {
@@ -23,9 +23,9 @@ namespace bravivan.shared.metric
             InUnitName = "kcal";
             InUnitNameLocalisation = "shared.kcal";
             Label = "BMR:";
-            MetricTypes = [(byte)BPMType.BMR];
+            MetricTypes = [(byte)BodyMetricType.BasalMetabolicRatekJ];
             GoalMetricTypes = MetricTypes;
-            CompareMetricTypes = [.. MetricTypes, (byte)BPMType.Height];
+            CompareMetricTypes = [.. MetricTypes, (byte)BodyMetricType.Height];
             TrackMetricTypes = MetricTypes;
         }
 
@@ -40,8 +40,8 @@ namespace bravivan.shared.metric
             {
                 var reading = readings[i];
                 bool isLast = i + 1 == readings.Count;
-                var metricValue = reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BPMType.BMR)?.BodyMetricValue;
-                var previousMetricValue = !isLast ? readings[i + 1].Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BPMType.BMR)?.BodyMetricValue : null;
+                var metricValue = reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.BasalMetabolicRatekJ)?.BodyMetricValue;
+                var previousMetricValue = !isLast ? readings[i + 1].Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.BasalMetabolicRatekJ)?.BodyMetricValue : null;
                 if (metricValue is not null)
                     metrics.Add(GetMetricWheel(new WheelRequestModel { MetricValue = metricValue.Value, CreatedDate = reading.CreatedDate, PreviousMetricValue = previousMetricValue }));
             }
@@ -80,7 +80,7 @@ namespace bravivan.shared.metric
         {
             // The latest wheel is in kilocalories, so a placeholder goal from SetGoalBase starts
             // and targets kilocalories.
-            var latestWheel = GetMetricWheel(new WheelRequestModel { MetricValue = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BPMType.BMR)!.BodyMetricValue });
+            var latestWheel = GetMetricWheel(new WheelRequestModel { MetricValue = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.BasalMetabolicRatekJ)!.BodyMetricValue });
             var viewModel = SetGoalBase(goals, latestWheel);
             viewModel.WheelLabel = "BMR";
             foreach (var g in viewModel.CompletedGoals)
@@ -95,18 +95,18 @@ namespace bravivan.shared.metric
 
         public CompareViewModel GetGompareViewModel(Reading latestReading)
         {
-            var height = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BPMType.Height)?.BodyMetricValue ?? 0;
+            var height = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.Height)?.BodyMetricValue ?? 0;
             return new CompareViewModel
             {
                 Age = GlobalMetricShared.Age,
                 Height = height,
-                Latest = GetMetricWheel(new WheelRequestModel { MetricValue = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BPMType.BMR)!.BodyMetricValue, Height = height })
+                Latest = GetMetricWheel(new WheelRequestModel { MetricValue = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.BasalMetabolicRatekJ)!.BodyMetricValue, Height = height })
             };
         }
 
         public BaseMeasurementWheelModel? GetGompareWheel(List<Tuple<byte, float>> averages, int age, float height)
         {
-            var bodyMetric = averages.FirstOrDefault(m => m.Item1 == (byte)BPMType.BMR);
+            var bodyMetric = averages.FirstOrDefault(m => m.Item1 == (byte)BodyMetricType.BasalMetabolicRatekJ);
             if (bodyMetric == null) return null;
             // Averages are expected in joules, as GetMetricWheel converts them.
             return GetMetricWheel(new WheelRequestModel { MetricValue = bodyMetric.Item2 });

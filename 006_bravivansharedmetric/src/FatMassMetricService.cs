@@ -1,5 +1,5 @@
 using System;
-using MetricTypeEnum = bravivan.shared.constant.enums.BodyMetricType;
+using bravivan.shared.constant.enums;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -40,32 +40,32 @@ namespace bravivan.shared.metric
             // percentage is worked out against body weight.
             MetricTypes = new byte[]
             {
-                (byte)MetricTypeEnum.LeftArmFatMass,
-                (byte)MetricTypeEnum.RightArmFatMass,
-                (byte)MetricTypeEnum.LeftLegFatMass,
-                (byte)MetricTypeEnum.RightLegFatMass,
-                (byte)MetricTypeEnum.TrunkFatMass,
-                (byte)MetricTypeEnum.FatMass,
-                (byte)MetricTypeEnum.Mass
+                (byte)BodyMetricType.LeftArmFatMass,
+                (byte)BodyMetricType.RightArmFatMass,
+                (byte)BodyMetricType.LeftLegFatMass,
+                (byte)BodyMetricType.RightLegFatMass,
+                (byte)BodyMetricType.TrunkFatMass,
+                (byte)BodyMetricType.FatMass,
+                (byte)BodyMetricType.BodyWeight
             }.ToList();
 
             // Height is only needed here because the compare view shows it next to the wheel.
             CompareMetricTypes = new byte[]
             {
-                (byte)MetricTypeEnum.FatMass,
-                (byte)MetricTypeEnum.Mass,
-                (byte)MetricTypeEnum.Height
+                (byte)BodyMetricType.FatMass,
+                (byte)BodyMetricType.BodyWeight,
+                (byte)BodyMetricType.Height
             }.ToList();
 
             GoalMetricTypes = new byte[]
             {
-                (byte)MetricTypeEnum.FatMass,
-                (byte)MetricTypeEnum.Mass
+                (byte)BodyMetricType.FatMass,
+                (byte)BodyMetricType.BodyWeight
             }.ToList();
 
             TrackMetricTypes = new byte[]
             {
-                (byte)MetricTypeEnum.FatMass
+                (byte)BodyMetricType.FatMass
             }.ToList();
         }
 
@@ -84,8 +84,8 @@ namespace bravivan.shared.metric
                 // The oldest reading has no earlier one, so every Previous value and every change
                 // stays null for it.
                 bool isLast = i + 1 == readings.Count();
-                var weight = reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)MetricTypeEnum.Mass)?.BodyMetricValue;
-                var fatMass = reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)MetricTypeEnum.FatMass)?.BodyMetricValue;
+                var weight = reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.BodyWeight)?.BodyMetricValue;
+                var fatMass = reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.FatMass)?.BodyMetricValue;
                 // Readings with no fat mass are left out of the result. A skipped reading can
                 // still act as the previous one for its newer neighbour, which then gets null
                 // previous values.
@@ -93,22 +93,22 @@ namespace bravivan.shared.metric
 
                 // This looks only at the very next reading, not at the nearest earlier reading
                 // that has a value.
-                float? previousFatMass = !isLast ? readings[i + 1].Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)MetricTypeEnum.FatMass)?.BodyMetricValue : null;
+                float? previousFatMass = !isLast ? readings[i + 1].Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.FatMass)?.BodyMetricValue : null;
 
                 var fatModel = new FatModel()
                 {
-                    LeftArmFatMass = reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)MetricTypeEnum.LeftArmFatMass)?.BodyMetricValue,
-                    RightArmFatMass = reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)MetricTypeEnum.RightArmFatMass)?.BodyMetricValue,
-                    LeftLegFatMass = reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)MetricTypeEnum.LeftLegFatMass)?.BodyMetricValue,
-                    RightLegFatMass = reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)MetricTypeEnum.RightLegFatMass)?.BodyMetricValue,
-                    TrunkFatMass = reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)MetricTypeEnum.TrunkFatMass)?.BodyMetricValue,
+                    LeftArmFatMass = reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.LeftArmFatMass)?.BodyMetricValue,
+                    RightArmFatMass = reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.RightArmFatMass)?.BodyMetricValue,
+                    LeftLegFatMass = reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.LeftLegFatMass)?.BodyMetricValue,
+                    RightLegFatMass = reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.RightLegFatMass)?.BodyMetricValue,
+                    TrunkFatMass = reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.TrunkFatMass)?.BodyMetricValue,
                     FatMass = fatMass.Value,
                     FatPercentage = MeasurementHelper.GetMetricPercentage(weight, fatMass),
-                    PreviousLeftArmFatMass = !isLast ? readings[i + 1].Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)MetricTypeEnum.LeftArmFatMass)?.BodyMetricValue : null,
-                    PreviousRightArmFatMass = !isLast ? readings[i + 1].Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)MetricTypeEnum.RightArmFatMass)?.BodyMetricValue : null,
-                    PreviousLeftLegFatMass = !isLast ? readings[i + 1].Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)MetricTypeEnum.LeftLegFatMass)?.BodyMetricValue : null,
-                    PreviousRightLegFatMass = !isLast ? readings[i + 1].Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)MetricTypeEnum.RightLegFatMass)?.BodyMetricValue : null,
-                    PreviousTrunkFatMass = !isLast ? readings[i + 1].Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)MetricTypeEnum.TrunkFatMass)?.BodyMetricValue : null,
+                    PreviousLeftArmFatMass = !isLast ? readings[i + 1].Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.LeftArmFatMass)?.BodyMetricValue : null,
+                    PreviousRightArmFatMass = !isLast ? readings[i + 1].Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.RightArmFatMass)?.BodyMetricValue : null,
+                    PreviousLeftLegFatMass = !isLast ? readings[i + 1].Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.LeftLegFatMass)?.BodyMetricValue : null,
+                    PreviousRightLegFatMass = !isLast ? readings[i + 1].Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.RightLegFatMass)?.BodyMetricValue : null,
+                    PreviousTrunkFatMass = !isLast ? readings[i + 1].Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.TrunkFatMass)?.BodyMetricValue : null,
                     PreviousFatMass = previousFatMass,
                     Date = reading.CreatedDate
                 };
@@ -209,8 +209,8 @@ namespace bravivan.shared.metric
             var latest = GetMetricWheel(new WheelRequestModel
             {
                 Age = GlobalMetricShared.Age,
-                Weight = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)MetricTypeEnum.Mass).BodyMetricValue,
-                MetricValue = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)MetricTypeEnum.FatMass).BodyMetricValue
+                Weight = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.BodyWeight).BodyMetricValue,
+                MetricValue = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.FatMass).BodyMetricValue
             });
 
             var result = SetGoalBase(goals, latest);
@@ -242,7 +242,7 @@ namespace bravivan.shared.metric
         /// </summary>
         public CompareViewModel GetGompareViewModel(Reading latestReading)
         {
-            var height = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)MetricTypeEnum.Height)?.BodyMetricValue ?? 0;
+            var height = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.Height)?.BodyMetricValue ?? 0;
             return new CompareViewModel
             {
                 Age = GlobalMetricShared.Age,
@@ -250,8 +250,8 @@ namespace bravivan.shared.metric
                 Latest = GetMetricWheel(new WheelRequestModel
                 {
                     Age = GlobalMetricShared.Age,
-                    MetricValue = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)MetricTypeEnum.FatMass).BodyMetricValue,
-                    Weight = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)MetricTypeEnum.Mass).BodyMetricValue
+                    MetricValue = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.FatMass).BodyMetricValue,
+                    Weight = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.BodyWeight).BodyMetricValue
                 })
             };
         }
@@ -261,8 +261,8 @@ namespace bravivan.shared.metric
         /// </summary>
         public BaseMeasurementWheelModel GetGompareWheel(List<Tuple<byte, float>> averages, int age, float height)
         {
-            var measurement = averages.FirstOrDefault(m => m.Item1 == (byte)MetricTypeEnum.FatMass);
-            var weight = averages.FirstOrDefault(m => m.Item1 == (byte)MetricTypeEnum.Mass);
+            var measurement = averages.FirstOrDefault(m => m.Item1 == (byte)BodyMetricType.FatMass);
+            var weight = averages.FirstOrDefault(m => m.Item1 == (byte)BodyMetricType.BodyWeight);
             // Both the fat mass average and the weight average are needed for the percentage. If
             // either is absent, the method returns null and does not draw a wheel.
             if (measurement == null || weight == null) return null;

@@ -1,5 +1,5 @@
 using System;
-using MetricTypeEnum = bravivan.shared.constant.enums.BodyMetricType;
+using bravivan.shared.constant.enums;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -31,13 +31,13 @@ namespace bravivan.shared.metric
 
             MetricTypes = new byte[]
             {
-                (byte)MetricTypeEnum.SegmentalMuscleScore
+                (byte)BodyMetricType.LegMuscleScore
             }.ToList();
 
             CompareMetricTypes = new byte[]
             {
-                (byte)MetricTypeEnum.SegmentalMuscleScore,
-                (byte)MetricTypeEnum.Height
+                (byte)BodyMetricType.LegMuscleScore,
+                (byte)BodyMetricType.Height
             }.ToList();
 
             // Shares the same list instance as MetricTypes, so changing one list also changes the
@@ -46,7 +46,7 @@ namespace bravivan.shared.metric
 
             TrackMetricTypes = new byte[]
             {
-                (byte)MetricTypeEnum.SegmentalMuscleScore
+                (byte)BodyMetricType.LegMuscleScore
             }.ToList();
         }
 
@@ -61,10 +61,10 @@ namespace bravivan.shared.metric
             {
                 var reading = readings[i];
                 bool isLast = i + 1 == readings.Count();
-                var measurement = reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)MetricTypeEnum.SegmentalMuscleScore)?.BodyMetricValue;
+                var measurement = reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.LegMuscleScore)?.BodyMetricValue;
                 // The previous value is read before the null check, but it is only used when the
                 // current reading has a score. It comes only from the very next reading.
-                float? previousMeasurement = !isLast ? readings[i + 1].Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)MetricTypeEnum.SegmentalMuscleScore)?.BodyMetricValue : null;
+                float? previousMeasurement = !isLast ? readings[i + 1].Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.LegMuscleScore)?.BodyMetricValue : null;
 
                 // Readings without a segmental muscle score are left out.
                 if (!measurement.HasValue) continue;
@@ -101,7 +101,7 @@ namespace bravivan.shared.metric
             var latest = GetMetricWheel(new WheelRequestModel
             {
                 Age = GlobalMetricShared.Age,
-                MetricValue = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)MetricTypeEnum.SegmentalMuscleScore).BodyMetricValue
+                MetricValue = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.LegMuscleScore).BodyMetricValue
             });
 
             var result = SetGoalBase(goals, latest);
@@ -127,14 +127,14 @@ namespace bravivan.shared.metric
         /// </summary>
         public CompareViewModel GetGompareViewModel(Reading latestReading)
         {
-            var height = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)MetricTypeEnum.Height)?.BodyMetricValue ?? 0;
+            var height = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.Height)?.BodyMetricValue ?? 0;
             return new CompareViewModel
             {
                 Age = GlobalMetricShared.Age,
                 Height = height,
                 Latest = GetMetricWheel(new WheelRequestModel
                 {
-                    MetricValue = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)MetricTypeEnum.SegmentalMuscleScore).BodyMetricValue,
+                    MetricValue = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.LegMuscleScore).BodyMetricValue,
                     Age = GlobalMetricShared.Age,
                 })
             };
@@ -145,7 +145,7 @@ namespace bravivan.shared.metric
         /// </summary>
         public BaseMeasurementWheelModel GetGompareWheel(List<Tuple<byte, float>> averages, int age, float height)
         {
-            var measurement = averages.FirstOrDefault(m => m.Item1 == (byte)MetricTypeEnum.SegmentalMuscleScore);
+            var measurement = averages.FirstOrDefault(m => m.Item1 == (byte)BodyMetricType.LegMuscleScore);
             if (measurement == null) return null;
 
             return GetMetricWheel(new WheelRequestModel

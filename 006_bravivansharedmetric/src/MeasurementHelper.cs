@@ -124,7 +124,7 @@ public class MeasurementHelper
         // Each case returns a new instance, so callers may modify the result.
         switch (bodyMetricType)
         {
-            case BodyMetricType.Weight:
+            case BodyMetricType.BodyWeight:
                 return new MeasurementTrackColour()
                 {
                     CheckColor = "green",
@@ -148,7 +148,7 @@ public class MeasurementHelper
                     Unit = "kg"
                 };
 
-            case BodyMetricType.BodyFatPercentage:
+            case BodyMetricType.FatPercentage:
                 return new MeasurementTrackColour()
                 {
                     CheckColor = "grey",
@@ -156,7 +156,7 @@ public class MeasurementHelper
                     Unit = "%"
                 };
 
-            case BodyMetricType.LeanBodyMass:
+            case BodyMetricType.FatFreeMass:
                 return new MeasurementTrackColour()
                 {
                     CheckColor = "orange",

@@ -1,5 +1,4 @@
-using BodyMetricTypeEnumerations = bravivan.shared.constant.enums.BodyMetricType;
-using MetricTypesEnum = bravivan.shared.constant.enums.BodyMetricType;
+using bravivan.shared.constant.enums;
 
 namespace bravivan.shared.metric;
 
@@ -32,13 +31,13 @@ public class MuscleMassMetricService : BaseMetricService,
 
         // Weight is listed with the segment types because the percentage needs it.
         MetricTypes = [
-                          (byte)BodyMetricTypeEnumerations.SgmAmArmsMuscleMassLeft,
-                          (byte)BodyMetricTypeEnumerations.SgmAmArmsMuscleMassRight,
-                          (byte)BodyMetricTypeEnumerations.SgmAmLegsMuscleMassLeft,
-                          (byte)BodyMetricTypeEnumerations.SgmAmLegsMuscleMassRight,
-                          (byte)BodyMetricTypeEnumerations.SgmAmTrunkMuscleMass,
-                          (byte)BodyMetricTypeEnumerations.SgmAmMuscleMass,
-                          (byte)MetricTypesEnum.Weight
+                          (byte)BodyMetricType.LeftArmMuscleMass,
+                          (byte)BodyMetricType.RightArmMuscleMass,
+                          (byte)BodyMetricType.LeftLegMuscleMass,
+                          (byte)BodyMetricType.RightLegMuscleMass,
+                          (byte)BodyMetricType.TrunkMuscleMass,
+                          (byte)BodyMetricType.MuscleMass,
+                          (byte)BodyMetricType.BodyWeight
                       ];
 
         CompareMetricTypes = [1, 5, 25];
@@ -72,27 +71,27 @@ public class MuscleMassMetricService : BaseMetricService,
                 var previousList = readings[i + 1].Measurements?.ToList() ?? [];
 
                 previousLeftArmMuscleMass =
-                    previousList.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricTypeEnumerations.SgmAmArmsMuscleMassLeft)
+                    previousList.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.LeftArmMuscleMass)
                                 ?.BodyMetricValue;
 
                 previousRightArmMuscleMass =
-                    previousList.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricTypeEnumerations.SgmAmArmsMuscleMassRight)
+                    previousList.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.RightArmMuscleMass)
                                 ?.BodyMetricValue;
 
                 previousLeftLegMuscleMass =
-                    previousList.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricTypeEnumerations.SgmAmLegsMuscleMassLeft)
+                    previousList.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.LeftLegMuscleMass)
                                 ?.BodyMetricValue;
 
                 previousRightLegMuscleMass =
-                    previousList.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricTypeEnumerations.SgmAmLegsMuscleMassRight)
+                    previousList.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.RightLegMuscleMass)
                                 ?.BodyMetricValue;
 
                 previousTrunkMuscleMass =
-                    previousList.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricTypeEnumerations.SgmAmTrunkMuscleMass)
+                    previousList.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.TrunkMuscleMass)
                                 ?.BodyMetricValue;
 
                 previousMuscleMass =
-                    previousList.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricTypeEnumerations.SgmAmMuscleMass)
+                    previousList.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.MuscleMass)
                                 ?.BodyMetricValue;
             }
 
@@ -100,7 +99,7 @@ public class MuscleMassMetricService : BaseMetricService,
             // Its own values are still used as the previous values for the reading before it.
             if (measurement != null)
             {
-                var muscleMass = measurement.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricTypeEnumerations.SgmAmMuscleMass)
+                var muscleMass = measurement.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.MuscleMass)
                                             ?.BodyMetricValue;
 
                 if (muscleMass == null)
@@ -109,21 +108,21 @@ public class MuscleMassMetricService : BaseMetricService,
                 }
 
                 // Weight may be missing. It is passed to the percentage helper as null.
-                var weight = measurement.FirstOrDefault(a => a.BodyMetricTypeId == (byte)MetricTypesEnum.Weight)
+                var weight = measurement.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.BodyWeight)
                                         ?.BodyMetricValue;
 
                 var model = new MuscleModel
                             {
-                                LeftArmMuscleMass = measurement                                 .FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricTypeEnumerations.SgmAmArmsMuscleMassLeft)
+                                LeftArmMuscleMass = measurement                                 .FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.LeftArmMuscleMass)
                                                     ?.BodyMetricValue,
-                                RightArmMuscleMass = measurement                                 .FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricTypeEnumerations.SgmAmArmsMuscleMassRight)
+                                RightArmMuscleMass = measurement                                 .FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.RightArmMuscleMass)
                                                      ?.BodyMetricValue,
-                                LeftLegMuscleMass = measurement                                 .FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricTypeEnumerations.SgmAmLegsMuscleMassLeft)
+                                LeftLegMuscleMass = measurement                                 .FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.LeftLegMuscleMass)
                                                     ?.BodyMetricValue,
-                                RightLegMuscleMass = measurement                                 .FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricTypeEnumerations.SgmAmLegsMuscleMassRight)
+                                RightLegMuscleMass = measurement                                 .FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.RightLegMuscleMass)
                                                      ?.BodyMetricValue,
                                 TrunkMuscleMass = measurement                                 .FirstOrDefault(a => a.BodyMetricTypeId
-                                                                                                                   == (byte)BodyMetricTypeEnumerations.SgmAmTrunkMuscleMass)
+                                                                                                                   == (byte)BodyMetricType.TrunkMuscleMass)
                                                   ?.BodyMetricValue,
                                 MuscleMass           = muscleMass,
                                 MusclePercentage     = (float)MeasurementHelper.GetMetricPercentage(weight, muscleMass),

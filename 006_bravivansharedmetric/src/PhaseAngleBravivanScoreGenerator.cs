@@ -14,13 +14,13 @@ public class PhaseAngleBravivanScoreGenerator : BaseScoreGenerator, IScoreGenera
     {
         // Registration order is kept, but GetScore looks each metric up by type, so the order does
         // not affect the score.
-        BodyMetricTypes.Add((byte)BodyMetricType.RightArmPhaseAngle);
-        BodyMetricTypes.Add((byte)BodyMetricType.LeftArmPhaseAngle);
-        BodyMetricTypes.Add((byte)BodyMetricType.RightLegPhaseAngle);
-        BodyMetricTypes.Add((byte)BodyMetricType.LeftLegPhaseAngle);
-        BodyMetricTypes.Add((byte)BodyMetricType.RightTrunkPhaseAngle);
-        BodyMetricTypes.Add((byte)BodyMetricType.LeftTrunkPhaseAngle);
-        BodyMetricTypes.Add((byte)BodyMetricType.PhaseAngle);
+        BodyMetricTypes.Add((byte)BodyMetricType.PhaseAngleRightArm);
+        BodyMetricTypes.Add((byte)BodyMetricType.PhaseAngleLeftArm);
+        BodyMetricTypes.Add((byte)BodyMetricType.PhaseAngleRightLeg);
+        BodyMetricTypes.Add((byte)BodyMetricType.PhaseAngleLeftLeg);
+        BodyMetricTypes.Add((byte)BodyMetricType.PhaseAngleLeftLegLeftArm);
+        BodyMetricTypes.Add((byte)BodyMetricType.PhaseAngleRightLegRightArm);
+        BodyMetricTypes.Add((byte)BodyMetricType.PhaseAngleRightLegLeftLeg);
     }
 
     /// <summary>
@@ -44,24 +44,24 @@ public class PhaseAngleBravivanScoreGenerator : BaseScoreGenerator, IScoreGenera
 
         // All seven latest values are read before any check so the same set can be normalised and
         // averaged together.
-        float? right_arm_phase_angle = GetMetricValue(measurements, (byte)BodyMetricType.RightArmPhaseAngle, lastReadingId);
-        float? left_arm_phase_angle = GetMetricValue(measurements, (byte)BodyMetricType.LeftArmPhaseAngle, lastReadingId);
-        float? right_leg_phase_angle = GetMetricValue(measurements, (byte)BodyMetricType.RightLegPhaseAngle, lastReadingId);
-        float? left_leg_phase_angle = GetMetricValue(measurements, (byte)BodyMetricType.LeftLegPhaseAngle, lastReadingId);
-        float? right_trunk_phase_angle = GetMetricValue(measurements, (byte)BodyMetricType.RightTrunkPhaseAngle, lastReadingId);
-        float? left_trunk_phase_angle = GetMetricValue(measurements, (byte)BodyMetricType.LeftTrunkPhaseAngle, lastReadingId);
-        float? phase_angle = GetMetricValue(measurements, (byte)BodyMetricType.PhaseAngle, lastReadingId);
+        float? right_arm_phase_angle = GetMetricValue(measurements, (byte)BodyMetricType.PhaseAngleRightArm, lastReadingId);
+        float? left_arm_phase_angle = GetMetricValue(measurements, (byte)BodyMetricType.PhaseAngleLeftArm, lastReadingId);
+        float? right_leg_phase_angle = GetMetricValue(measurements, (byte)BodyMetricType.PhaseAngleRightLeg, lastReadingId);
+        float? left_leg_phase_angle = GetMetricValue(measurements, (byte)BodyMetricType.PhaseAngleLeftLeg, lastReadingId);
+        float? right_trunk_phase_angle = GetMetricValue(measurements, (byte)BodyMetricType.PhaseAngleLeftLegLeftArm, lastReadingId);
+        float? left_trunk_phase_angle = GetMetricValue(measurements, (byte)BodyMetricType.PhaseAngleRightLegRightArm, lastReadingId);
+        float? phase_angle = GetMetricValue(measurements, (byte)BodyMetricType.PhaseAngleRightLegLeftLeg, lastReadingId);
 
 
         // Previous values are read up front too. A missing one becomes 0 after the Abs step below
         // rather than staying null.
-        float? previous_right_arm_phase_angle = GetMetricValue(measurements, (byte)BodyMetricType.RightArmPhaseAngle, previousReadingId);
-        float? previous_left_arm_phase_angle = GetMetricValue(measurements, (byte)BodyMetricType.LeftArmPhaseAngle, previousReadingId);
-        float? previous_right_leg_phase_angle = GetMetricValue(measurements, (byte)BodyMetricType.RightLegPhaseAngle, previousReadingId);
-        float? previous_left_leg_phase_angle = GetMetricValue(measurements, (byte)BodyMetricType.LeftLegPhaseAngle, previousReadingId);
-        float? previous_right_trunk_phase_angle = GetMetricValue(measurements, (byte)BodyMetricType.RightTrunkPhaseAngle, previousReadingId);
-        float? previous_left_trunk_phase_angle = GetMetricValue(measurements, (byte)BodyMetricType.LeftTrunkPhaseAngle, previousReadingId);
-        float? previous_phase_angle = GetMetricValue(measurements, (byte)BodyMetricType.PhaseAngle, previousReadingId);
+        float? previous_right_arm_phase_angle = GetMetricValue(measurements, (byte)BodyMetricType.PhaseAngleRightArm, previousReadingId);
+        float? previous_left_arm_phase_angle = GetMetricValue(measurements, (byte)BodyMetricType.PhaseAngleLeftArm, previousReadingId);
+        float? previous_right_leg_phase_angle = GetMetricValue(measurements, (byte)BodyMetricType.PhaseAngleRightLeg, previousReadingId);
+        float? previous_left_leg_phase_angle = GetMetricValue(measurements, (byte)BodyMetricType.PhaseAngleLeftLeg, previousReadingId);
+        float? previous_right_trunk_phase_angle = GetMetricValue(measurements, (byte)BodyMetricType.PhaseAngleLeftLegLeftArm, previousReadingId);
+        float? previous_left_trunk_phase_angle = GetMetricValue(measurements, (byte)BodyMetricType.PhaseAngleRightLegRightArm, previousReadingId);
+        float? previous_phase_angle = GetMetricValue(measurements, (byte)BodyMetricType.PhaseAngleRightLegLeftLeg, previousReadingId);
 
         // Left trunk is left out of this check because a missing or zero left trunk value is
         // filled from the right trunk value further down.

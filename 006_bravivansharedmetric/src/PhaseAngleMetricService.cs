@@ -1,4 +1,4 @@
-using MetricType = bravivan.shared.constant.enums.BodyMetricType;
+using bravivan.shared.constant.enums;
 
 namespace bravivan.shared.metric;
 
@@ -15,11 +15,11 @@ public class PhaseAngleMetricService : BaseMetricService, IPhaseAngleMetricServi
         _wheelGenerator = new PhangeAngleWheelGenerator();
         MetricTypes=
             [
-                (byte)MetricType.PhaseAngleLeftArm, (byte)MetricType.PhaseAngleRightArm,
-                (byte)MetricType.PhaseAngleLeftLeg, (byte)MetricType.PhaseAngleRightLeg,
-                (byte)MetricType.PhaseAngleLeftLegLeftArm, (byte)MetricType.PhaseAngleRightLegRightArm,(byte)MetricType.PhaseAngleRightLegLeftLeg
+                (byte)BodyMetricType.PhaseAngleLeftArm, (byte)BodyMetricType.PhaseAngleRightArm,
+                (byte)BodyMetricType.PhaseAngleLeftLeg, (byte)BodyMetricType.PhaseAngleRightLeg,
+                (byte)BodyMetricType.PhaseAngleLeftLegLeftArm, (byte)BodyMetricType.PhaseAngleRightLegRightArm,(byte)BodyMetricType.PhaseAngleRightLegLeftLeg
             ];
-        CompareMetricTypes =[..this.MetricTypes, (byte)MetricType.Height];
+        CompareMetricTypes =[..this.MetricTypes, (byte)BodyMetricType.Height];
         GoalMetricTypes = MetricTypes;
         TrackMetricTypes = MetricTypes;
     }
@@ -44,13 +44,13 @@ public class PhaseAngleMetricService : BaseMetricService, IPhaseAngleMetricServi
             // field is zero or above before averaging.
             var phaseAngle = new PhaseAngleModel
             {
-                PhaseAngleLeftArm = Math.Abs(reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)MetricType.PhaseAngleLeftArm)?.BodyMetricValue ?? 0),
-                PhaseAngleRightArm = Math.Abs(reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)MetricType.PhaseAngleRightArm)?.BodyMetricValue ?? 0),
-                PhaseAngleLeftLeg = Math.Abs(reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)MetricType.PhaseAngleLeftLeg)?.BodyMetricValue ?? 0),
-                PhaseAngleRightLeg = Math.Abs(reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)MetricType.PhaseAngleRightLeg)?.BodyMetricValue ?? 0),
-                PhaseAngleLeftLegLeftArm = Math.Abs(reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId ==(byte)MetricType.PhaseAngleLeftLegLeftArm)?.BodyMetricValue ?? 0),
-                PhaseAngleRightLegRightArm = Math.Abs(reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)MetricType.PhaseAngleRightLegRightArm)?.BodyMetricValue ?? 0),
-                PhaseAngleRightLegLeftLeg = Math.Abs(reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)MetricType.PhaseAngleRightLegLeftLeg)?.BodyMetricValue ?? 0),
+                PhaseAngleLeftArm = Math.Abs(reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.PhaseAngleLeftArm)?.BodyMetricValue ?? 0),
+                PhaseAngleRightArm = Math.Abs(reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.PhaseAngleRightArm)?.BodyMetricValue ?? 0),
+                PhaseAngleLeftLeg = Math.Abs(reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.PhaseAngleLeftLeg)?.BodyMetricValue ?? 0),
+                PhaseAngleRightLeg = Math.Abs(reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.PhaseAngleRightLeg)?.BodyMetricValue ?? 0),
+                PhaseAngleLeftLegLeftArm = Math.Abs(reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId ==(byte)BodyMetricType.PhaseAngleLeftLegLeftArm)?.BodyMetricValue ?? 0),
+                PhaseAngleRightLegRightArm = Math.Abs(reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.PhaseAngleRightLegRightArm)?.BodyMetricValue ?? 0),
+                PhaseAngleRightLegLeftLeg = Math.Abs(reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.PhaseAngleRightLegLeftLeg)?.BodyMetricValue ?? 0),
                 Date = reading.CreatedDate,
                 ReadingId = reading.ReadingId
             };
@@ -135,7 +135,7 @@ public class PhaseAngleMetricService : BaseMetricService, IPhaseAngleMetricServi
         {
             Age = GlobalMetricShared.Age,
             Latest = latestWheel,
-            Height = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)MetricType.Height)?.BodyMetricValue ?? 0
+            Height = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.Height)?.BodyMetricValue ?? 0
         };
     }
 

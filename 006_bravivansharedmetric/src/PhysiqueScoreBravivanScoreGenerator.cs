@@ -27,9 +27,9 @@ public class PhysiqueScoreBravivanScoreGenerator : BaseScoreGenerator, IScoreGen
         string gender) : base(sortIndex, "physique-score", "0")
     {
         // The inputs of PhysiqueScoreMetricService: weight, fat mass and the muscle score.
-        BodyMetricTypes.Add((byte)BodyMetricType.Weight);
-        BodyMetricTypes.Add((byte)BodyMetricType.Fat);
-        BodyMetricTypes.Add((byte)BodyMetricType.Musle);
+        BodyMetricTypes.Add((byte)BodyMetricType.BodyWeight);
+        BodyMetricTypes.Add((byte)BodyMetricType.FatMass);
+        BodyMetricTypes.Add((byte)BodyMetricType.MuscleScore);
 
         Age = age;
         Gender = gender;
@@ -55,9 +55,9 @@ public class PhysiqueScoreBravivanScoreGenerator : BaseScoreGenerator, IScoreGen
     /// <returns>The score as a BravivanScoreItemModel.</returns>
     public BravivanScoreItemModel GetScore(List<BravivanScoreMeasurement> measurements, Guid? previousReadingId, Guid? lastReadingId)
     {
-        float? weight = GetMetricValue(measurements, (byte)BodyMetricType.Weight, lastReadingId);
-        float? fat = GetMetricValue(measurements, (byte)BodyMetricType.Fat, lastReadingId);
-        float? muscleScore = GetMetricValue(measurements, (byte)BodyMetricType.Musle, lastReadingId);
+        float? weight = GetMetricValue(measurements, (byte)BodyMetricType.BodyWeight, lastReadingId);
+        float? fat = GetMetricValue(measurements, (byte)BodyMetricType.FatMass, lastReadingId);
+        float? muscleScore = GetMetricValue(measurements, (byte)BodyMetricType.MuscleScore, lastReadingId);
 
         // All three latest values are required. Otherwise the item is returned with no score and
         // no metric item.
@@ -74,9 +74,9 @@ public class PhysiqueScoreBravivanScoreGenerator : BaseScoreGenerator, IScoreGen
         int score = 11 * (int)physiqueScore.PhysiqueScoreType;
         BravivanScoreItem.Score = (int)(decimal.Round(score));
 
-        float? previousWeight = GetMetricValue(measurements, (byte)BodyMetricType.Weight, previousReadingId);
-        float? previousFat = GetMetricValue(measurements, (byte)BodyMetricType.Fat, previousReadingId);
-        float? previousMuscleScore = GetMetricValue(measurements, (byte)BodyMetricType.Musle, previousReadingId);
+        float? previousWeight = GetMetricValue(measurements, (byte)BodyMetricType.BodyWeight, previousReadingId);
+        float? previousFat = GetMetricValue(measurements, (byte)BodyMetricType.FatMass, previousReadingId);
+        float? previousMuscleScore = GetMetricValue(measurements, (byte)BodyMetricType.MuscleScore, previousReadingId);
 
         // The metric item holds the type number, not the 11× score, so latest and previous values
         // compare as types.

@@ -1,4 +1,3 @@
-using MetricType = bravivan.shared.constant.enums.BodyMetricType;
 using bravivan.shared.constant.enums;
 
 namespace bravivan.shared.metric;
@@ -10,7 +9,7 @@ public class PhysiqueScoreMetricService : IPhysiqueScoreMetricService
     public PhysiqueScoreMetricService(IPhysiqueScoreCalculator physiqueScoreCalculator)
     {
         _physiqueScoreCalculator = physiqueScoreCalculator;
-        MetricTypes = new List<byte> {(byte)MetricType.Musle, (byte)MetricType.Weight, (byte)MetricType.Fat };
+        MetricTypes = new List<byte> {(byte)BodyMetricType.MuscleScore, (byte)BodyMetricType.BodyWeight, (byte)BodyMetricType.FatMass };
     }
 
     public List<byte> GetMetricTypes() => MetricTypes;
@@ -24,9 +23,9 @@ public class PhysiqueScoreMetricService : IPhysiqueScoreMetricService
             var measurements = readings[i].Measurements;
             if (measurements.Any())
             {
-                var weight = measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)MetricType.Weight)?.BodyMetricValue;
-                var fat = measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)MetricType.Fat)?.BodyMetricValue;
-                var muscleScore = measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)MetricType.Musle)?.BodyMetricValue;
+                var weight = measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.BodyWeight)?.BodyMetricValue;
+                var fat = measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.FatMass)?.BodyMetricValue;
+                var muscleScore = measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.MuscleScore)?.BodyMetricValue;
 
                 // A reading is skipped unless weight, fat and muscle are all present, so the
                 // result can be shorter than the input.
@@ -74,7 +73,7 @@ public class PhysiqueScoreMetricService : IPhysiqueScoreMetricService
             MuscleScoreAsStr = Math.Round(muscleScore, 1).ToString("0.0"),
             Rating = (int)physiqueScore.PhysiqueScoreType,
             RatingName = EnumAttributes.Get<PhysiqueScoreNameAttribute>(physiqueScore.PhysiqueScoreType).Name,
-            RatingNameLocalisation = EnumAttributes.Get<PhysiqueScoreNameocalisationAttribute>(physiqueScore.PhysiqueScoreType).Name,
+            RatingNameLocalisation = EnumAttributes.Get<PhysiqueScoreNameLocalisationAttribute>(physiqueScore.PhysiqueScoreType).Name,
             RatingColour = EnumAttributes.Get<PhysiqueScoreColourAttribute>(physiqueScore.PhysiqueScoreType).Colour,
             PhysiqueScore = physiqueScore,
             Date = date ?? DateTime.Now

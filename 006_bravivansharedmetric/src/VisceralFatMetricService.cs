@@ -1,4 +1,4 @@
-using MetricType = bravivan.shared.constant.enums.BodyMetricType;
+using bravivan.shared.constant.enums;
 
 namespace bravivan.shared.metric;
 
@@ -13,14 +13,14 @@ public class VisceralFatMetricService : BaseMetricService, IVisceralFatMetricSer
     public VisceralFatMetricService()
     {
         _wheelGenerator = new VisceralFatRatingWheelGenerator();
-        MetricTypes = [(byte)MetricType.VisceralFatMass];
+        MetricTypes = [(byte)BodyMetricType.VisceralFatRating];
         InUnitName = "In Rating";
         InUnitNameLocalisation = "shared.in.rating";
         Interval = 2;
         Label = "Viceral Fat Mass:";
-        CompareMetricTypes = [.. this.MetricTypes, (byte)MetricType.Height];
+        CompareMetricTypes = [.. this.MetricTypes, (byte)BodyMetricType.Height];
         GoalMetricTypes = MetricTypes;
-        TrackMetricTypes = [(byte)MetricType.VisceralFatMass];
+        TrackMetricTypes = [(byte)BodyMetricType.VisceralFatRating];
     }
 
     public List<T> GetIndexData<T>(List<Reading> readings) where T : class
@@ -32,9 +32,9 @@ public class VisceralFatMetricService : BaseMetricService, IVisceralFatMetricSer
             var reading = readings[i];
             // Readings are taken to be newest first, so the next item in the list counts as the
             // previous measurement; the last item gets none.
-            var previousMeasure = i + 1 == readings.Count ? null : readings[i + 1].Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)MetricType.VisceralFatMass)?.BodyMetricValue;
+            var previousMeasure = i + 1 == readings.Count ? null : readings[i + 1].Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.VisceralFatRating)?.BodyMetricValue;
 
-            var visceralFat = reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)MetricType.VisceralFatMass)?.BodyMetricValue;
+            var visceralFat = reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.VisceralFatRating)?.BodyMetricValue;
 
             // Readings without a visceral fat value are skipped, so the output can be shorter than
             // the input.
@@ -75,7 +75,7 @@ public class VisceralFatMetricService : BaseMetricService, IVisceralFatMetricSer
     {
         var latestModel = GetMetricWheel(new WheelRequestModel
         {
-            MetricValue = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)MetricType.VisceralFatMass)?.BodyMetricValue ?? 0
+            MetricValue = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.VisceralFatRating)?.BodyMetricValue ?? 0
         });
 
         var viewModel = SetGoalBase(goals, latestModel);
@@ -94,7 +94,7 @@ public class VisceralFatMetricService : BaseMetricService, IVisceralFatMetricSer
 
     public CompareViewModel GetGompareViewModel(Reading latestReading)
     {
-        var height = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)MetricType.Height)?.BodyMetricValue ?? 0;
+        var height = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.Height)?.BodyMetricValue ?? 0;
 
         return new()
         {
@@ -102,14 +102,14 @@ public class VisceralFatMetricService : BaseMetricService, IVisceralFatMetricSer
             Height = height,
             Latest = GetMetricWheel(new()
             {
-                MetricValue = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)MetricType.VisceralFatMass).BodyMetricValue
+                MetricValue = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.VisceralFatRating).BodyMetricValue
             })
         };
     }
 
     public BaseMeasurementWheelModel GetGompareWheel(List<Tuple<byte, float>> averages, int age, float height)
     {
-        var measurement = averages.FirstOrDefault(m => m.Item1 == (byte)MetricType.VisceralFatMass);
+        var measurement = averages.FirstOrDefault(m => m.Item1 == (byte)BodyMetricType.VisceralFatRating);
         // Returns null when no visceral fat average is given, so callers have to handle a missing
         // wheel.
         if (measurement is null)

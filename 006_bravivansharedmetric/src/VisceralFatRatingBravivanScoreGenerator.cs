@@ -13,7 +13,7 @@ public class VisceralFatRatingBravivanScoreGenerator : BaseScoreGenerator, IScor
     public VisceralFatRatingBravivanScoreGenerator(int sortIndex) : base(sortIndex, "visceral-fat-rating", "0")
     {
         // Only VisceralLevel is registered. The rating table is read from RatingConfig.
-        BodyMetricTypes.Add((byte)BodyMetricType.VisceralLevel);
+        BodyMetricTypes.Add((byte)BodyMetricType.VisceralFatRating);
     }
 
     /// <summary>
@@ -34,8 +34,8 @@ public class VisceralFatRatingBravivanScoreGenerator : BaseScoreGenerator, IScor
     /// <returns>The calculated score.</returns>
     public BravivanScoreItemModel GetScore(List<BravivanScoreMeasurement> measurements, Guid? previousReadingId, Guid? lastReadingId)
     {
-        float? lastReadingValue = GetMetricValue(measurements, (byte)BodyMetricType.VisceralLevel, lastReadingId);
-        float? previousReadingValue = GetMetricValue(measurements, (byte)BodyMetricType.VisceralLevel, previousReadingId);
+        float? lastReadingValue = GetMetricValue(measurements, (byte)BodyMetricType.VisceralFatRating, lastReadingId);
+        float? previousReadingValue = GetMetricValue(measurements, (byte)BodyMetricType.VisceralFatRating, previousReadingId);
 
         if (lastReadingValue == null)
         {

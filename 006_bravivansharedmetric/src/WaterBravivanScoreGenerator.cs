@@ -47,7 +47,7 @@ public class WaterBravivanScoreGenerator : BaseScoreGenerator, IScoreGenerator
         // Water mass is rated as a share of body weight, so both values are needed from the latest
         // reading.
         float? lastReadingValue = GetMetricValue(measurements, (byte)BodyMetricType.WaterMass, lastReadingId);
-        float? weight = GetMetricValue(measurements, (byte)BodyMetricType.Weight, lastReadingId);
+        float? weight = GetMetricValue(measurements, (byte)BodyMetricType.BodyWeight, lastReadingId);
         float? previousReadingValue = GetMetricValue(measurements, (byte)BodyMetricType.WaterMass, previousReadingId);
 
         if (lastReadingValue == null || weight == null)

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using Enums = bravivan.shared.constant.enums;
 
 namespace bravivan.shared.metric
 {
@@ -37,21 +36,21 @@ namespace bravivan.shared.metric
 
             // Weight is fetched alongside the water readings because water percentage is water
             // mass divided by body weight.
-            MetricTypes = new() { (byte)Enums.BodyMetricType.ExtraCellularWaterMass,
-                                  (byte)Enums.BodyMetricType.IntraCellularWaterMass,
-                                  (byte)Enums.BodyMetricType.WaterMass,
-                                  (byte)Enums.BodyMetricType.Weight
+            MetricTypes = new() { (byte)BodyMetricType.ExtraCellularWaterMass,
+                                  (byte)BodyMetricType.IntraCellularWaterMass,
+                                  (byte)BodyMetricType.WaterMass,
+                                  (byte)BodyMetricType.BodyWeight
                                 };
 
             // Height is fetched for comparison views; only water mass and weight feed the wheel
             // itself.
-            CompareMetricTypes = new() { (byte)Enums.BodyMetricType.WaterMass,
-                                          (byte)Enums.BodyMetricType.Weight,
-                                          (byte)Enums.BodyMetricType.Height };
-            GoalMetricTypes = new(){ (byte)Enums.BodyMetricType.WaterMass,
-                                      (byte)Enums.BodyMetricType.Weight };
+            CompareMetricTypes = new() { (byte)BodyMetricType.WaterMass,
+                                          (byte)BodyMetricType.BodyWeight,
+                                          (byte)BodyMetricType.Height };
+            GoalMetricTypes = new(){ (byte)BodyMetricType.WaterMass,
+                                      (byte)BodyMetricType.BodyWeight };
 
-            TrackMetricTypes = new() { (byte)Enums.BodyMetricType.WaterMass };
+            TrackMetricTypes = new() { (byte)BodyMetricType.WaterMass };
 
         }
 
@@ -68,16 +67,16 @@ namespace bravivan.shared.metric
                 var isLastIndex = i + 1 == readings.Count();
                 // Any measurement may be missing; the null-conditional lookups leave the field
                 // null rather than throwing.
-                var bodyweight = reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)Enums.BodyMetricType.Weight)?.BodyMetricValue;
-                var mass = reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)Enums.BodyMetricType.WaterMass)?.BodyMetricValue;
-                var previousWaterMass = isLastIndex ? (float?)null : readings[i + 1].Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)Enums.BodyMetricType.WaterMass)?.BodyMetricValue;
+                var bodyweight = reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.BodyWeight)?.BodyMetricValue;
+                var mass = reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.WaterMass)?.BodyMetricValue;
+                var previousWaterMass = isLastIndex ? (float?)null : readings[i + 1].Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.WaterMass)?.BodyMetricValue;
                 var waterModel = new WaterModel
                 {
-                    ExtraCellularWaterMass = reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)Enums.BodyMetricType.ExtraCellularWaterMass)?.BodyMetricValue,
-                    IntraCellularWaterMass = reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)Enums.BodyMetricType.IntraCellularWaterMass)?.BodyMetricValue,
+                    ExtraCellularWaterMass = reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.ExtraCellularWaterMass)?.BodyMetricValue,
+                    IntraCellularWaterMass = reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.IntraCellularWaterMass)?.BodyMetricValue,
                     WaterMass = mass,
-                    PreviousExtraCellularWaterMass = isLastIndex ? null : readings[i + 1].Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)Enums.BodyMetricType.ExtraCellularWaterMass)?.BodyMetricValue,
-                    PreviousIntraCellularWaterMass = isLastIndex ? null : readings[i + 1].Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)Enums.BodyMetricType.IntraCellularWaterMass)?.BodyMetricValue,
+                    PreviousExtraCellularWaterMass = isLastIndex ? null : readings[i + 1].Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.ExtraCellularWaterMass)?.BodyMetricValue,
+                    PreviousIntraCellularWaterMass = isLastIndex ? null : readings[i + 1].Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.IntraCellularWaterMass)?.BodyMetricValue,
                     PreviousWaterMass = previousWaterMass,
                     WaterPercentage = MeasurementHelper.GetMetricPercentage(bodyweight, mass),
                     Date = reading.CreatedDate
@@ -149,8 +148,8 @@ namespace bravivan.shared.metric
         {
             var latestReadingData = GetMetricWheel(new WheelRequestModel
             {
-                Weight = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)Enums.BodyMetricType.Weight).BodyMetricValue,
-                MetricValue = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)Enums.BodyMetricType.WaterMass).BodyMetricValue,
+                Weight = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.BodyWeight).BodyMetricValue,
+                MetricValue = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.WaterMass).BodyMetricValue,
             });
             var goalModel = SetGoalBase(goals, latestReadingData);
             goalModel.WheelLabel = "Water";
@@ -181,15 +180,15 @@ namespace bravivan.shared.metric
         /// </summary>
         public CompareViewModel GetGompareViewModel(Reading latestReading)
         {
-            var height = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)Enums.BodyMetricType.Height)?.BodyMetricValue ?? 0;
+            var height = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.Height)?.BodyMetricValue ?? 0;
             return new CompareViewModel
             {
                 Age = GlobalMetricShared.Age,
                 Height = height,
                 Latest = GetMetricWheel(new WheelRequestModel
                 {
-                    Weight = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)Enums.BodyMetricType.Weight).BodyMetricValue,
-                    MetricValue = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)Enums.BodyMetricType.WaterMass).BodyMetricValue
+                    Weight = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.BodyWeight).BodyMetricValue,
+                    MetricValue = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.WaterMass).BodyMetricValue
                 })
             };
         }
@@ -200,8 +199,8 @@ namespace bravivan.shared.metric
         /// </summary>
         public BaseMeasurementWheelModel GetGompareWheel(List<Tuple<byte, float>> averages, int age, float height)
         {
-            var water = averages.FirstOrDefault(m => m.Item1 == (byte)Enums.BodyMetricType.WaterMass);
-            var weight = averages.FirstOrDefault(m => m.Item1 == (byte)Enums.BodyMetricType.Weight);
+            var water = averages.FirstOrDefault(m => m.Item1 == (byte)BodyMetricType.WaterMass);
+            var weight = averages.FirstOrDefault(m => m.Item1 == (byte)BodyMetricType.BodyWeight);
             if (water == null || weight == null)
             {
                 return null;

@@ -2,7 +2,6 @@ using bravivan.shared.constant.enums;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Enums = bravivan.shared.constant.enums;
 
 namespace bravivan.shared.metric
 {
@@ -30,14 +29,14 @@ namespace bravivan.shared.metric
             Interval = 10;
             Label = "Total Weight";
 
-            MetricTypes = new() { (byte)Enums.BodyMetricType.Height,
-                                  (byte)Enums.BodyMetricType.Weight   };
+            MetricTypes = new() { (byte)BodyMetricType.Height,
+                                  (byte)BodyMetricType.BodyWeight   };
             // Compare and goal types share the same list instance as MetricTypes, so changing one
             // list changes all three.
             CompareMetricTypes = MetricTypes;
             GoalMetricTypes = MetricTypes;
 
-            TrackMetricTypes = new() { (byte)Enums.BodyMetricType.Weight };
+            TrackMetricTypes = new() { (byte)BodyMetricType.BodyWeight };
 
         }
 
@@ -52,9 +51,9 @@ namespace bravivan.shared.metric
             {
                 var reading = readings[i];
                 var isLastIndex = i + 1 == readings.Count;
-                var weight = reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)Enums.BodyMetricType.Weight)?.BodyMetricValue;
-                var previousWeight = isLastIndex ? null : readings[i + 1].Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)Enums.BodyMetricType.Weight)?.BodyMetricValue;
-                var height = reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)Enums.BodyMetricType.Height)?.BodyMetricValue;
+                var weight = reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.BodyWeight)?.BodyMetricValue;
+                var previousWeight = isLastIndex ? null : readings[i + 1].Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.BodyWeight)?.BodyMetricValue;
+                var height = reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.Height)?.BodyMetricValue;
                 // Readings missing weight or height produce no row, because the BMI wheel needs
                 // both.
                 if (weight != null && height != null)
@@ -77,8 +76,8 @@ namespace bravivan.shared.metric
         {
             var latestReadingData = GetMetricWheel(new WheelRequestModel()
             {
-                MetricValue = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)Enums.BodyMetricType.Weight).BodyMetricValue,
-                Height = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)Enums.BodyMetricType.Height)?.BodyMetricValue ?? 0,
+                MetricValue = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.BodyWeight).BodyMetricValue,
+                Height = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.Height)?.BodyMetricValue ?? 0,
             });
             var goalModel = SetGoalBase(goals, latestReadingData);
             goalModel.WheelLabel = "Weight";
@@ -104,14 +103,14 @@ namespace bravivan.shared.metric
         }
         public CompareViewModel GetGompareViewModel(Reading latestReading)
         {
-            var height = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)Enums.BodyMetricType.Height)?.BodyMetricValue ?? 0;
+            var height = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.Height)?.BodyMetricValue ?? 0;
             return new CompareViewModel
             {
                 Age = GlobalMetricShared.Age,
                 Height = height,
                 Latest = GetMetricWheel(new WheelRequestModel
                 {
-                    MetricValue = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)Enums.BodyMetricType.Weight).BodyMetricValue,
+                    MetricValue = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.BodyWeight).BodyMetricValue,
                     Height = height
                 })
             };
@@ -123,7 +122,7 @@ namespace bravivan.shared.metric
         /// </summary>
         public BaseMeasurementWheelModel GetGompareWheel(List<Tuple<byte, float>> averages, int age, float height)
         {
-            var weight = averages.FirstOrDefault(m => m.Item1 == (byte)Enums.BodyMetricType.Weight);
+            var weight = averages.FirstOrDefault(m => m.Item1 == (byte)BodyMetricType.BodyWeight);
             if (weight == null)
             {
                 return null;

@@ -10,7 +10,7 @@ using bravivan.mobile.Components.Pages._Shared;
 using Microsoft.Extensions.Localization;
 using bravivan.mobile.Resources.Resource.Text;
 using bravivan.mobile.model;
-using BodimetricEnum = bravivan.shared.constant.enums.BodyMetricType;
+using bravivan.shared.constant.enums;
 
 namespace bravivan.mobile.Components.Pages.Result._Shared;
 
@@ -232,7 +232,7 @@ public class _WheelCompareIndex : ComponentBase
             var age = string.IsNullOrWhiteSpace((e.Value?.ToString())) ? Model.Age : int.Parse((e.Value).ToString()!);
             // The trunk segmental impedance type is left out of the average request, while the
             // other compare types are sent.
-            var avgritd = await averageService.GetAverageAsync(MetricService.CompareMetricTypes.Where(m => m != (int)BodimetricEnum.Segmental_Impedance_Trunk).ToList(), age, Model.Height, loginState.Gender);
+            var avgritd = await averageService.GetAverageAsync(MetricService.CompareMetricTypes.Where(m => m != (int)BodyMetricType.SegmentalImpedanceTrunk).ToList(), age, Model.Height, loginState.Gender);
             // Logs out and stops here: a failure has no averages to draw.
             if (!avgritd.IsSuccessful && avgritd.StatusCode == StatusUserNotFound)
             {

@@ -3,14 +3,14 @@ using System;
 namespace bravivan.shared.constant.enums
 {
     [AttributeUsage(AttributeTargets.Field)]
-    public class PhysiqueScoreNameocalisationAttribute : Attribute
+    public class PhysiqueScoreNameLocalisationAttribute : Attribute
     {
         public string Name { get; private set; }
 
         /// <summary>
         /// Stores the value unchecked; null passes through and cannot change afterwards.
         /// </summary>
-        public PhysiqueScoreNameocalisationAttribute(string strValue)
+        public PhysiqueScoreNameLocalisationAttribute(string strValue)
         {
             Name = strValue;
         }
