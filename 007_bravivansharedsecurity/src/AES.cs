@@ -19,13 +19,13 @@ public class AES : ICryptography
             aesAlg.IV = key.GetBytes(16);
             using var encryptor = aesAlg.CreateEncryptor();
             
-            using Stream ms = new MemoryStream();
+            using var ms = new MemoryStream();
             using (Stream cs = new CryptoStream(ms, encryptor, CryptoStreamMode.Write))
             {
                 cs.Write(plainTextBytes, 0, plainTextBytes.Length);
                 cs.Close();
             }
-            plainText = Convert.ToBase64String(((MemoryStream)ms).ToArray());
+            plainText = Convert.ToBase64String(ms.ToArray());
         }
         catch (Exception)
         {
@@ -47,13 +47,13 @@ public class AES : ICryptography
             aesAlg.IV = key.GetBytes(16);
             using var decryptor = aesAlg.CreateDecryptor();
             
-            using Stream ms = new MemoryStream();
+            using var ms = new MemoryStream();
             using (Stream cs = new CryptoStream(ms, decryptor, CryptoStreamMode.Write))
             {
                 cs.Write(cipherTextBytes, 0, cipherTextBytes.Length);
                 cs.Close();
             }
-            cipherText = Encoding.Unicode.GetString(((MemoryStream)ms).ToArray());
+            cipherText = Encoding.Unicode.GetString(ms.ToArray());
         }
         catch (Exception)
         {
