@@ -6,7 +6,7 @@ namespace bravivan.shared.api.contract.model.Identity
     /// Phone, token and user id travel together.
     /// </summary>
     [DataContract]
-    public class VerifyPhonseNumberRequest
+    public class VerifyPhoneNumberRequest
     {
         [DataMember(Order = 1)]
         public string PhoneNumber { get; set; }
