@@ -12,7 +12,7 @@ namespace bravivan.shared.api.contract.model.User
         /// </summary>
         [DataMember(Order = 2)]
         public int? MassUnitId { get; set; }
-        [DataMember(Order = 3)]
-        public int? LenghtUnitId { get; set; }
+        [DataMember(Order = 3, Name = "LenghtUnitId")]
+        public int? LengthUnitId { get; set; }
     }
 }
