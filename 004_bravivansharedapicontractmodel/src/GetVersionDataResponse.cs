@@ -1,4 +1,3 @@
-using System;
 using System.Runtime.Serialization;
 
 namespace bravivan.shared.api.contract.model
