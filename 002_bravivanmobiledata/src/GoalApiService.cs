@@ -1,8 +1,6 @@
 using bravivan.shared.api.contract.model;
 using bravivan.shared.api.contract.service.MobileApi;
-using bravivan.shared.api.contract.model.Identity;
 using bravivan.shared.api.contract.model.User;
-using System.Text.Json;
 
 
 

@@ -1,7 +1,6 @@
 using bravivan.shared.security;
 using Sentry;
 using System.Net;
-using System.Net.Http.Headers;
 using System.Web;
 
 namespace bravivan.mobile.data

@@ -1,6 +1,5 @@
 using bravivan.shared.api.contract.service.MobileApi;
 using bravivan.shared.security;
-using Grpc.Core;
 using Grpc.Core.Interceptors;
 using Grpc.Net.Client;
 using Microsoft.Extensions.DependencyInjection;

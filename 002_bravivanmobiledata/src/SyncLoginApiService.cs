@@ -1,8 +1,6 @@
 using bravivan.shared.api.contract.model;
-using bravivan.shared.api.contract.model.Identity;
 using bravivan.shared.api.contract.model.Mobile;
 using bravivan.shared.api.contract.service.MobileApi;
-using ProtoBuf.Grpc.Client;
 
 namespace bravivan.mobile.data;
 

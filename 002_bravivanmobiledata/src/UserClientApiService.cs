@@ -2,10 +2,8 @@ using System;
 using bravivan.shared.api.contract.model;
 using bravivan.shared.api.contract.model.Identity;
 using bravivan.shared.api.contract.service.MobileApi;
-using Grpc.Core;
 using Grpc.Core.Interceptors;
 using Grpc.Net.Client;
-using Grpc.Net.Client.Web;
 using ProtoBuf.Grpc.Client;
 
 namespace bravivan.mobile.data;
