@@ -9,7 +9,7 @@ namespace bravivan.mobile.data
     using bravivan.mobile.data.Database;
     using Microsoft.EntityFrameworkCore;
 
-    public class ReadingDataBaseService : IReadingDatabaseService
+    public class ReadingDatabaseService : IReadingDatabaseService
     {
         private readonly MobileDbContext _scanDbcontext;
         /// <summary>
@@ -23,7 +23,7 @@ namespace bravivan.mobile.data
         /// </summary>
         public IQueryable<ReadingDbModel> _allReadings => _scanDbcontext.Reading.Where(reading => !reading.DeletedDate.HasValue);
 
-        public ReadingDataBaseService(MobileDbContext scanDbContext) {
+        public ReadingDatabaseService(MobileDbContext scanDbContext) {
             _scanDbcontext = scanDbContext;            
         }
 

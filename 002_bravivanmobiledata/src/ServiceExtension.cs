@@ -21,7 +21,7 @@ namespace bravivan.mobile.data
             services.AddTransient<IProfilePhotoApiService, ProfilePhotoApiService>();
             services.AddTransient<IEmailVerifyApiService, EmailVerifyApiService>();
             services.AddTransient<IMeasurementAverageDatabaseService, MeasurementAverageDatabaseService>();
-            services.AddTransient<IReadingDatabaseService, ReadingDataBaseService>();
+            services.AddTransient<IReadingDatabaseService, ReadingDatabaseService>();
             services.AddTransient<IUserDatabaseService, UserDatabaseService>();
             services.AddTransient<ICityDatabaseService, CityDatabaseService>();
             services.AddTransient<ICountryDatabaseService, CountryDatabaseService>();
