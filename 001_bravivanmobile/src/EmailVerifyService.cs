@@ -30,7 +30,7 @@ namespace bravivan.mobile
                     return BaseTabletModel<EmptyTabletModel>.Fail("error.message.no.internet.message");
                 }
 
-                Response<EmptyDataResponse> apiResponse = await _emailVerifyApiService.SendEmailAddressVerifyEmailsync(email);
+                Response<EmptyDataResponse> apiResponse = await _emailVerifyApiService.SendEmailAddressVerifyEmailAsync(email);
 
                 // Error is dereferenced directly here; a failed response with a null Error throws
                 // and falls to the catch, which reports it to Sentry and returns the generic

@@ -20,7 +20,7 @@ public class UserUnitService : IUserUnitService
     {
         var userUnit = await _userUnitDatabaseService.GetByUserIdAsync(userId);
         var unit = userUnit?.MassUnitId is int massUnitId ? await _unitDatabaseService.GetAsync(massUnitId) : null;
-        unit ??= await _unitDatabaseService.GetDefultMassUnitAsync();
+        unit ??= await _unitDatabaseService.GetDefaultMassUnitAsync();
 
         return new model.UserUnit
         {

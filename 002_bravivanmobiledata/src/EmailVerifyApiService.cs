@@ -8,7 +8,7 @@ namespace bravivan.mobile.data
     {
         private IEmailVerifyService _emailVerifyService;
         public EmailVerifyApiService(IEmailVerifyService emailVerifyService) => (_emailVerifyService) = (emailVerifyService);
-        public async Task<Response<EmptyDataResponse>> SendEmailAddressVerifyEmailsync(string email)
+        public async Task<Response<EmptyDataResponse>> SendEmailAddressVerifyEmailAsync(string email)
         {
             try
             {

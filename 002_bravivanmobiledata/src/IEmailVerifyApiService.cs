@@ -8,6 +8,6 @@ namespace bravivan.mobile.data;
 /// </summary>
 public interface IEmailVerifyApiService
 {
-    Task<Response<EmptyDataResponse>> SendEmailAddressVerifyEmailsync(string email);
+    Task<Response<EmptyDataResponse>> SendEmailAddressVerifyEmailAsync(string email);
     Task<Response<EmptyDataResponse>> VerifyEmailAsync(string email, string token);
 }

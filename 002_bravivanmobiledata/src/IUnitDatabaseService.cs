@@ -5,7 +5,7 @@ namespace bravivan.mobile.data;
 public interface IUnitDatabaseService
 {
     Task<UnitDbModel> GetAsync(int unitId);
-    Task<UnitDbModel> GetDefultMassUnitAsync();
+    Task<UnitDbModel> GetDefaultMassUnitAsync();
     Task<List<UnitDbModel>> GetMassUnitsAsync();
 }
 

@@ -30,7 +30,7 @@ public class UnitDatabaseService : IUnitDatabaseService
     /// Retrieves the default mass unit from the database.
     /// </summary>
     /// <returns>A task that represents the asynchronous operation, containing the default mass <see cref="UnitDbModel"/>.</returns>
-    public async Task<UnitDbModel?> GetDefultMassUnitAsync()
+    public async Task<UnitDbModel?> GetDefaultMassUnitAsync()
     {
         // FirstAsync throws when no default row has UnitTypeId 1, so despite the nullable return
         // type this never yields null; the unit table must hold such a row. If several rows are

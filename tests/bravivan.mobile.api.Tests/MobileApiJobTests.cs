@@ -83,7 +83,7 @@ public class MobileApiJobTests(MobileApiFixture fixture)
         Assert.True((await client.GetByEmailAsync(email)).IsSuccessful);
         Assert.Equal(3, (await client.CreateAsync(email, Password, "Ann", "Lee", new DateTime(1990, 6, 15), 2)).StatusCode);
 
-        Assert.True((await verify.SendEmailAddressVerifyEmailsync(email)).IsSuccessful);
+        Assert.True((await verify.SendEmailAddressVerifyEmailAsync(email)).IsSuccessful);
         Assert.False((await verify.VerifyEmailAsync(email, "wrong")).IsSuccessful);
         Assert.True((await verify.VerifyEmailAsync(email, fixture.Store.FindUser(email).EmailCode)).IsSuccessful);
         Assert.True(fixture.Store.FindUser(email).EmailConfirmed);
