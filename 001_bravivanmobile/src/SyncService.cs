@@ -29,7 +29,7 @@ public class SyncService(
             // A user with no cloud id has nothing to download, so this also returns success.
             if (user == null || user.CloudUserId == null) return Response<GetLoginDataResponse>.Success();
 
-            var reading = await readingDatabaseService.GetLastestReadingDate();
+            var reading = await readingDatabaseService.GetLatestReadingAsync();
 
             // The newest local reading date is sent in the same day-first format the readings are
             // parsed with below; null when there are no local readings.

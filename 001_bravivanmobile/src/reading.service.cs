@@ -188,7 +188,7 @@ namespace bravivan.mobile
                 // an empty list.
                 var dateTimeFrom = new DateTime(year, 1,1);
                 var dateTimeTo = dateTimeFrom.AddYears(1);
-                var readingDb = await _readingDatabaseService.ReadByBodimetricTypeIdsAsync(bodyMetricTypeIds, dateTimeFrom, dateTimeTo);
+                var readingDb = await _readingDatabaseService.ReadByBodymetricTypeIdsAsync(bodyMetricTypeIds, dateTimeFrom, dateTimeTo);
 
                 return readingDb.Select(r => new shared.metric.Reading
                 {

@@ -17,10 +17,7 @@ public interface IReadingDatabaseService
     /// This method will be used to read the last set of readings for bodymetrics provided
     /// </summary>
     Task<List<ReadingDbModel>> ReadByBodymetricTypeIdsAsync(List<byte> bodyMetricTypeIds, int count);
-    /// <summary>
-    /// Despite its name, this returns a whole reading model rather than a DateTime.
-    /// </summary>
-    Task<ReadingDbModel> GetLastestReadingDate();
+    Task<ReadingDbModel> GetLatestReadingAsync();
     Task<ReadingDbModel> ReadLatestByBodymetricTypeIdAsync(int bodyMetricTypeId, DateTime createdDate);
     Task<ReadingDbModel> ReadLatestByBodymetricTypeIdsAsync(List<byte> bodyMetricTypes);
     /// <summary>
@@ -30,12 +27,12 @@ public interface IReadingDatabaseService
     Task<bool> UserHasScan();
     Task<Tuple<int, int>> GetMaxMinYearAsync(int bodyMetricTypeId);
     /// <summary>
-    /// Spelled Bodimetric, unlike its neighbours. It takes a date range, whereas
+    /// This overload takes a date range, whereas the other
     /// ReadByBodymetricTypeIdAsync takes a count.
     /// </summary>
-    Task<List<ReadingDbModel>> ReadByBodimetricTypeIdAsync(byte bodyMetricTypeId, DateTime startDate, DateTime endDate);
+    Task<List<ReadingDbModel>> ReadByBodymetricTypeIdAsync(byte bodyMetricTypeId, DateTime startDate, DateTime endDate);
     Task<List<ReadingDbModel>> ReadByBodymetricTypeIdAsync(int bodyMetricTypeId, int count);
-    Task<List<ReadingDbModel>> ReadByBodimetricTypeIdsAsync(List<byte> bodyMetricTypeIds, DateTime startDate, DateTime endDate);
+    Task<List<ReadingDbModel>> ReadByBodymetricTypeIdsAsync(List<byte> bodyMetricTypeIds, DateTime startDate, DateTime endDate);
     Task<ReadingDbModel> ReadLatestByBodymetricTypeIdsV2Async(List<byte> bodyMetricTypes);
 
     Task<List<ReadingDbModel>> ReadAsync(int count);

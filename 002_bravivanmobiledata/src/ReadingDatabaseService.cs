@@ -129,7 +129,7 @@ namespace bravivan.mobile.data
             await _scanDbcontext.SaveChangesAsync();
         }
 
-        public async Task<ReadingDbModel> GetLastestReadingDate()
+        public async Task<ReadingDbModel> GetLatestReadingAsync()
         {                        
             // Returns the whole newest reading, typed ones included, or null when the table holds
             // no readings that are not soft-deleted.
@@ -158,7 +158,7 @@ namespace bravivan.mobile.data
             await _scanDbcontext.SaveChangesAsync();
         }
 
-        public async Task<List<ReadingDbModel>> ReadByBodimetricTypeIdAsync(byte bodyMetricTypeId, DateTime startDate, DateTime endDate)
+        public async Task<List<ReadingDbModel>> ReadByBodymetricTypeIdAsync(byte bodyMetricTypeId, DateTime startDate, DateTime endDate)
         {
             // The range includes startDate and excludes endDate, so adjacent ranges never return
             // the same reading twice.
@@ -167,7 +167,7 @@ namespace bravivan.mobile.data
            .ToListAsync();            
         }
 
-        public async Task<List<ReadingDbModel>> ReadByBodimetricTypeIdsAsync(List<byte> bodyMetricTypeIds, DateTime startDate, DateTime endDate)
+        public async Task<List<ReadingDbModel>> ReadByBodymetricTypeIdsAsync(List<byte> bodyMetricTypeIds, DateTime startDate, DateTime endDate)
         {
             // Every active reading in the range is returned, even when none of its measurements
             // match the listed metrics.
