@@ -11,7 +11,7 @@ namespace bravivan.mobile.data;
 /// </summary>
 public interface ILocationDatabaseService
 {
-    Task<LocationDbModel> CreateAsync(Guid userId, int? cityId, int? stateId, int countryId, string LocalizationCultureId, Guid? cloudUserId);
+    Task<LocationDbModel> CreateAsync(Guid userId, int? cityId, int? stateId, int countryId, string localizationCultureId, Guid? cloudUserId);
     Task DeleteAsync();
     Task DeleteAllAsync();
     Task<LocationDbModel> GetByUserIdAsync(Guid userId);

@@ -8,8 +8,7 @@ public interface IUserDatabaseService
 
     /// <summary>
     /// Email and password are passed as byte arrays, while names stay strings. Only cloudUserId is
-    /// nullable, not userId. IsUnitDownloaded is capitalised, so named arguments must use that
-    /// exact spelling.
+    /// nullable, not userId.
     /// </summary>
     Task<UserDbModel> CreateAsync(
         byte[] email,
@@ -27,7 +26,7 @@ public interface IUserDatabaseService
         bool isContactDownloaded,
         string timeZoneId,
         string localizationCultureId,
-        bool IsUnitDownloaded,
+        bool isUnitDownloaded,
         float? height,
         bool? isAthletic,
         float? clothesWeight, bool pendingPhysiqueDetailUpdate,
@@ -73,10 +72,9 @@ public interface IUserDatabaseService
     Task<UserDbModel> UpdatePendingPasswordStatusAsync(bool pendingUpdate);
     Task<UserDbModel> UpdatePendingStatusAsync(Guid userId, bool pendingUpdate);
     /// <summary>
-    /// IsAthletic is capitalised here, and it comes after clothesWeight rather than before it as in
-    /// CreateAsync.
+    /// isAthletic comes after clothesWeight here rather than before it as in CreateAsync.
     /// </summary>
-    Task<UserDbModel> UpdatePhysiqueDetailAsync(Guid userId, float? height, float? clothesWeight, bool? IsAthletic);
+    Task<UserDbModel> UpdatePhysiqueDetailAsync(Guid userId, float? height, float? clothesWeight, bool? isAthletic);
     Task<UserDbModel> UpdateScanStatusAsync(Guid userId, bool isScanDownloaded);
     Task<UserDbModel> UpdateUnitStatusAsync(Guid userId, bool isUnitDownloaded);
     Task UpdateLocalizationCultureIdAsync(Guid userId, string localizationCultureId);

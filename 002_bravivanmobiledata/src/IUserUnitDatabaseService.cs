@@ -6,10 +6,9 @@ public interface IUserUnitDatabaseService
 {
     #region Create
     /// <summary>
-    /// UserId is capitalised, so named arguments must match that spelling. Either unit id may be
-    /// null.
+    /// Either unit id may be null.
     /// </summary>
-    Task<UserUnitDbModel> CreateAsync(Guid UserId, Guid? cloudUserId, int? massUnitId, int? lengthUnitId);
+    Task<UserUnitDbModel> CreateAsync(Guid userId, Guid? cloudUserId, int? massUnitId, int? lengthUnitId);
     #endregion
 
     #region Delete

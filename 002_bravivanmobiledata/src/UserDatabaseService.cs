@@ -20,7 +20,7 @@ public class UserDatabaseService : IUserDatabaseService
     public async Task<UserDbModel> CreateAsync(byte[] email, byte[] password, string firstName, string lastName,
         DateTime dateOfBirth, int gender, Guid userId, Guid? cloudUserId, bool pendingUpdate, bool isScanDownloaded,
         bool isGoalDownloaded, bool isLocationDownloaded, bool isContactDownloaded, string timeZoneId,
-        string localizationCultureId, bool IsUnitDownloaded, float? height, bool? isAthletic, float? clothesWeight,
+        string localizationCultureId, bool isUnitDownloaded, float? height, bool? isAthletic, float? clothesWeight,
         bool pendingPhysiqueDetailUpdate, bool pendingPasswordUpdate, string roles)
     {
         var user = new UserDbModel()
@@ -31,7 +31,7 @@ public class UserDatabaseService : IUserDatabaseService
         };
         SetUser(user, email, password, firstName, lastName, dateOfBirth, gender, pendingUpdate, pendingPasswordUpdate,
             isScanDownloaded, isGoalDownloaded, isLocationDownloaded, isContactDownloaded, timeZoneId,
-            localizationCultureId, IsUnitDownloaded, height, isAthletic, clothesWeight, pendingPhysiqueDetailUpdate, roles);
+            localizationCultureId, isUnitDownloaded, height, isAthletic, clothesWeight, pendingPhysiqueDetailUpdate, roles);
         await _dbcontext.User.AddAsync(user);
         await _dbcontext.SaveChangesAsync();
 
@@ -219,13 +219,13 @@ public class UserDatabaseService : IUserDatabaseService
     /// <summary>
     /// A local edit: only an uploaded user is marked for re-upload, as goals and locations are.
     /// </summary>
-    public Task<UserDbModel> UpdatePhysiqueDetailAsync(Guid userId, float? height, float? clothesWeight, bool? IsAthletic)
+    public Task<UserDbModel> UpdatePhysiqueDetailAsync(Guid userId, float? height, float? clothesWeight, bool? isAthletic)
     {
         return UpdateAsync(ById(userId), user =>
         {
             user.Height = height;
             user.ClothesWeight = clothesWeight;
-            user.IsAthletic = IsAthletic;
+            user.IsAthletic = isAthletic;
             if (user.CloudUserId.HasValue) user.PendingPhysiqueDetailUpdate = true;
         });
     }

@@ -16,16 +16,16 @@ public class UserUnitDatabaseService : IUserUnitDatabaseService
     /// <summary>
     /// Upserts the one unit choice per user; a new row starts without PendingUpdate.
     /// </summary>
-    public async Task<UserUnitDbModel> CreateAsync(Guid UserId, Guid? cloudUserId, int? massUnitId, int? lengthUnitId)
+    public async Task<UserUnitDbModel> CreateAsync(Guid userId, Guid? cloudUserId, int? massUnitId, int? lengthUnitId)
     {
-        var userUnit = await _dbcontext.UserUnit.FirstOrDefaultAsync(m => m.UserId == UserId);
+        var userUnit = await _dbcontext.UserUnit.FirstOrDefaultAsync(m => m.UserId == userId);
 
         if (userUnit is null)
         {
             userUnit = new UserUnitDbModel()
             {
                 UserUnitId = Guid.NewGuid(),
-                UserId = UserId,
+                UserId = userId,
                 CloudUserId = cloudUserId,
                 MassUnitId = massUnitId,
                 LengthUnitId = lengthUnitId
