@@ -24,18 +24,18 @@ public class BaseApiService
             var rpcException = (RpcException)ex;
 
             if (rpcException.StatusCode ==  StatusCode.Unauthenticated)
-                return Response<T>.Fail("Unauthenticated", 1001, true);
+                return Response<T>.Fail("Unauthenticated", (int)ApiInternalStatusCode.Unauthenticated, true);
             if (rpcException.StatusCode == StatusCode.DeadlineExceeded)
-                return Response<T>.Fail("DeadlineExceeded", 1003, true);
+                return Response<T>.Fail("DeadlineExceeded", (int)ApiInternalStatusCode.NoInternet, true);
             // Unavailable shares code 1003 with DeadlineExceeded; only the message tells them
             // apart.
             if (rpcException.StatusCode == StatusCode.Unavailable)
-                return Response<T>.Fail("NoInternet", 1003, true);
+                return Response<T>.Fail("NoInternet", (int)ApiInternalStatusCode.NoInternet, true);
 
             if (rpcException.StatusCode == StatusCode.Unknown)
-                return Response<T>.Fail("Unknown", 1000, true);
+                return Response<T>.Fail("Unknown", (int)ApiInternalStatusCode.Unknown, true);
         }
 
-        return Response<T>.Fail("Unknown", 1000, true);
+        return Response<T>.Fail("Unknown", (int)ApiInternalStatusCode.Unknown, true);
     }
 }

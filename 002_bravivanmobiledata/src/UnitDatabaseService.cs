@@ -36,7 +36,7 @@ public class UnitDatabaseService : IUnitDatabaseService
         // type this never yields null; the unit table must hold such a row. If several rows are
         // marked default, whichever comes first is returned.
         return await _dbcontext.Unit.FirstAsync(m => m.IsDefault      == true
-                                               && m.UnitTypeId == 1);
+                                               && m.UnitTypeId == (int)UnitType.Mass);
     }
 
     /// <summary>
@@ -47,7 +47,7 @@ public class UnitDatabaseService : IUnitDatabaseService
     {
         // UnitTypeId 1 is the value this service uses for mass units, the same as in the default
         // lookup above.
-        return await _dbcontext.Unit.Where(m => m.UnitTypeId == 1)
+        return await _dbcontext.Unit.Where(m => m.UnitTypeId == (int)UnitType.Mass)
                                .ToListAsync();
     }
 }

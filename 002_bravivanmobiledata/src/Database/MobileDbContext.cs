@@ -79,7 +79,7 @@ namespace bravivan.mobile.data.Database
                        QuantityName = "mass",
                        Formula = 1,
                        IsDefault = true,
-                       UnitTypeId = 1
+                       UnitTypeId = (int)UnitType.Mass
                    },
                    new UnitDbModel()
                    {
@@ -89,7 +89,7 @@ namespace bravivan.mobile.data.Database
                        QuantityName = "mass",
                        Formula = 2.2046f,
                        IsDefault = false,
-                       UnitTypeId = 1
+                       UnitTypeId = (int)UnitType.Mass
                    },
                    new UnitDbModel()
                    {
@@ -99,7 +99,7 @@ namespace bravivan.mobile.data.Database
                        QuantityName = "mass",
                        Formula = 0.15747f,
                        IsDefault = false,
-                       UnitTypeId = 1
+                       UnitTypeId = (int)UnitType.Mass
                    });   
         }
     }
