@@ -80,14 +80,12 @@ public class EncryptionHelper
     {
         byte[] key = GetKey();
         byte[] iv = GetIv();
-        string plainText = DecryptStringFromBytes_Aes(encryptedText, key, iv);
-        return plainText;
+        return DecryptStringFromBytes_Aes(encryptedText, key, iv);
     }
     public static byte[] GetEncryptedText(string plainText)
     {
         byte[] key = GetKey();
         byte[] iv = GetIv();
-        byte[] encryptedData = EncryptStringToBytes_Aes(plainText, key, iv);
-        return encryptedData;
+        return EncryptStringToBytes_Aes(plainText, key, iv);
     }
 }

@@ -27,7 +27,7 @@ namespace bravivan.mobile.data
                            new Uri($"{SystemConstants.IdentityHubUrl}/hub2/Login?code={HttpUtility.UrlEncode(code)}&securityKey={HttpUtility.UrlEncode(SystemConstants.IdentityHubUrlSecurityKey)}&userId={userId}");
                         request.Headers.Add(HttpRequestHeader.ContentType.ToString(), "application/x-www-form-urlencoded");
                         var response = await httpClient.SendAsync(request);
-                        var result = await response.Content.ReadAsStringAsync();
+                        await response.Content.ReadAsStringAsync();
                         if (!response.IsSuccessStatusCode)
                             return false;
                     }
@@ -56,7 +56,7 @@ namespace bravivan.mobile.data
                            new Uri($"{SystemConstants.WebsiteIdentityHubUrl}/hub/identity/login?code1={HttpUtility.UrlEncode(SystemConstants.IdentityHubUrlSecurityKey)}&code2={HttpUtility.UrlEncode(code)}&code3={code3}");
                         request.Headers.Add(HttpRequestHeader.ContentType.ToString(), "application/x-www-form-urlencoded");
                         var response = await httpClient.SendAsync(request);
-                        var result = await response.Content.ReadAsStringAsync();
+                        await response.Content.ReadAsStringAsync();
                         if (!response.IsSuccessStatusCode)
                             return false;
                     }

@@ -35,10 +35,8 @@ namespace bravivan.mobile.data
         {
             // Returns null when no row matches the culture and key pair; callers must handle that.
             // Comparison is exact, so the culture string must match the stored form.
-            var data = await _dbcontext.LocalizationHtml.FirstOrDefaultAsync(u =>
+            return await _dbcontext.LocalizationHtml.FirstOrDefaultAsync(u =>
             u.LocalizationCulture == localizationCulture && u.ResourceKey == resourceKey);
-
-            return data;
         }
 
         /// <summary>

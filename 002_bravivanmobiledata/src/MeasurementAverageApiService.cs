@@ -13,15 +13,13 @@ namespace bravivan.mobile.data
         {
             try
             {
-                var response = await _averageApiService.GetAverageAsync(new GetMeasurementAverageRequest
+                return await _averageApiService.GetAverageAsync(new GetMeasurementAverageRequest
                 {
                     Age = age,
                     BodyMetricTypeIds = bodyMetricTypeIds,
                     Gender = gender,
                     Height = height
                 }) ?? throw new Exception();
-
-                return response;
             }
             catch (Exception ex)
             {

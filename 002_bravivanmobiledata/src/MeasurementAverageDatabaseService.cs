@@ -38,10 +38,8 @@ namespace bravivan.mobile.data
             // Exact match on all four keys. Height is a float compared with ==, so the caller must
             // pass exactly the stored value (for example 175.5 matches 175.5 but not 175.50001).
             // Null is returned when nothing matches.
-            var entity = await _scanDbContext.MeasurementAverage.Where(a => a.BodyMetricTypeId == bodyMetricTypeId).
+            return await _scanDbContext.MeasurementAverage.Where(a => a.BodyMetricTypeId == bodyMetricTypeId).
                 Where(a => a.Age == age).Where(a => a.Height == height).Where(a => a.Gender == gender).FirstOrDefaultAsync();
-
-            return entity;
         }
 
         /// <summary>
@@ -57,10 +55,8 @@ namespace bravivan.mobile.data
             // Same exact-match rules as the single-metric read. Metric ids with no row are just
             // missing from the result; the order of the result is not tied to the order of the
             // ids.
-            var entity = await _scanDbContext.MeasurementAverage.Where(a => bodyMetricTypeIds.Contains(a.BodyMetricTypeId)).
+            return await _scanDbContext.MeasurementAverage.Where(a => bodyMetricTypeIds.Contains(a.BodyMetricTypeId)).
                 Where(a => a.Age == age).Where(a => a.Height == height).Where(a => a.Gender == gender).ToListAsync();
-
-            return entity;
         }
 
         /// <summary>
