@@ -6,15 +6,15 @@ namespace bravivan.mobile.data
 {
     public class LocationApiService : BaseApiService, ILocationApiService
     {
-        private readonly IUserLocationService _locationApiService;
-        public LocationApiService(IUserLocationService locationApiService) => (_locationApiService) = (locationApiService);
+        private readonly IUserLocationService _userLocationService;
+        public LocationApiService(IUserLocationService userLocationService) => (_userLocationService) = (userLocationService);
 
         public async Task<Response<GetUserLocationResponse>> GetAsync(string userId)
         {
             try
             {
 
-                return await _locationApiService.GetAsync(new GetUserLocationRequest() { UserId = userId });
+                return await _userLocationService.GetAsync(new GetUserLocationRequest() { UserId = userId });
 
             }
             catch (Exception ex)

@@ -6,14 +6,14 @@ namespace bravivan.mobile.data
 {
     public class MeasurementAverageApiService : BaseApiService, IMeasurementAverageApiService
     {
-        private readonly IMeasurementAverageService _averageApiService;
-        public MeasurementAverageApiService(IMeasurementAverageService averageApiService) => (_averageApiService) = (averageApiService);
+        private readonly IMeasurementAverageService _measurementAverageService;
+        public MeasurementAverageApiService(IMeasurementAverageService measurementAverageService) => (_measurementAverageService) = (measurementAverageService);
 
         public async Task<Response<List<GetMeasurementAverageResponse>>> GetAveragesAsync(List<byte> bodyMetricTypeIds, int age, float height, string gender)
         {
             try
             {
-                return await _averageApiService.GetAverageAsync(new GetMeasurementAverageRequest
+                return await _measurementAverageService.GetAverageAsync(new GetMeasurementAverageRequest
                 {
                     Age = age,
                     BodyMetricTypeIds = bodyMetricTypeIds,
