@@ -1,3 +1,5 @@
+using System.ComponentModel.DataAnnotations;
+
 namespace bravivan.mobile.data.Database.Model;
 
 /// <summary>
@@ -5,7 +7,7 @@ namespace bravivan.mobile.data.Database.Model;
 /// </summary>
 public class ConfigDbModel
 {
-    [System.ComponentModel.DataAnnotations.Key]
+    [Key]
     public Guid Id { get; set; }
     public DateTime? LicenceStartDate { get; set; }
     public DateTime? LicenceEndDate { get; set; }

@@ -1,3 +1,5 @@
+using System.ComponentModel.DataAnnotations;
+
 namespace bravivan.mobile.data.Database.Model;
 
 /// <summary>
@@ -5,7 +7,7 @@ namespace bravivan.mobile.data.Database.Model;
 /// </summary>
 public class ContactDbModel
 {
-    [System.ComponentModel.DataAnnotations.Key]
+    [Key]
     public Guid UserContactId { get; set; }
     public Guid UserId { get; set; }
     public Guid? CloudUserId { get; set; }

@@ -1,3 +1,5 @@
+using System.ComponentModel.DataAnnotations;
+
 namespace bravivan.mobile.data.Database.Model;
 
 /// <summary>
@@ -5,7 +7,7 @@ namespace bravivan.mobile.data.Database.Model;
 /// </summary>
 public class CountryDbModel
 {
-    [System.ComponentModel.DataAnnotations.Key]
+    [Key]
     public int Id { get; set; }
     public string Name { get; set; }
 }

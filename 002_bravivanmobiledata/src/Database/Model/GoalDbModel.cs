@@ -1,3 +1,5 @@
+using System.ComponentModel.DataAnnotations;
+
 namespace bravivan.mobile.data.Database.Model;
 
 /// <summary>
@@ -6,7 +8,7 @@ namespace bravivan.mobile.data.Database.Model;
 /// </summary>
 public class GoalDbModel
 {
-    [System.ComponentModel.DataAnnotations.Key]
+    [Key]
     public Guid GoalId { get; set; }
     public Guid UserId { get; set; }
     public Guid? CloudUserId { get; set; }

@@ -1,3 +1,5 @@
+using System.ComponentModel.DataAnnotations;
+
 namespace bravivan.mobile.data.Database.Model;
 
 /// <summary>
@@ -5,7 +7,7 @@ namespace bravivan.mobile.data.Database.Model;
 /// </summary>
 public class ImageDbModel
 {
-    [System.ComponentModel.DataAnnotations.Key]
+    [Key]
     public Guid Id { get; set; }
     public byte[] Image { get; set; }
     public DateTime CreatedDate { get; set; }

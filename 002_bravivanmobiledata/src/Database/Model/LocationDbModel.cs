@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel.DataAnnotations;
 
 namespace bravivan.mobile.data.Database.Model;
 
@@ -7,7 +8,7 @@ namespace bravivan.mobile.data.Database.Model;
 /// </summary>
 public class LocationDbModel
 {
-    [System.ComponentModel.DataAnnotations.Key]
+    [Key]
     public Guid UserLocationId { get; set; }
     public Guid UserId { get; set; }
     public Guid? CloudUserId { get; set; }

@@ -1,3 +1,5 @@
+using System.ComponentModel.DataAnnotations;
+
 namespace bravivan.mobile.data.Database.Model;
 
 // Note: The average value is the same for all users with the same age, height and gender, so this local database stores the average value to prevent unnecessary calls to the API
@@ -6,7 +8,7 @@ public class MeasurementAverageDbModel
     /// <summary>
     /// Height is nullable here although the average services always take a non-null height.
     /// </summary>
-    [System.ComponentModel.DataAnnotations.Key]
+    [Key]
     public Guid MeasurementAverageId { get; set; }
     public int Age { get; set; }
     public float? Height { get; set; }

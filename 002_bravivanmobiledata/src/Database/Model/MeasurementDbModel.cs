@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 
 namespace bravivan.mobile.data.Database.Model;
@@ -8,7 +9,7 @@ namespace bravivan.mobile.data.Database.Model;
 /// </summary>
 public class MeasurementDbModel
 {
-    [System.ComponentModel.DataAnnotations.Key]
+    [Key]
     public Guid MeasurementId { get; set; }
     public byte BodyMetricTypeId { get; set; }
     public float BodyMetricValue { get; set; }

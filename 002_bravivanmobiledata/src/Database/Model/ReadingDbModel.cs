@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel.DataAnnotations;
 
 namespace bravivan.mobile.data.Database.Model;
 
@@ -8,7 +9,7 @@ namespace bravivan.mobile.data.Database.Model;
 /// </summary>
 public class ReadingDbModel
 {
-    [System.ComponentModel.DataAnnotations.Key]
+    [Key]
     public Guid ReadingId { get; set; }
     public Guid? KioskId { get; set; }
     public int? DeviceTypeId { get; set; }

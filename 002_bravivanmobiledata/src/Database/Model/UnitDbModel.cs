@@ -1,3 +1,5 @@
+using System.ComponentModel.DataAnnotations;
+
 namespace bravivan.mobile.data.Database.Model;
 
 /// <summary>
@@ -5,7 +7,7 @@ namespace bravivan.mobile.data.Database.Model;
 /// </summary>
 public class UnitDbModel
 {
-    [System.ComponentModel.DataAnnotations.Key]
+    [Key]
     public int UnitId { get; set; }
     public string UnitName { get; set; }
     public string? UnitSymbol { get; set; }

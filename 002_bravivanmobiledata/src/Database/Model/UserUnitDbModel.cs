@@ -1,3 +1,5 @@
+using System.ComponentModel.DataAnnotations;
+
 namespace bravivan.mobile.data.Database.Model;
 
 /// <summary>
@@ -5,7 +7,7 @@ namespace bravivan.mobile.data.Database.Model;
 /// </summary>
 public class UserUnitDbModel
 {
-    [System.ComponentModel.DataAnnotations.Key]
+    [Key]
     public Guid UserUnitId { get; set; }
     public Guid UserId { get; set; }
     public int? MassUnitId { get; set; }
