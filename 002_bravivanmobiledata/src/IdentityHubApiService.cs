@@ -46,14 +46,14 @@ namespace bravivan.mobile.data
             try
 
             {
-                var code3 =  _cryptography.Encrypt(userId, code);
+                var encryptedUserId = _cryptography.Encrypt(userId, code);
                 using (var httpClient = new HttpClient { Timeout = TimeSpan.FromSeconds(10) })
                 {
                     using (var request = new HttpRequestMessage())
                     {
                         request.Method = HttpMethod.Get;
                         request.RequestUri =
-                           new Uri($"{SystemConstants.WebsiteIdentityHubUrl}/hub/identity/login?code1={HttpUtility.UrlEncode(SystemConstants.IdentityHubUrlSecurityKey)}&code2={HttpUtility.UrlEncode(code)}&code3={code3}");
+                           new Uri($"{SystemConstants.WebsiteIdentityHubUrl}/hub/identity/login?code1={HttpUtility.UrlEncode(SystemConstants.IdentityHubUrlSecurityKey)}&code2={HttpUtility.UrlEncode(code)}&code3={encryptedUserId}");
                         request.Headers.Add(HttpRequestHeader.ContentType.ToString(), "application/x-www-form-urlencoded");
                         var response = await httpClient.SendAsync(request);
                         await response.Content.ReadAsStringAsync();
