@@ -21,7 +21,8 @@ public interface IReadingDatabaseService
     Task<ReadingDbModel> ReadLatestByBodymetricTypeIdAsync(int bodyMetricTypeId, DateTime createdDate);
     Task<ReadingDbModel> ReadLatestByBodymetricTypeIdsAsync(List<byte> bodyMetricTypes);
     /// <summary>
-    /// Type ids come as byte here and as int in the overloads that take a date or a count.
+    /// Type ids come as byte here, and as int in the createdDate overload and in the count overload
+    /// of ReadByBodymetricTypeIdAsync.
     /// </summary>
     Task<ReadingDbModel> ReadLatestByBodymetricTypeIdAsync(byte bodyMetricTypeId);
     Task<bool> UserHasScan();
