@@ -1,7 +1,6 @@
 using bravivan.shared.security;
 using Sentry;
 using System.Net;
-using System.Net.Http.Headers;
 using System.Web;
 
 namespace bravivan.mobile.data
@@ -28,7 +27,7 @@ namespace bravivan.mobile.data
                            new Uri($"{SystemConstants.IdentityHubUrl}/hub2/Login?code={HttpUtility.UrlEncode(code)}&securityKey={HttpUtility.UrlEncode(SystemConstants.IdentityHubUrlSecurityKey)}&userId={userId}");
                         request.Headers.Add(HttpRequestHeader.ContentType.ToString(), "application/x-www-form-urlencoded");
                         var response = await httpClient.SendAsync(request);
-                        var result = await response.Content.ReadAsStringAsync();
+                        await response.Content.ReadAsStringAsync();
                         if (!response.IsSuccessStatusCode)
                             return false;
                     }
@@ -47,17 +46,17 @@ namespace bravivan.mobile.data
             try
 
             {
-                var code3 =  _cryptography.Encrypt(userId, code);
+                var encryptedUserId = _cryptography.Encrypt(userId, code);
                 using (var httpClient = new HttpClient { Timeout = TimeSpan.FromSeconds(10) })
                 {
                     using (var request = new HttpRequestMessage())
                     {
                         request.Method = HttpMethod.Get;
                         request.RequestUri =
-                           new Uri($"{SystemConstants.WebsiteIdentityHubUrl}/hub/identity/login?code1={HttpUtility.UrlEncode(SystemConstants.IdentityHubUrlSecurityKey)}&code2={HttpUtility.UrlEncode(code)}&code3={code3}");
+                           new Uri($"{SystemConstants.WebsiteIdentityHubUrl}/hub/identity/login?code1={HttpUtility.UrlEncode(SystemConstants.IdentityHubUrlSecurityKey)}&code2={HttpUtility.UrlEncode(code)}&code3={encryptedUserId}");
                         request.Headers.Add(HttpRequestHeader.ContentType.ToString(), "application/x-www-form-urlencoded");
                         var response = await httpClient.SendAsync(request);
-                        var result = await response.Content.ReadAsStringAsync();
+                        await response.Content.ReadAsStringAsync();
                         if (!response.IsSuccessStatusCode)
                             return false;
                     }

@@ -6,22 +6,20 @@ namespace bravivan.mobile.data
 {
     public class MeasurementAverageApiService : BaseApiService, IMeasurementAverageApiService
     {
-        private readonly IMeasurementAverageService _averageApiService;
-        public MeasurementAverageApiService(IMeasurementAverageService averageApiService) => (_averageApiService) = (averageApiService);
+        private readonly IMeasurementAverageService _measurementAverageService;
+        public MeasurementAverageApiService(IMeasurementAverageService measurementAverageService) => (_measurementAverageService) = (measurementAverageService);
 
         public async Task<Response<List<GetMeasurementAverageResponse>>> GetAveragesAsync(List<byte> bodyMetricTypeIds, int age, float height, string gender)
         {
             try
             {
-                var response = await _averageApiService.GetAverageAsync(new GetMeasurementAverageRequest
+                return await _measurementAverageService.GetAverageAsync(new GetMeasurementAverageRequest
                 {
                     Age = age,
                     BodyMetricTypeIds = bodyMetricTypeIds,
                     Gender = gender,
                     Height = height
                 }) ?? throw new Exception();
-
-                return response;
             }
             catch (Exception ex)
             {

@@ -1,6 +1,5 @@
 using bravivan.shared.api.contract.service.MobileApi;
 using bravivan.shared.security;
-using Grpc.Core;
 using Grpc.Core.Interceptors;
 using Grpc.Net.Client;
 using Microsoft.Extensions.DependencyInjection;
@@ -22,7 +21,7 @@ namespace bravivan.mobile.data
             services.AddTransient<IProfilePhotoApiService, ProfilePhotoApiService>();
             services.AddTransient<IEmailVerifyApiService, EmailVerifyApiService>();
             services.AddTransient<IMeasurementAverageDatabaseService, MeasurementAverageDatabaseService>();
-            services.AddTransient<IReadingDatabaseService, ReadingDataBaseService>();
+            services.AddTransient<IReadingDatabaseService, ReadingDatabaseService>();
             services.AddTransient<IUserDatabaseService, UserDatabaseService>();
             services.AddTransient<ICityDatabaseService, CityDatabaseService>();
             services.AddTransient<ICountryDatabaseService, CountryDatabaseService>();
