@@ -1,6 +1,3 @@
-using bravivan.mobile.model;
-using bravivan.shared.api.contract.model.Identity;
-
 namespace bravivan.mobile
 {
     /// <summary>

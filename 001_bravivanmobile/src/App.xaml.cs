@@ -1,7 +1,6 @@
 using System.Globalization;
 using System.Runtime.ExceptionServices;
 using System.Threading;
-using bravivan.mobile.data.Database.Model;
 
 namespace bravivan.mobile
 {

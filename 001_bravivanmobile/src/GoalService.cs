@@ -1,4 +1,3 @@
-using System.Text.Json;
 using AutoMapper;
 using bravivan.mobile.data;
 using bravivan.shared.api.contract.model;

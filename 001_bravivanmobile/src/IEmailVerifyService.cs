@@ -1,5 +1,4 @@
 using bravivan.mobile.model;
-using bravivan.shared.constant;
 
 namespace bravivan.mobile
 {

@@ -1,7 +1,3 @@
-using bravivan.mobile.model;
-using bravivan.shared.api.contract.model;
-using bravivan.shared.metric;
-
 namespace bravivan.mobile
 {
     public interface IIdentityHubService

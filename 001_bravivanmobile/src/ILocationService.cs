@@ -1,4 +1,3 @@
-using bravivan.mobile.model;
 using bravivan.shared.api.contract.model;
 using bravivan.shared.api.contract.model.Identity;
 

@@ -1,6 +1,4 @@
 using bravivan.mobile.model;
-using bravivan.shared.api.contract.model;
-using bravivan.shared.constant;
 
 namespace bravivan.mobile
 {

@@ -1,5 +1,4 @@
 using bravivan.mobile.model;
-using bravivan.shared.api.contract.model;
 
 namespace bravivan.mobile
 {

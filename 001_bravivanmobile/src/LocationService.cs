@@ -1,9 +1,6 @@
 using bravivan.mobile.data;
-using bravivan.mobile.data.Database;
-using bravivan.mobile.data.Database.Model;
 using bravivan.shared.api.contract.model;
 using bravivan.shared.api.contract.model.Identity;
-using bravivan.shared.constant;
 
 namespace bravivan.mobile
 {

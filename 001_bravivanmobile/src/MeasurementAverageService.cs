@@ -1,9 +1,5 @@
-using AutoMapper;
 using bravivan.mobile.data;
-using bravivan.mobile.data.Database;
-using bravivan.mobile.data.Database.Model;
 using bravivan.shared.api.contract.model;
-using bravivan.shared.api.contract.model.Scan;
 using Sentry;
 
 namespace bravivan.mobile

@@ -1,6 +1,5 @@
 using bravivan.mobile.data;
 using bravivan.mobile.model;
-using bravivan.shared.api.contract.model;
 using Sentry;
 using System.Net.Mail;
 

@@ -1,4 +1,3 @@
-using bravivan.mobile.Resources.Resource.Info;
 using Camera.MAUI;
 using Camera.MAUI.ZXing;
 using Camera.MAUI.ZXingHelper;

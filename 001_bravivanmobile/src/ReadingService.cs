@@ -1,8 +1,6 @@
 using AutoMapper;
 using bravivan.mobile.data;
-using bravivan.mobile.data.Database.Model;
 using bravivan.mobile.model;
-using bravivan.shared.metric;
 using Sentry;
 
 namespace bravivan.mobile

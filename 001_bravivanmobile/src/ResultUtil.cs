@@ -1,6 +1,3 @@
-using bravivan.mobile.model;
-using bravivan.shared.metric;
-
 namespace bravivan.mobile;
 
 public class ResultUtil

@@ -1,5 +1,4 @@
 using AutoMapper;
-using bravivan.mobile.data;
 using bravivan.mobile.data.Database;
 using bravivan.shared.security;
 using Microsoft.EntityFrameworkCore;

@@ -1,7 +1,4 @@
-using bravivan.mobile.Resources.Resource.Text;
-using bravivan.shared.constant;
 using Camera.MAUI;
-using Microsoft.Extensions.Localization;
 using Sentry;
 
 namespace bravivan.mobile;
