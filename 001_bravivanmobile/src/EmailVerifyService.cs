@@ -51,7 +51,7 @@ namespace bravivan.mobile
             }
             catch (Exception error)
             {
-                Sentry.SentrySdk.CaptureException(error);
+                SentrySdk.CaptureException(error);
             }
 
             return BaseTabletModel<EmptyTabletModel>.Fail("error.message.error.please.try.againg.later");
@@ -78,7 +78,7 @@ namespace bravivan.mobile
             }
             catch (Exception error)
             {
-                Sentry.SentrySdk.CaptureException(error);
+                SentrySdk.CaptureException(error);
             }
 
             return BaseTabletModel<EmptyTabletModel>.Fail("error.message.error.please.try.againg.later");

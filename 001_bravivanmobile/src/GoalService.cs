@@ -37,7 +37,7 @@ namespace bravivan.mobile
                 if (await _internetService.IsInternetConnected() && user?.CloudUserId != null)
                 {
                     // CreatedDate is sent as day-first text, for example 05-03-2024 14:07:09.
-                    var request = new bravivan.shared.api.contract.model.User.CreateUserGoalRequest() { BodyMetricTypeId = bodyMetricTypeId, CreatedDate = DateTime.UtcNow.ToString("dd-MM-yyyy HH:mm:ss"), StartValue = startValue, TargetValue = targetValue };
+                    var request = new shared.api.contract.model.User.CreateUserGoalRequest() { BodyMetricTypeId = bodyMetricTypeId, CreatedDate = DateTime.UtcNow.ToString("dd-MM-yyyy HH:mm:ss"), StartValue = startValue, TargetValue = targetValue };
                     request.UserId = user.CloudUserId.Value.ToString();
 
                     var result = await _goalApiService.CreateAsync(request);
@@ -52,7 +52,7 @@ namespace bravivan.mobile
             }
             catch (Exception error)
             {
-                Sentry.SentrySdk.CaptureException(error);
+                SentrySdk.CaptureException(error);
                 return Response<EmptyDataResponse>.Fail("Unknown", 1000, true);
             }
 
@@ -61,10 +61,10 @@ namespace bravivan.mobile
             return Response<EmptyDataResponse>.Success();
         }
 
-        public async Task<List<bravivan.mobile.model.Goal>> GetGoalsAsync(byte bodyMetricTypeId)
+        public async Task<List<model.Goal>> GetGoalsAsync(byte bodyMetricTypeId)
         {
             var response = await _goalDatabaseService.GetGoalsAsync(bodyMetricTypeId);
-            return _mapper.Map<List<bravivan.mobile.model.Goal>>(response);
+            return _mapper.Map<List<model.Goal>>(response);
         }
     }
 }

@@ -17,7 +17,7 @@ namespace bravivan.mobile
         /// </summary>
         Task<List<Reading>> GetByBodimetricTypeIdAsync(byte bodyMetricTypeId, int count);
 
-        Task<List<bravivan.shared.metric.Reading>> GetByBodimetricTypeIdsAsync(List<byte> bodyMetricTypeIds, int count);
+        Task<List<shared.metric.Reading>> GetByBodimetricTypeIdsAsync(List<byte> bodyMetricTypeIds, int count);
 
         /// <summary>
         /// Null means no reading exists for that metric type.
@@ -39,8 +39,8 @@ namespace bravivan.mobile
         /// <summary>
         /// The year argument filters readings by calendar year.
         /// </summary>
-        Task<List<bravivan.shared.metric.Reading>> GetByBodimetricTypeIdsYearAsync(List<byte> bodyMetricTypeIds, int year);
-        Task<List<bravivan.shared.metric.Reading>> GetAsync(int count);
+        Task<List<shared.metric.Reading>> GetByBodimetricTypeIdsYearAsync(List<byte> bodyMetricTypeIds, int year);
+        Task<List<shared.metric.Reading>> GetAsync(int count);
         Task<bool> ReadingExistAsync();
 
     }

@@ -49,7 +49,7 @@ namespace bravivan.mobile
             }
             catch (Exception error)
             {
-                Sentry.SentrySdk.CaptureException(error);
+                SentrySdk.CaptureException(error);
             }
 
             // Exceptions are reported as a failure, as the API services report theirs.

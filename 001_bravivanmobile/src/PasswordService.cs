@@ -7,9 +7,9 @@ namespace bravivan.mobile
 {
     public class PasswordService : IPasswordService
     {
-        private readonly data.IPasswordApiService passwordApiService;
+        private readonly IPasswordApiService passwordApiService;
         private readonly IInternetService _internetService;
-        public PasswordService(data.IPasswordApiService passwordApiService, IInternetService internetService)
+        public PasswordService(IPasswordApiService passwordApiService, IInternetService internetService)
         {
             this.passwordApiService = passwordApiService;
             _internetService = internetService;

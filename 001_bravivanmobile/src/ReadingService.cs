@@ -12,7 +12,7 @@ namespace bravivan.mobile
         private readonly IReadingDatabaseService _readingDatabaseService;
         private readonly ITimeZoneService _timeZoneService;
 
-        public ReadingService(IMapper mapper, data.IReadingDatabaseService readingDatabaseService, ITimeZoneService timeZoneService)
+        public ReadingService(IMapper mapper, IReadingDatabaseService readingDatabaseService, ITimeZoneService timeZoneService)
         {
             _mapper = mapper;
             _readingDatabaseService = readingDatabaseService;

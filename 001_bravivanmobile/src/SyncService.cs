@@ -106,7 +106,7 @@ public class SyncService(
         catch (Exception ex)
         {
             // Errors are reported, and the caller gets a failure with no data.
-            Sentry.SentrySdk.CaptureException(ex);
+            SentrySdk.CaptureException(ex);
         }
 
         return Response<GetLoginDataResponse>.Fail("Unknown", 1000, true);

@@ -47,7 +47,7 @@ public partial class TakeAPhoto : ContentPage
 
 
                 // Stops the camera going black-only on loading for the first time.
-                Microsoft.Maui.ApplicationModel.MainThread.BeginInvokeOnMainThread(async () =>
+                MainThread.BeginInvokeOnMainThread(async () =>
                 {
                     await Task.Delay(500); // Wait for the camera to load
                     await cameraView.StopCameraAsync();
