@@ -53,7 +53,7 @@ namespace bravivan.mobile
             catch (Exception error)
             {
                 SentrySdk.CaptureException(error);
-                return Response<EmptyDataResponse>.Fail("Unknown", 1000, true);
+                return Response<EmptyDataResponse>.Fail("Unknown", (int)ApiInternalStatusCode.Unknown, true);
             }
 
             // Reached when offline or when there is no cloud id, reported as success because the

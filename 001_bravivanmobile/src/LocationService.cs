@@ -53,7 +53,7 @@ namespace bravivan.mobile
             }
 
             // Exceptions are reported as a failure, as the API services report theirs.
-            return Response<GetUserLocationResponse>.Fail("Unknown", 1000, true);
+            return Response<GetUserLocationResponse>.Fail("Unknown", (int)ApiInternalStatusCode.Unknown, true);
         }
     }
 }

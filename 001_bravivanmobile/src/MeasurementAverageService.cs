@@ -66,7 +66,7 @@ namespace bravivan.mobile
             catch (Exception error)
             {
                 SentrySdk.CaptureException(error);
-                return Response<List<Tuple<byte, float>>>.Fail("Unknown", 1000, true);
+                return Response<List<Tuple<byte, float>>>.Fail("Unknown", (int)ApiInternalStatusCode.Unknown, true);
             }
 
             return Response<List<Tuple<byte, float>>>.Success(returnList);

@@ -109,6 +109,6 @@ public class SyncService(
             SentrySdk.CaptureException(ex);
         }
 
-        return Response<GetLoginDataResponse>.Fail("Unknown", 1000, true);
+        return Response<GetLoginDataResponse>.Fail("Unknown", (int)ApiInternalStatusCode.Unknown, true);
     }
 }

@@ -31,9 +31,9 @@ public class UserClientService : IUserClientService
 
             // Status 1 means created, 2 invalid input and 3 already exists; every other code maps
             // to a generic retry message.
-            if(response.StatusCode == 1) return BaseTabletModel<EmptyTabletModel>.Success(null);
-            if (response.StatusCode == 2) return BaseTabletModel<EmptyTabletModel>.Fail("error.message.invalid.input");
-            if (response.StatusCode == 3) return BaseTabletModel<EmptyTabletModel>.Fail("error.message.user.already.exist");
+            if(response.StatusCode == (int)ApiUserStatusCodeEnum.Success) return BaseTabletModel<EmptyTabletModel>.Success(null);
+            if (response.StatusCode == (int)ApiUserStatusCodeEnum.InvalidInput) return BaseTabletModel<EmptyTabletModel>.Fail("error.message.invalid.input");
+            if (response.StatusCode == (int)ApiUserStatusCodeEnum.UserAlreadyExist) return BaseTabletModel<EmptyTabletModel>.Fail("error.message.user.already.exist");
             
             return BaseTabletModel<EmptyTabletModel>.Fail("error.message.error.please.try.againg.later");
         }
