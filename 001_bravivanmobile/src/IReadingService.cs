@@ -15,18 +15,18 @@ namespace bravivan.mobile
         /// <summary>
         /// The count argument is passed as a limit on the number of readings returned.
         /// </summary>
-        Task<List<Reading>> GetByBodimetricTypeIdAsync(byte bodyMetricTypeId, int count);
+        Task<List<Reading>> GetByBodyMetricTypeIdAsync(byte bodyMetricTypeId, int count);
 
-        Task<List<shared.metric.Reading>> GetByBodimetricTypeIdsAsync(List<byte> bodyMetricTypeIds, int count);
+        Task<List<shared.metric.Reading>> GetByBodyMetricTypeIdsAsync(List<byte> bodyMetricTypeIds, int count);
 
         /// <summary>
         /// Null means no reading exists for that metric type.
         /// </summary>
-        Task<float?> GetLatestByBodimetricTypeIdAsync(byte bodyMetricTypeId);
+        Task<float?> GetLatestByBodyMetricTypeIdAsync(byte bodyMetricTypeId);
 
-        Task<Reading> GetLatestByBodimetricTypeIdsAsync(List<byte> bodyMetricTypeIds);
+        Task<Reading> GetLatestByBodyMetricTypeIdsAsync(List<byte> bodyMetricTypeIds);
 
-        Task<Reading> GetLatestByBodimetricTypeIdsV2Async(List<byte> bodyMetricTypes);
+        Task<Reading> GetLatestByBodyMetricTypeIdsV2Async(List<byte> bodyMetricTypes);
 
         Task<MaxMinYear> GetMaxMinYearAsync(byte bodyMetricTypeId);
 
@@ -34,12 +34,12 @@ namespace bravivan.mobile
         /// Gives the value for a goal's metric in relation to the goal's creation date, or null if
         /// none is found.
         /// </summary>
-        Task<float?> GetMesurementForGoalAsync(DateTime createdDate, byte bodyMetricTypeId);
+        Task<float?> GetMeasurementForGoalAsync(DateTime createdDate, byte bodyMetricTypeId);
 
         /// <summary>
         /// The year argument filters readings by calendar year.
         /// </summary>
-        Task<List<shared.metric.Reading>> GetByBodimetricTypeIdsYearAsync(List<byte> bodyMetricTypeIds, int year);
+        Task<List<shared.metric.Reading>> GetByBodyMetricTypeIdsYearAsync(List<byte> bodyMetricTypeIds, int year);
         Task<List<shared.metric.Reading>> GetAsync(int count);
         Task<bool> ReadingExistAsync();
 

@@ -29,7 +29,7 @@ namespace bravivan.mobile
         /// Each method here catches and reports exceptions, then returns an empty list or null, so
         /// callers cannot tell a failure from no data.
         /// </summary>
-        public async Task<List<shared.metric.Reading>> GetByBodimetricTypeIdsAsync(List<byte> bodyMetricTypeIds, int count)
+        public async Task<List<shared.metric.Reading>> GetByBodyMetricTypeIdsAsync(List<byte> bodyMetricTypeIds, int count)
         {
             try
             {
@@ -54,7 +54,7 @@ namespace bravivan.mobile
 
             return new List<shared.metric.Reading>();
         }
-        public async Task<List<model.Reading>> GetByBodimetricTypeIdAsync(byte bodyMetricTypeId, int count)
+        public async Task<List<model.Reading>> GetByBodyMetricTypeIdAsync(byte bodyMetricTypeId, int count)
         {
             try
             {
@@ -98,7 +98,7 @@ namespace bravivan.mobile
             return new List<shared.metric.Reading>();
         }
 
-        public async Task<model.Reading> GetLatestByBodimetricTypeIdsAsync(List<byte> bodyMetricTypes)
+        public async Task<model.Reading> GetLatestByBodyMetricTypeIdsAsync(List<byte> bodyMetricTypes)
         {
             try
             {
@@ -111,7 +111,7 @@ namespace bravivan.mobile
             }
             return null;
         }
-        public async Task<model.Reading> GetLatestByBodimetricTypeIdsV2Async(List<byte> bodyMetricTypes)
+        public async Task<model.Reading> GetLatestByBodyMetricTypeIdsV2Async(List<byte> bodyMetricTypes)
         {
             try
             {
@@ -124,7 +124,7 @@ namespace bravivan.mobile
             }
             return null;
         }
-        public async Task<float?> GetLatestByBodimetricTypeIdAsync(byte bodyMetricTypeId)
+        public async Task<float?> GetLatestByBodyMetricTypeIdAsync(byte bodyMetricTypeId)
         {
             try
             {
@@ -143,7 +143,7 @@ namespace bravivan.mobile
         /// Prefers the latest value tied to createdDate and falls back to the latest value overall,
         /// so a goal still gets a value when nothing matches the date.
         /// </summary>
-        public async Task<float?> GetMesurementForGoalAsync(DateTime createdDate, byte bodyMetricTypeId)
+        public async Task<float?> GetMeasurementForGoalAsync(DateTime createdDate, byte bodyMetricTypeId)
         {
             try
             {
@@ -177,7 +177,7 @@ namespace bravivan.mobile
             }
             return null;
         }
-        public async Task<List<shared.metric.Reading>> GetByBodimetricTypeIdsYearAsync(List<byte> bodyMetricTypeIds, int year)
+        public async Task<List<shared.metric.Reading>> GetByBodyMetricTypeIdsYearAsync(List<byte> bodyMetricTypeIds, int year)
         {
             try
             {

@@ -78,7 +78,7 @@ public class Index : ComponentBase
   {
     // The metric service decides which reading types count as bone data. Its index model is built
     // from exactly these readings.
-    var readings = await readingService.GetByBodimetricTypeIdsAsync(metricService.MetricTypes, 10);
+    var readings = await readingService.GetByBodyMetricTypeIdsAsync(metricService.MetricTypes, 10);
     Model = metricService.GetIndexData<BoneModel>(readings);
   }
 

@@ -36,7 +36,7 @@ namespace bravivan.mobile.Components.Pages.Result.Muscle
         {
             // Only the ten most recent readings of the service's metric types are requested, so at
             // most that many slides are built.
-            List<Reading> readings = await readingService.GetByBodimetricTypeIdsAsync(metricService.MetricTypes, count: 10);
+            List<Reading> readings = await readingService.GetByBodyMetricTypeIdsAsync(metricService.MetricTypes, count: 10);
             // Model stays null until this completes, so the first render shows only the header and
             // footer.
             Model = metricService.GetIndexData<MuscleModel>(readings);

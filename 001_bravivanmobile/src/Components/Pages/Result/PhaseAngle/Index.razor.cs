@@ -181,7 +181,7 @@ namespace bravivan.mobile.Components.Pages.Result.PhaseAngle
         {
             // Reads MetricTypes as a property, unlike the physique page, and fetches at most 10
             // readings.
-            var result = await readingService.GetByBodimetricTypeIdsAsync(metricService.MetricTypes, 10);
+            var result = await readingService.GetByBodyMetricTypeIdsAsync(metricService.MetricTypes, 10);
             Measurements = metricService.GetIndexData<PhaseAngleModel>(result);
         }
 

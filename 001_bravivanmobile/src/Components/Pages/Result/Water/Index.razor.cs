@@ -28,7 +28,7 @@ public class Index : ComponentBase
     {
         // The second argument caps the fetch at ten readings; the metric service then turns them
         // into one model per slide.
-        var readings = await readingService.GetByBodimetricTypeIdsAsync(metricService.MetricTypes, 10);
+        var readings = await readingService.GetByBodyMetricTypeIdsAsync(metricService.MetricTypes, 10);
         // The model stays null until loading finishes, so the first render shows only the header,
         // the outer div and the footer.
         Model = metricService.GetIndexData<WaterModel>(readings);

@@ -37,11 +37,11 @@ public partial class _Goal : ComponentBase
     /// </summary>
     protected override async Task OnInitializedAsync()
     {
-        bravivan.mobile.model.Reading? reading = await readingService.GetLatestByBodimetricTypeIdsAsync(MetricService.GoalMetricTypes);
+        bravivan.mobile.model.Reading? reading = await readingService.GetLatestByBodyMetricTypeIdsAsync(MetricService.GoalMetricTypes);
 
         if (reading == null)
         {
-            reading = await readingService.GetLatestByBodimetricTypeIdsV2Async(MetricService.CompareMetricTypes);
+            reading = await readingService.GetLatestByBodyMetricTypeIdsV2Async(MetricService.CompareMetricTypes);
         }
 
         if (reading == null)
@@ -59,7 +59,7 @@ public partial class _Goal : ComponentBase
 
             if (SecondryBodyMetricTypeId.HasValue)
             {
-                _goal.SecondryMetricTypeId = await readingService.GetMesurementForGoalAsync(goal.StartDate, SecondryBodyMetricTypeId.Value);
+                _goal.SecondryMetricTypeId = await readingService.GetMeasurementForGoalAsync(goal.StartDate, SecondryBodyMetricTypeId.Value);
             }
             metricGoals.Add(_goal);
         }

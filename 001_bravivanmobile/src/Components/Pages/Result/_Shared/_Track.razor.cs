@@ -66,7 +66,7 @@ namespace bravivan.mobile.Components.Pages.Result._Shared
                 // An empty or whitespace Year falls back to the latest year with data. Any other
                 // text must be an integer, because int.Parse throws on anything else.
                 var currentYear = !string.IsNullOrWhiteSpace(Year) ? int.Parse(Year) : maxMinYear.MaxYear;
-                var readings = await readingService.GetByBodimetricTypeIdsYearAsync(MetricService.TrackMetricTypes, currentYear);
+                var readings = await readingService.GetByBodyMetricTypeIdsYearAsync(MetricService.TrackMetricTypes, currentYear);
                 Model = MetricService.GetTrackViewModel(readings, maxMinYear.MaxYear, maxMinYear.MinYear, currentYear);
             }
 

@@ -179,10 +179,10 @@ public class _WheelCompareIndex : ComponentBase
     {
         // When the first lookup finds nothing, the V2 lookup is tried. If both find nothing, Model
         // stays null, so no gauges, slider or age input are rendered, and age changes are ignored.
-        var latestReading = await readingService.GetLatestByBodimetricTypeIdsAsync(MetricService.CompareMetricTypes);
+        var latestReading = await readingService.GetLatestByBodyMetricTypeIdsAsync(MetricService.CompareMetricTypes);
         if (latestReading == null)
         {
-            latestReading = await readingService.GetLatestByBodimetricTypeIdsV2Async(MetricService.CompareMetricTypes);
+            latestReading = await readingService.GetLatestByBodyMetricTypeIdsV2Async(MetricService.CompareMetricTypes);
         }
         if (latestReading != null)
         {

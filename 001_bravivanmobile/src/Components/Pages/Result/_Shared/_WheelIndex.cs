@@ -104,7 +104,7 @@ public class _WheelIndex : ComponentBase
     protected override async Task OnInitializedAsync()
     {            
         // Fetches up to 10 readings limited to this metric's types.
-        var Readings = await readingService.GetByBodimetricTypeIdsAsync(MetricService.MetricTypes, 10);
+        var Readings = await readingService.GetByBodyMetricTypeIdsAsync(MetricService.MetricTypes, 10);
         Wheels = MetricService.GetIndexData<BaseMeasurementWheelModel>(Readings);                              
     }
 
