@@ -21,7 +21,7 @@ namespace bravivan.mobile
         /// Results carry localization keys rather than text; no exception escapes, every failure
         /// path ends in Fail.
         /// </summary>
-        public async Task<BaseTabletModel<EmptyTabletModel>> SendEmailAddressVerifyEmailsync(string email)
+        public async Task<BaseTabletModel<EmptyTabletModel>> SendEmailAddressVerifyEmailAsync(string email)
         {
             try
             {

@@ -8,7 +8,7 @@ namespace bravivan.mobile
     public interface IEmailVerifyService
     {
 
-        Task<BaseTabletModel<EmptyTabletModel>> SendEmailAddressVerifyEmailsync(string email);
+        Task<BaseTabletModel<EmptyTabletModel>> SendEmailAddressVerifyEmailAsync(string email);
         Task<BaseTabletModel<EmptyTabletModel>> VerifyEmailAsync(string email, string token);
 
     }

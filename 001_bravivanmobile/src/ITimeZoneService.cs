@@ -5,6 +5,6 @@ namespace bravivan.mobile
         /// <summary>
         /// Converts an incoming timestamp into the app's configured time zone.
         /// </summary>
-        DateTime ConverDateToTimeZoneDate(DateTime incomingDate);
+        DateTime ConvertDateToTimeZoneDate(DateTime incomingDate);
     }
 }

@@ -4,11 +4,11 @@ namespace bravivan.mobile
     {
         string GetMassValueAsString(float? value, int decimalPoint = 2);
         float GetMassValue(float? value);
-        float GetMassValueNoFormul(float? value);
+        float GetMassValueNoFormula(float? value);
 
         /// <summary>
         /// The parameter is in kilojoules and the result is in calories.
         /// </summary>
-        float ConvertJoulToCal(float kjoul);
+        float ConvertJouleToCal(float kilojoules);
     }
 }

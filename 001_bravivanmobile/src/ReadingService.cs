@@ -39,7 +39,7 @@ namespace bravivan.mobile
                 // default id.
                 return readingDb.Select(r => new shared.metric.Reading
                 {
-                    CreatedDate = _timeZoneService.ConverDateToTimeZoneDate(r.CreatedDate),
+                    CreatedDate = _timeZoneService.ConvertDateToTimeZoneDate(r.CreatedDate),
                     Measurements = r.Measurements.Select(m => new shared.metric.Measurement
                     {
                         BodyMetricTypeId = m.BodyMetricTypeId,
@@ -83,7 +83,7 @@ namespace bravivan.mobile
                 return readingDb.Select(r => new shared.metric.Reading
                 {
                     ReadingId = r.ReadingId,
-                    CreatedDate = _timeZoneService.ConverDateToTimeZoneDate(r.CreatedDate),
+                    CreatedDate = _timeZoneService.ConvertDateToTimeZoneDate(r.CreatedDate),
                     Measurements = r.Measurements.Select(m => new shared.metric.Measurement
                     {
                         BodyMetricTypeId = m.BodyMetricTypeId,
@@ -191,7 +191,7 @@ namespace bravivan.mobile
                 return readingDb.Select(r => new shared.metric.Reading
                 {
                     ReadingId = r.ReadingId,
-                    CreatedDate = _timeZoneService.ConverDateToTimeZoneDate(r.CreatedDate),
+                    CreatedDate = _timeZoneService.ConvertDateToTimeZoneDate(r.CreatedDate),
                     Measurements = r.Measurements.Select(m => new shared.metric.Measurement
                     {
                         BodyMetricTypeId = m.BodyMetricTypeId,

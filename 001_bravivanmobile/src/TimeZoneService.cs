@@ -11,7 +11,7 @@ public class TimeZoneService : ITimeZoneService
         _loginState = loginState;
     }
     
-    public DateTime ConverDateToTimeZoneDate(DateTime incomingDate)
+    public DateTime ConvertDateToTimeZoneDate(DateTime incomingDate)
     {
         try
         {

@@ -25,7 +25,7 @@ public class UnitCalculateService : IUnitCalculateService
         return (float)Math.Round(((float)value * _loginState.UserUnit.Formula), 2);
     }
     
-    public float GetMassValueNoFormul(float? value)
+    public float GetMassValueNoFormula(float? value)
     {
         if (value == null) return 0;
 
@@ -33,9 +33,9 @@ public class UnitCalculateService : IUnitCalculateService
         return(float)Math.Round((float)value, 0);
     }
 
-    public float ConvertJoulToCal(float kjoul)
+    public float ConvertJouleToCal(float kilojoules)
     {
         // Kilojoules to kilocalories, e.g. 1000 kJ ≈ 239 kcal.
-        return kjoul * 0.239005736f;
+        return kilojoules * 0.239005736f;
     }
 }

@@ -174,7 +174,7 @@ namespace bravivan.mobile.Components.Pages.Register
                     var response = await userClientService.RegisterUserAsync(Email, Password, FirstName, LastName, date, Gender);
                     if (response.IsSuccessful)
                     {
-                        var emailResponse = await emailVerifyService.SendEmailAddressVerifyEmailsync(Email);
+                        var emailResponse = await emailVerifyService.SendEmailAddressVerifyEmailAsync(Email);
                         if (!emailResponse.IsSuccessful)
                         {
                             await JS.InvokeVoidAsync("Alert", Localizer["shared.error"].Value, Localizer[emailResponse.Message].Value, Localizer["shared.ok"].Value, "error");

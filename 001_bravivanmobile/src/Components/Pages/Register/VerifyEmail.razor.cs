@@ -163,7 +163,7 @@ namespace bravivan.mobile.Components.Pages.Register
         private async Task ResendCode()
         {
             await JS.InvokeVoidAsync("ButtonLoading", "rectangle", true);
-            var response = await emailVerifyService.SendEmailAddressVerifyEmailsync(Email);
+            var response = await emailVerifyService.SendEmailAddressVerifyEmailAsync(Email);
             if (response.IsSuccessful)
                 SecurityService.IncrementCount(SecurityService.BlockAction.ResendCode);
             else
