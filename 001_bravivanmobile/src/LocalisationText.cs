@@ -96,16 +96,15 @@ namespace bravivan.mobile
         public const string Register_ConfirmPassword = "register.confirm.password";
         public const string Register_Email_Invalid = "register.email.invalid";
         /// <summary>
-        /// The constant name gives a length range, but the key value does not. The limits
-        /// themselves therefore live in the translated text or the validator, not in this key.
+        /// The limits themselves live in the translated text and the validator, not in this key.
         /// </summary>
-        public const string Register_Password_6_25_Characters = "register.password.character.length";
+        public const string Register_Password_Character_Length = "register.password.character.length";
         public const string Register_Password_One_Lower_Letter = "register.password.one.lower.letter";
         public const string Register_Password_One_Capital_Letter = "register.password.capital.letter";
         public const string Register_Password_One_Number = "register.password.one.number";
         public const string Register_Password_One_Symbol = "register.password.one.symbol";
         public const string Register_Password_No_Space = "register.password.no.space";
-        public const string Register_Password_Mathc = "register.password.match";
+        public const string Register_Password_Match = "register.password.match";
         public const string Register_Email_Already_In_Use = "register.email.already.in.use";
 
         public const string Register_Create_Your_Account = "register.create.your.account";
@@ -200,7 +199,7 @@ namespace bravivan.mobile
 
         public const string ErrorMessage_Email_Mandatory = "error.message.email.mandatory";
         public const string ErrorMessage_Invalid_Email_Address = "error.message.invalid.email.address";
-        public const string ErrorMessage_Email_Address_Max_Lenght = "error.message.email.address.max.lenght";
+        public const string ErrorMessage_Email_Address_Max_Length = "error.message.email.address.max.lenght";
 
         public const string ErrorMessage_User_Not_Found = "error.message.user.not.found";
         public const string ErrorMessage_Confirm_Email_Address = "error.message.confirm.email.address";
@@ -208,16 +207,16 @@ namespace bravivan.mobile
         public const string ErrorMessage_Incorrect_Credential = "error.message.incorrect.credentials";
         public const string ErrorMessage_Incorrect_Credential_Message = "error.message.incorrect.credentials.message";
 
-        public const string ErrorMessage_Password_Mandotory = "error.message.password.mandatory";
+        public const string ErrorMessage_Password_Mandatory = "error.message.password.mandatory";
 
         public const string ErrorMessage_No_Internet_Try_Again_Later = "error.message.no.internet.message";
-        public const string ErrorMessage_Password_Strenth_Desc = "error.message.password.strength.desc";
+        public const string ErrorMessage_Password_Strength_Desc = "error.message.password.strength.desc";
 
         public const string ErrorMessage_First_Name_Mandatory = "error.message.first.name.mandatory";
         public const string ErrorMessage_First_Name_Max_Length = "error.message.first.name.max.lenght";
 
         public const string ErrorMessage_Last_Name_Mandatory = "error.message.last.name.mandatory";
-        public const string ErrorMessage_Last_Name_Max_Lenght = "error.message.last.name.max.lenght";
+        public const string ErrorMessage_Last_Name_Max_Length = "error.message.last.name.max.lenght";
 
         public const string ErrorMessage_Select_Gender = "error.message.select.gender";
 
