@@ -30,8 +30,7 @@ public class TimeZoneService : ITimeZoneService
             }
             // The incoming date is treated as UTC; the catch returns it unconverted if the
             // conversion throws.
-            var istTimeZoneInfo = TimeZoneInfo.ConvertTimeFromUtc(incomingDate, _loginState.TimeZoneInfo);
-            return istTimeZoneInfo;
+            return TimeZoneInfo.ConvertTimeFromUtc(incomingDate, _loginState.TimeZoneInfo);
         }
         catch (Exception ex)
         {

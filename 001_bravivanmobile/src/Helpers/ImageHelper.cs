@@ -46,9 +46,7 @@ namespace bravivan.mobile.Helpers
         {
             string base64= Convert.ToBase64String(StreamToByteArray(input));
             // The MIME type is always png, whatever the actual encoding of the bytes.
-            string dataURI = "data:image/png;base64," + base64;
-
-            return dataURI;
+            return "data:image/png;base64," + base64;
         }
 
     }
