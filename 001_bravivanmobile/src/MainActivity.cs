@@ -26,7 +26,7 @@ namespace bravivan.mobile;
 							Categories = new[] { Android.Content.Intent.ActionView, Android.Content.Intent.CategoryDefault, Android.Content.Intent.CategoryBrowsable })]
 public class MainActivity : MauiAppCompatActivity
 {
-    const int RequestLocationId = 0;
+    const int RequestPermissionsId = 0;
     protected override void OnCreate(Bundle? savedInstanceState)
     {
         base.OnCreate(savedInstanceState);
@@ -36,12 +36,12 @@ public class MainActivity : MauiAppCompatActivity
         {
             // Both requests share the same request code, so a result handler cannot tell the
             // camera reply from the vibrate reply by code alone.
-            ActivityCompat.RequestPermissions(this, new[] { permission }, RequestLocationId);
+            ActivityCompat.RequestPermissions(this, new[] { permission }, RequestPermissionsId);
         }
         permission = Android.Manifest.Permission.Vibrate;
         if (ContextCompat.CheckSelfPermission(this, permission) != Android.Content.PM.Permission.Granted)
         {
-            ActivityCompat.RequestPermissions(this, new[] { permission }, RequestLocationId);
+            ActivityCompat.RequestPermissions(this, new[] { permission }, RequestPermissionsId);
         }
     }
     // Left empty so the hardware back button does nothing.

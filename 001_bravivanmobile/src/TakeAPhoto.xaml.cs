@@ -75,13 +75,13 @@ public partial class TakeAPhoto : ContentPage
                 var cacheFolder = FileSystem.Current.CacheDirectory;
                 // Both buttons write this same cache file, so each save overwrites the previous
                 // one.
-                var tempFilePath = "temp-user-photo.png";
-                var browsedFilePath = Path.Combine(cacheFolder, tempFilePath);
+                var tempFileName = "temp-user-photo.png";
+                var browsedFilePath = Path.Combine(cacheFolder, tempFileName);
 
                 // Any source format the decoder accepts is re-encoded as PNG before storing.
-                using (var sKBitmap = SkiaSharp.SKBitmap.Decode(sourceStream))
-                using (var imageAsBitmap = SkiaSharp.SKImage.FromBitmap(sKBitmap))
-                using (var imageAsPNGData = imageAsBitmap.Encode(SkiaSharp.SKEncodedImageFormat.Png, 100))
+                using (var bitmap = SkiaSharp.SKBitmap.Decode(sourceStream))
+                using (var image = SkiaSharp.SKImage.FromBitmap(bitmap))
+                using (var imageAsPNGData = image.Encode(SkiaSharp.SKEncodedImageFormat.Png, 100))
                 using (var fileStream = new FileStream(browsedFilePath, FileMode.Create))
                 {
                     imageAsPNGData.SaveTo(fileStream);
@@ -108,8 +108,8 @@ public partial class TakeAPhoto : ContentPage
         try
         {
             var cacheFolder = FileSystem.Current.CacheDirectory;
-            var tempFilePath = "temp-user-photo.png";
-            var filePath = Path.Combine(cacheFolder, tempFilePath);
+            var tempFileName = "temp-user-photo.png";
+            var filePath = Path.Combine(cacheFolder, tempFileName);
 
             cameraView.GetSnapShot(Camera.MAUI.ImageFormat.PNG);
 

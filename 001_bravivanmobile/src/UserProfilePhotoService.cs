@@ -105,8 +105,8 @@ namespace bravivan.mobile
                              new SKRect(posX, posY, posX + scaledWidth, posY + scaledHeight));
 
             using SKImage image = SKImage.FromBitmap(outputBitmap);
-            using SKData per = image.Encode(SKEncodedImageFormat.Jpeg, 100);
-            return per.ToArray();
+            using SKData encoded = image.Encode(SKEncodedImageFormat.Jpeg, 100);
+            return encoded.ToArray();
         }
     }
 }

@@ -62,9 +62,9 @@ namespace bravivan.mobile.Helpers
                     return string.Empty;
                 }
 
-                string urlRegex = url.Replace("/bravivan-mobile-app", "");
+                string urlWithoutAppPath = url.Replace("/bravivan-mobile-app", "");
 
-                string[] tokens = Regex.Split(urlRegex, "/");
+                string[] tokens = Regex.Split(urlWithoutAppPath, "/");
 
                 
                 if (tokens.Length != 4)
@@ -102,7 +102,7 @@ namespace bravivan.mobile.Helpers
             // launch failures are not observed here.
             Launcher.OpenAsync(new Uri(url)).ConfigureAwait(true);
          
-            //Hapticveaback
+            // Haptic feedback
 
             HapticFeedback.Perform(HapticFeedbackType.LongPress);
         }
