@@ -21,7 +21,7 @@ namespace bravivan.mobile
         /// Results carry localization keys rather than text; no exception escapes, every failure
         /// path ends in Fail.
         /// </summary>
-        public async Task<BaseTabletModel<EmptyTabletModel>> SendEmailAddressVerifyEmailsync(string email)
+        public async Task<BaseTabletModel<EmptyTabletModel>> SendEmailAddressVerifyEmailAsync(string email)
         {
             try
             {
@@ -51,7 +51,7 @@ namespace bravivan.mobile
             }
             catch (Exception error)
             {
-                Sentry.SentrySdk.CaptureException(error);
+                SentrySdk.CaptureException(error);
             }
 
             return BaseTabletModel<EmptyTabletModel>.Fail("error.message.error.please.try.againg.later");
@@ -78,7 +78,7 @@ namespace bravivan.mobile
             }
             catch (Exception error)
             {
-                Sentry.SentrySdk.CaptureException(error);
+                SentrySdk.CaptureException(error);
             }
 
             return BaseTabletModel<EmptyTabletModel>.Fail("error.message.error.please.try.againg.later");

@@ -1,5 +1,4 @@
 using bravivan.mobile.model;
-using bravivan.shared.constant;
 
 namespace bravivan.mobile
 {
@@ -9,7 +8,7 @@ namespace bravivan.mobile
     public interface IEmailVerifyService
     {
 
-        Task<BaseTabletModel<EmptyTabletModel>> SendEmailAddressVerifyEmailsync(string email);
+        Task<BaseTabletModel<EmptyTabletModel>> SendEmailAddressVerifyEmailAsync(string email);
         Task<BaseTabletModel<EmptyTabletModel>> VerifyEmailAsync(string email, string token);
 
     }

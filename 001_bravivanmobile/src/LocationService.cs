@@ -1,9 +1,6 @@
 using bravivan.mobile.data;
-using bravivan.mobile.data.Database;
-using bravivan.mobile.data.Database.Model;
 using bravivan.shared.api.contract.model;
 using bravivan.shared.api.contract.model.Identity;
-using bravivan.shared.constant;
 
 namespace bravivan.mobile
 {
@@ -52,11 +49,11 @@ namespace bravivan.mobile
             }
             catch (Exception error)
             {
-                Sentry.SentrySdk.CaptureException(error);
+                SentrySdk.CaptureException(error);
             }
 
             // Exceptions are reported as a failure, as the API services report theirs.
-            return Response<GetUserLocationResponse>.Fail("Unknown", 1000, true);
+            return Response<GetUserLocationResponse>.Fail("Unknown", (int)ApiInternalStatusCode.Unknown, true);
         }
     }
 }

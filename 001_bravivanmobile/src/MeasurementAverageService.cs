@@ -1,9 +1,5 @@
-using AutoMapper;
 using bravivan.mobile.data;
-using bravivan.mobile.data.Database;
-using bravivan.mobile.data.Database.Model;
 using bravivan.shared.api.contract.model;
-using bravivan.shared.api.contract.model.Scan;
 using Sentry;
 
 namespace bravivan.mobile
@@ -70,7 +66,7 @@ namespace bravivan.mobile
             catch (Exception error)
             {
                 SentrySdk.CaptureException(error);
-                return Response<List<Tuple<byte, float>>>.Fail("Unknown", 1000, true);
+                return Response<List<Tuple<byte, float>>>.Fail("Unknown", (int)ApiInternalStatusCode.Unknown, true);
             }
 
             return Response<List<Tuple<byte, float>>>.Success(returnList);

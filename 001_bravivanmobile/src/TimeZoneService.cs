@@ -11,7 +11,7 @@ public class TimeZoneService : ITimeZoneService
         _loginState = loginState;
     }
     
-    public DateTime ConverDateToTimeZoneDate(DateTime incomingDate)
+    public DateTime ConvertDateToTimeZoneDate(DateTime incomingDate)
     {
         try
         {
@@ -30,8 +30,7 @@ public class TimeZoneService : ITimeZoneService
             }
             // The incoming date is treated as UTC; the catch returns it unconverted if the
             // conversion throws.
-            var istTimeZoneInfo = TimeZoneInfo.ConvertTimeFromUtc(incomingDate, _loginState.TimeZoneInfo);
-            return istTimeZoneInfo;
+            return TimeZoneInfo.ConvertTimeFromUtc(incomingDate, _loginState.TimeZoneInfo);
         }
         catch (Exception ex)
         {

@@ -1,8 +1,6 @@
 using AutoMapper;
 using bravivan.mobile.data;
-using bravivan.mobile.data.Database.Model;
 using bravivan.mobile.model;
-using bravivan.shared.metric;
 using Sentry;
 
 namespace bravivan.mobile
@@ -14,7 +12,7 @@ namespace bravivan.mobile
         private readonly IReadingDatabaseService _readingDatabaseService;
         private readonly ITimeZoneService _timeZoneService;
 
-        public ReadingService(IMapper mapper, data.IReadingDatabaseService readingDatabaseService, ITimeZoneService timeZoneService)
+        public ReadingService(IMapper mapper, IReadingDatabaseService readingDatabaseService, ITimeZoneService timeZoneService)
         {
             _mapper = mapper;
             _readingDatabaseService = readingDatabaseService;
@@ -31,7 +29,7 @@ namespace bravivan.mobile
         /// Each method here catches and reports exceptions, then returns an empty list or null, so
         /// callers cannot tell a failure from no data.
         /// </summary>
-        public async Task<List<shared.metric.Reading>> GetByBodimetricTypeIdsAsync(List<byte> bodyMetricTypeIds, int count)
+        public async Task<List<shared.metric.Reading>> GetByBodyMetricTypeIdsAsync(List<byte> bodyMetricTypeIds, int count)
         {
             try
             {
@@ -41,7 +39,7 @@ namespace bravivan.mobile
                 // default id.
                 return readingDb.Select(r => new shared.metric.Reading
                 {
-                    CreatedDate = _timeZoneService.ConverDateToTimeZoneDate(r.CreatedDate),
+                    CreatedDate = _timeZoneService.ConvertDateToTimeZoneDate(r.CreatedDate),
                     Measurements = r.Measurements.Select(m => new shared.metric.Measurement
                     {
                         BodyMetricTypeId = m.BodyMetricTypeId,
@@ -56,7 +54,7 @@ namespace bravivan.mobile
 
             return new List<shared.metric.Reading>();
         }
-        public async Task<List<model.Reading>> GetByBodimetricTypeIdAsync(byte bodyMetricTypeId, int count)
+        public async Task<List<model.Reading>> GetByBodyMetricTypeIdAsync(byte bodyMetricTypeId, int count)
         {
             try
             {
@@ -85,7 +83,7 @@ namespace bravivan.mobile
                 return readingDb.Select(r => new shared.metric.Reading
                 {
                     ReadingId = r.ReadingId,
-                    CreatedDate = _timeZoneService.ConverDateToTimeZoneDate(r.CreatedDate),
+                    CreatedDate = _timeZoneService.ConvertDateToTimeZoneDate(r.CreatedDate),
                     Measurements = r.Measurements.Select(m => new shared.metric.Measurement
                     {
                         BodyMetricTypeId = m.BodyMetricTypeId,
@@ -100,7 +98,7 @@ namespace bravivan.mobile
             return new List<shared.metric.Reading>();
         }
 
-        public async Task<model.Reading> GetLatestByBodimetricTypeIdsAsync(List<byte> bodyMetricTypes)
+        public async Task<model.Reading> GetLatestByBodyMetricTypeIdsAsync(List<byte> bodyMetricTypes)
         {
             try
             {
@@ -113,7 +111,7 @@ namespace bravivan.mobile
             }
             return null;
         }
-        public async Task<model.Reading> GetLatestByBodimetricTypeIdsV2Async(List<byte> bodyMetricTypes)
+        public async Task<model.Reading> GetLatestByBodyMetricTypeIdsV2Async(List<byte> bodyMetricTypes)
         {
             try
             {
@@ -126,7 +124,7 @@ namespace bravivan.mobile
             }
             return null;
         }
-        public async Task<float?> GetLatestByBodimetricTypeIdAsync(byte bodyMetricTypeId)
+        public async Task<float?> GetLatestByBodyMetricTypeIdAsync(byte bodyMetricTypeId)
         {
             try
             {
@@ -145,7 +143,7 @@ namespace bravivan.mobile
         /// Prefers the latest value tied to createdDate and falls back to the latest value overall,
         /// so a goal still gets a value when nothing matches the date.
         /// </summary>
-        public async Task<float?> GetMesurementForGoalAsync(DateTime createdDate, byte bodyMetricTypeId)
+        public async Task<float?> GetMeasurementForGoalAsync(DateTime createdDate, byte bodyMetricTypeId)
         {
             try
             {
@@ -179,7 +177,7 @@ namespace bravivan.mobile
             }
             return null;
         }
-        public async Task<List<shared.metric.Reading>> GetByBodimetricTypeIdsYearAsync(List<byte> bodyMetricTypeIds, int year)
+        public async Task<List<shared.metric.Reading>> GetByBodyMetricTypeIdsYearAsync(List<byte> bodyMetricTypeIds, int year)
         {
             try
             {
@@ -193,7 +191,7 @@ namespace bravivan.mobile
                 return readingDb.Select(r => new shared.metric.Reading
                 {
                     ReadingId = r.ReadingId,
-                    CreatedDate = _timeZoneService.ConverDateToTimeZoneDate(r.CreatedDate),
+                    CreatedDate = _timeZoneService.ConvertDateToTimeZoneDate(r.CreatedDate),
                     Measurements = r.Measurements.Select(m => new shared.metric.Measurement
                     {
                         BodyMetricTypeId = m.BodyMetricTypeId,
