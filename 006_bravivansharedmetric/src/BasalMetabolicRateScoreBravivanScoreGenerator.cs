@@ -1,20 +1,22 @@
+using bravivan.shared.constant.enums;
+
 namespace bravivan.shared.metric;
 
 public class BasalMetabolicRateScoreBravivanScoreGenerator : BaseScoreGenerator, IScoreGenerator
 {
     public BasalMetabolicRateScoreBravivanScoreGenerator(int sortIndex) : base(sortIndex, "BMR-score", "0") =>
-        BodyMetricTypes.Add(14);
+        BodyMetricTypes.Add((byte)BodyMetricType.BmrScore);
 
     public List<byte> GetBodyMetricTypes() => BodyMetricTypes;
 
     public BravivanScoreItemModel GetScore(List<BravivanScoreMeasurement> measurements, Guid? previousReadingId,
         Guid? lastReadingId)
     {
-        // Both readings use body metric type 14; a missing last reading returns the item with no
+        // Both readings use BmrScore; a missing last reading returns the item with no
         // score and no metric item.
-        var basalMetabolicRateLast = GetMetricValue(measurements, 14, lastReadingId);
+        var basalMetabolicRateLast = GetMetricValue(measurements, (byte)BodyMetricType.BmrScore, lastReadingId);
         var basalMetabolicRatePrevious =
-            GetMetricValue(measurements, 14, previousReadingId);
+            GetMetricValue(measurements, (byte)BodyMetricType.BmrScore, previousReadingId);
         if (basalMetabolicRateLast == null)
         {
             return BravivanScoreItem;

@@ -1,3 +1,5 @@
+using bravivan.shared.constant.enums;
+
 namespace bravivan.shared.metric
 {
     public interface IBoneMassMetricService : IBaseMetricService
@@ -9,8 +11,8 @@ namespace bravivan.shared.metric
     }
 
     /// <summary>
-    /// Bone mineral mass history, gauge and comparison views. Type 7 is the mass, 1 is the weight
-    /// and 25 is the height.
+    /// Bone mineral mass history, gauge and comparison views. BoneMass is the mass, BodyWeight the
+    /// weight and Height the height.
     /// </summary>
     public class BoneMassMetricService : BaseMetricService, IBoneMassMetricService
     {
@@ -28,10 +30,10 @@ namespace bravivan.shared.metric
             Label = "Bone Mineral Mass:";
 
             // The wheel needs both mass and weight, and comparison also needs the height reading.
-            MetricTypes = [7, 1];
-            CompareMetricTypes = [.. MetricTypes, 25];
+            MetricTypes = [(byte)BodyMetricType.BoneMass, (byte)BodyMetricType.BodyWeight];
+            CompareMetricTypes = [.. MetricTypes, (byte)BodyMetricType.Height];
             GoalMetricTypes = [.. MetricTypes];
-            TrackMetricTypes = [7];
+            TrackMetricTypes = [(byte)BodyMetricType.BoneMass];
         }
 
         /// <summary>
@@ -46,14 +48,14 @@ namespace bravivan.shared.metric
             for (int i = 0; i < readings.Count; i++)
             {
                 var reading = readings[i];
-                var massMeasure = reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == 7)?.BodyMetricValue;
-                var weightMeasure = reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == 1)?.BodyMetricValue;
+                var massMeasure = reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.BoneMass)?.BodyMetricValue;
+                var weightMeasure = reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.BodyWeight)?.BodyMetricValue;
 
                 if (massMeasure != null && weightMeasure != null)
                 {
                     // The final reading has no prior visit, so it has no change value and no
                     // arrow.
-                    float? previousMassMeasurement = (i + 1 == readings.Count) ? null : readings[i + 1].Measurements.FirstOrDefault(a => a.BodyMetricTypeId == 7)?.BodyMetricValue;
+                    float? previousMassMeasurement = (i + 1 == readings.Count) ? null : readings[i + 1].Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.BoneMass)?.BodyMetricValue;
 
                     var result = new BoneModel
                     {
@@ -105,8 +107,8 @@ namespace bravivan.shared.metric
         {
             var latest = GetMetricWheel(new WheelRequestModel()
             {
-                Weight = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == 1).BodyMetricValue,
-                MetricValue = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == 7).BodyMetricValue,
+                Weight = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.BodyWeight).BodyMetricValue,
+                MetricValue = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.BoneMass).BodyMetricValue,
             });
             var result = SetGoalBase(goals, latest);
             result.WheelLabel = "Bone";
@@ -129,15 +131,15 @@ namespace bravivan.shared.metric
         /// </summary>
         public CompareViewModel GetGompareViewModel(Reading latestReading)
         {
-            var height = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == 25)?.BodyMetricValue ?? 0;
+            var height = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.Height)?.BodyMetricValue ?? 0;
             return new CompareViewModel()
             {
                 Age = GlobalMetricShared.Age,
                 Height = height,
                 Latest = GetMetricWheel(new WheelRequestModel()
                 {
-                    MetricValue = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == 7).BodyMetricValue,
-                    Weight = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == 1).BodyMetricValue,
+                    MetricValue = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.BoneMass).BodyMetricValue,
+                    Weight = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.BodyWeight).BodyMetricValue,
                 })
 
             };
@@ -148,8 +150,8 @@ namespace bravivan.shared.metric
         /// </summary>
         public BaseMeasurementWheelModel GetGompareWheel(List<Tuple<byte, float>> averages, int age, float height)
         {
-            var massAverage = averages.FirstOrDefault(m => m.Item1 == 7);
-            var weightAverage = averages.FirstOrDefault(m => m.Item1 == 1);
+            var massAverage = averages.FirstOrDefault(m => m.Item1 == (byte)BodyMetricType.BoneMass);
+            var weightAverage = averages.FirstOrDefault(m => m.Item1 == (byte)BodyMetricType.BodyWeight);
             if (massAverage == null || weightAverage == null)
             {
                 return null;
@@ -160,8 +162,8 @@ namespace bravivan.shared.metric
     }
 
     /// <summary>
-    /// Fat-free mass history, gauge, goal and comparison views. Type 4 is the mass and 1 is the
-    /// weight.
+    /// Fat-free mass history, gauge, goal and comparison views. FatFreeMass is the mass and BodyWeight
+    /// the weight.
     /// </summary>
     public class FatFreeMassMetricService : BaseMetricService, IFatFreeMassMetricService
     {
@@ -178,10 +180,10 @@ namespace bravivan.shared.metric
             DigitToRound = 2;
             Interval = 10;
             Label = "Total Fat Free Mass:";
-            MetricTypes = [4, 1];
-            CompareMetricTypes = [.. MetricTypes, 25];
+            MetricTypes = [(byte)BodyMetricType.FatFreeMass, (byte)BodyMetricType.BodyWeight];
+            CompareMetricTypes = [.. MetricTypes, (byte)BodyMetricType.Height];
             GoalMetricTypes = [.. MetricTypes];
-            TrackMetricTypes = [4];
+            TrackMetricTypes = [(byte)BodyMetricType.FatFreeMass];
 
         }
 
@@ -199,9 +201,9 @@ namespace bravivan.shared.metric
                 // The name reads backwards: this is true for the last element, which is the oldest
                 // visit, so it has no previous value.
                 var isFirst = i + 1 == readings.Count;
-                var massMeasure = reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == 4)?.BodyMetricValue;
-                float? previousMassMeasurement = isFirst ? null : readings[i + 1].Measurements.FirstOrDefault(a => a.BodyMetricTypeId == 4)?.BodyMetricValue;
-                var weightMeasure = reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == 1)?.BodyMetricValue;
+                var massMeasure = reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.FatFreeMass)?.BodyMetricValue;
+                float? previousMassMeasurement = isFirst ? null : readings[i + 1].Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.FatFreeMass)?.BodyMetricValue;
+                var weightMeasure = reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.BodyWeight)?.BodyMetricValue;
                 if (massMeasure != null && weightMeasure != null)
                 {
                     response.Add(GetMetricWheel(new WheelRequestModel()
@@ -243,8 +245,8 @@ namespace bravivan.shared.metric
             var lean = GetMetricWheel(new()
             {
                 Age = GlobalMetricShared.Age,
-                Weight = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == 1).BodyMetricValue,
-                MetricValue = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == 4).BodyMetricValue,
+                Weight = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.BodyWeight).BodyMetricValue,
+                MetricValue = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.FatFreeMass).BodyMetricValue,
             });
 
             var result = SetGoalBase(goals, lean);
@@ -272,7 +274,7 @@ namespace bravivan.shared.metric
         }
         public CompareViewModel GetGompareViewModel(Reading latestReading)
         {
-            var height = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == 25)?.BodyMetricValue ?? 0;
+            var height = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.Height)?.BodyMetricValue ?? 0;
             return new CompareViewModel()
             {
                 Age = GlobalMetricShared.Age,
@@ -280,8 +282,8 @@ namespace bravivan.shared.metric
                 Latest = GetMetricWheel(new WheelRequestModel()
                 {
                     Age = GlobalMetricShared.Age,
-                    MetricValue = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == 4).BodyMetricValue,
-                    Weight = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == 1).BodyMetricValue,
+                    MetricValue = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.FatFreeMass).BodyMetricValue,
+                    Weight = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.BodyWeight).BodyMetricValue,
                 })
 
             };
@@ -292,8 +294,8 @@ namespace bravivan.shared.metric
         /// </summary>
         public BaseMeasurementWheelModel GetGompareWheel(List<Tuple<byte, float>> averages, int age, float height)
         {
-            var massAverage = averages.FirstOrDefault(m => m.Item1 == 4);
-            var weightAverage = averages.FirstOrDefault(m => m.Item1 == 1);
+            var massAverage = averages.FirstOrDefault(m => m.Item1 == (byte)BodyMetricType.FatFreeMass);
+            var weightAverage = averages.FirstOrDefault(m => m.Item1 == (byte)BodyMetricType.BodyWeight);
             if (massAverage == null || weightAverage == null)
             {
                 return null;

@@ -1,3 +1,5 @@
+using bravivan.shared.constant.enums;
+
 namespace bravivan.shared.metric;
 
 public class FatFreeMassBravivanScoreGenerator : BaseScoreGenerator, IScoreGenerator
@@ -11,7 +13,7 @@ public class FatFreeMassBravivanScoreGenerator : BaseScoreGenerator, IScoreGener
         string unitSymbol) :
         base(sortIndex, "fat-free-mass", "0.00", unitSymbol)
     {
-        BodyMetricTypes.Add(4);
+        BodyMetricTypes.Add((byte)BodyMetricType.FatFreeMass);
         Age = age;
         Gender = gender;
         UnitFormula = unitFormula;
@@ -23,11 +25,11 @@ public class FatFreeMassBravivanScoreGenerator : BaseScoreGenerator, IScoreGener
     public BravivanScoreItemModel GetScore(List<BravivanScoreMeasurement> measurements, Guid? previousReadingId,
         Guid? lastReadingId)
     {
-        // Weight (type 1) is read for the percentage but is not in BodyMetricTypes, so it is only
+        // BodyWeight is read for the percentage but is not in BodyMetricTypes, so it is only
         // present if another generator asks for it.
-        var ffmLast = GetMetricValue(measurements, 4, lastReadingId);
-        var weightLast = GetMetricValue(measurements, 1, lastReadingId);
-        var ffmPrevious = GetMetricValue(measurements, 4, previousReadingId);
+        var ffmLast = GetMetricValue(measurements, (byte)BodyMetricType.FatFreeMass, lastReadingId);
+        var weightLast = GetMetricValue(measurements, (byte)BodyMetricType.BodyWeight, lastReadingId);
+        var ffmPrevious = GetMetricValue(measurements, (byte)BodyMetricType.FatFreeMass, previousReadingId);
 
         if (ffmLast == null || weightLast == null)
         {

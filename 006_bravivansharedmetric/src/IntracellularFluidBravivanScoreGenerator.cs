@@ -1,3 +1,5 @@
+using bravivan.shared.constant.enums;
+
 namespace bravivan.shared.metric;
 
 public class IntracellularFluidBravivanScoreGenerator : BaseScoreGenerator, IScoreGenerator
@@ -12,8 +14,8 @@ public class IntracellularFluidBravivanScoreGenerator : BaseScoreGenerator, ISco
         sortIndex,
         "intracellular-fluid", "0.00", unitSymbol)
     {
-        BodyMetricTypes.Add(40);
-        BodyMetricTypes.Add(42);
+        BodyMetricTypes.Add((byte)BodyMetricType.ExtraCellularWaterMass);
+        BodyMetricTypes.Add((byte)BodyMetricType.IntraCellularWaterMass);
         UnitFormula = unitFormula;
     }
 
@@ -60,15 +62,15 @@ public class IntracellularFluidBravivanScoreGenerator : BaseScoreGenerator, ISco
         // The instance serves every reading, so the last reading's values are cleared first.
         (ExtraCellularWaterLast, IntraCellularWaterLast) = (null, null);
         var intraCellularWaterLast =
-            GetMetricValue(measurements, 42, lastReadingId);
+            GetMetricValue(measurements, (byte)BodyMetricType.IntraCellularWaterMass, lastReadingId);
         // Previous values are stored on the instance before the null check, so they stay set even
         // when no score is produced.
         IntraCellularWaterPrevious =
-            GetMetricValue(measurements, 42, previousReadingId);
+            GetMetricValue(measurements, (byte)BodyMetricType.IntraCellularWaterMass, previousReadingId);
         var extraCellularWaterLast =
-            GetMetricValue(measurements, 40, lastReadingId);
+            GetMetricValue(measurements, (byte)BodyMetricType.ExtraCellularWaterMass, lastReadingId);
         ExtraCellularWaterPrevious =
-            GetMetricValue(measurements, 40, previousReadingId);
+            GetMetricValue(measurements, (byte)BodyMetricType.ExtraCellularWaterMass, previousReadingId);
         if (intraCellularWaterLast == null || extraCellularWaterLast == null)
         {
             return BravivanScoreItem;

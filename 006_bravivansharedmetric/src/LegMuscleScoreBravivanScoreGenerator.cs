@@ -1,3 +1,5 @@
+using bravivan.shared.constant.enums;
+
 namespace bravivan.shared.metric;
 
 public class LegMuscleScoreBravivanScoreGenerator : BaseScoreGenerator, IScoreGenerator
@@ -8,7 +10,7 @@ public class LegMuscleScoreBravivanScoreGenerator : BaseScoreGenerator, IScoreGe
     public LegMuscleScoreBravivanScoreGenerator(int sortIndex, int age, string gender) : base(sortIndex, "leg-muscle-score",
         "0")
     {
-        BodyMetricTypes.Add(30);
+        BodyMetricTypes.Add((byte)BodyMetricType.LegMuscleScore);
         Age = age;
         Gender = gender;
     }
@@ -19,9 +21,9 @@ public class LegMuscleScoreBravivanScoreGenerator : BaseScoreGenerator, IScoreGe
         Guid? lastReadingId)
     {
         var legMuscleScoreLast =
-            GetMetricValue(measurements, 30, lastReadingId);
+            GetMetricValue(measurements, (byte)BodyMetricType.LegMuscleScore, lastReadingId);
         var legMuscleScorePrevious =
-            GetMetricValue(measurements, 30, previousReadingId);
+            GetMetricValue(measurements, (byte)BodyMetricType.LegMuscleScore, previousReadingId);
         // Only the last reading is required; the previous value may be null.
         if (legMuscleScoreLast == null)
         {

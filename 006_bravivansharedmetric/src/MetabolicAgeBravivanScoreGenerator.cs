@@ -1,13 +1,15 @@
+using bravivan.shared.constant.enums;
+
 namespace bravivan.shared.metric;
 
 public class MetabolicAgeBravivanScoreGenerator : BaseScoreGenerator, IScoreGenerator
 {
     public MetabolicAgeBravivanScoreGenerator(int sortIndex) : base(sortIndex, "metabolic-age", "0")
     {
-        BodyMetricTypes.Add(15);
-        // Type 18 holds the actual age used for the comparison; it is never shown as a metric
+        BodyMetricTypes.Add((byte)BodyMetricType.MetabolicAge);
+        // Age holds the actual age used for the comparison; it is never shown as a metric
         // item.
-        BodyMetricTypes.Add(18);
+        BodyMetricTypes.Add((byte)BodyMetricType.Age);
     }
 
     public List<byte> GetBodyMetricTypes() => BodyMetricTypes;
@@ -15,10 +17,10 @@ public class MetabolicAgeBravivanScoreGenerator : BaseScoreGenerator, IScoreGene
     public BravivanScoreItemModel GetScore(List<BravivanScoreMeasurement> measurements, Guid? previousReadingId,
         Guid? lastReadingId)
     {
-        var metabolicAgeLast = GetMetricValue(measurements, 15, lastReadingId);
+        var metabolicAgeLast = GetMetricValue(measurements, (byte)BodyMetricType.MetabolicAge, lastReadingId);
         var metabolicAgePrevious =
-            GetMetricValue(measurements, 15, previousReadingId);
-        var actualAgeLast = GetMetricValue(measurements, 18, lastReadingId);
+            GetMetricValue(measurements, (byte)BodyMetricType.MetabolicAge, previousReadingId);
+        var actualAgeLast = GetMetricValue(measurements, (byte)BodyMetricType.Age, lastReadingId);
         if (metabolicAgeLast == null || actualAgeLast == null)
         {
             return BravivanScoreItem;

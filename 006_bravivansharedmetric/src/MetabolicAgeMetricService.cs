@@ -1,3 +1,5 @@
+using bravivan.shared.constant.enums;
+
 namespace bravivan.shared.metric;
 
 public interface IMetabolicAgeMetricService : IBaseMetricService
@@ -5,7 +7,7 @@ public interface IMetabolicAgeMetricService : IBaseMetricService
 }
 
 /// <summary>
-/// Reports metabolic age from type 15, with type 18 as the age input to the wheel. One generator
+/// Reports metabolic age from MetabolicAge, with Age as the age input to the wheel. One generator
 /// instance is reused, so its properties are set again before every wheel is built.
 /// </summary>
 public class MetabolicAgeMetricService : BaseMetricService,
@@ -22,11 +24,11 @@ public class MetabolicAgeMetricService : BaseMetricService,
         InUnitName         = "Years";
         InUnitNameLocalisation = "shared.years";
         Label              = "Metabolic Age:";
-        MetricTypes        = [18, 15];
-        // Type 25 is added only for comparison, because the compare view also reports height.
-        CompareMetricTypes = [.. MetricTypes, 25];
+        MetricTypes        = [(byte)BodyMetricType.Age, (byte)BodyMetricType.MetabolicAge];
+        // Height is added only for comparison, because the compare view also reports height.
+        CompareMetricTypes = [.. MetricTypes, (byte)BodyMetricType.Height];
         GoalMetricTypes    = MetricTypes;
-        TrackMetricTypes   = [15];
+        TrackMetricTypes   = [(byte)BodyMetricType.MetabolicAge];
     }
 
     /// <summary>
@@ -44,12 +46,12 @@ public class MetabolicAgeMetricService : BaseMetricService,
 
             var isLast = i + 1 == readings.Count();
 
-            var metricValue   = reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == 15)?.BodyMetricValue;
+            var metricValue   = reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.MetabolicAge)?.BodyMetricValue;
             // The previous value comes from the next reading even when that reading is later
             // skipped for lacking an age.
-            var previousValue = isLast ? null : readings[i + 1].Measurements.FirstOrDefault(a => a.BodyMetricTypeId == 15)?.BodyMetricValue;
+            var previousValue = isLast ? null : readings[i + 1].Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.MetabolicAge)?.BodyMetricValue;
 
-            var age = reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == 18)?.BodyMetricValue;
+            var age = reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.Age)?.BodyMetricValue;
 
             // A reading is dropped unless it has both the metric and the age. An empty input gives
             // an empty list.
@@ -84,16 +86,16 @@ public class MetabolicAgeMetricService : BaseMetricService,
     }
     
     /// <summary>
-    /// The latest reading must contain types 18 and 15, otherwise dereferencing the FirstOrDefault
+    /// The latest reading must contain Age and MetabolicAge, otherwise dereferencing the FirstOrDefault
     /// result throws.
     /// </summary>
     public GoalViewModel GetGoalViewModel(Reading latestReading, List<Goal> goals)
     {
         var latestModel = GetMetricWheel(new WheelRequestModel
         {
-            Age         = (int)latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == 18)
+            Age         = (int)latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.Age)
                                     .BodyMetricValue,
-            MetricValue = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == 15)
+            MetricValue = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.MetabolicAge)
                                        .BodyMetricValue
         });
 
@@ -123,15 +125,15 @@ public class MetabolicAgeMetricService : BaseMetricService,
     }
 
     /// <summary>
-    /// Requires type 15 in the latest reading, or it throws; a missing type 25 gives height 0. The
-    /// wheel uses the shared age, not the reading's type 18.
+    /// Requires MetabolicAge in the latest reading, or it throws; a missing Height gives height 0. The
+    /// wheel uses the shared age, not the reading's Age.
     /// </summary>
     public CompareViewModel GetGompareViewModel(Reading latestReading)
     {
-        var latestHeight = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == 25)
+        var latestHeight = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.Height)
                                         ?.BodyMetricValue ?? 0;
 
-        var metabolicAge = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == 15)
+        var metabolicAge = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.MetabolicAge)
                                         .BodyMetricValue;
 
         return new CompareViewModel
@@ -146,11 +148,11 @@ public class MetabolicAgeMetricService : BaseMetricService,
     }
 
     /// <summary>
-    /// Returns null when the averages hold no type 15. Height is not used.
+    /// Returns null when the averages hold no MetabolicAge. Height is not used.
     /// </summary>
     public BaseMeasurementWheelModel GetGompareWheel(List<Tuple<byte, float>> averages, int age, float height)
     {
-        var average = averages.FirstOrDefault(m => m.Item1 == 15);
+        var average = averages.FirstOrDefault(m => m.Item1 == (byte)BodyMetricType.MetabolicAge);
 
         if (average == null)
         {

@@ -1,3 +1,5 @@
+using bravivan.shared.constant.enums;
+
 namespace bravivan.shared.metric;
 
 public class MuscleBravivanScoreGenerator : BaseScoreGenerator, IScoreGenerator
@@ -11,8 +13,8 @@ public class MuscleBravivanScoreGenerator : BaseScoreGenerator, IScoreGenerator
         string unitSymbol) :
         base(sortIndex, "muscle-mass", ",0.00", unitSymbol)
     {
-        BodyMetricTypes.Add(5);
-        BodyMetricTypes.Add(1);
+        BodyMetricTypes.Add((byte)BodyMetricType.MuscleMass);
+        BodyMetricTypes.Add((byte)BodyMetricType.BodyWeight);
         Age = age;
         Gender = gender;
         UnitFormula = unitFormula;
@@ -23,9 +25,9 @@ public class MuscleBravivanScoreGenerator : BaseScoreGenerator, IScoreGenerator
     public BravivanScoreItemModel GetScore(List<BravivanScoreMeasurement> measurements, Guid? previousReadingId,
         Guid? lastReadingId)
     {
-        var muscleLast = GetMetricValue(measurements, 5, lastReadingId);
-        var weightLast = GetMetricValue(measurements, 1, lastReadingId);
-        var musclePrevious = GetMetricValue(measurements, 5, previousReadingId);
+        var muscleLast = GetMetricValue(measurements, (byte)BodyMetricType.MuscleMass, lastReadingId);
+        var weightLast = GetMetricValue(measurements, (byte)BodyMetricType.BodyWeight, lastReadingId);
+        var musclePrevious = GetMetricValue(measurements, (byte)BodyMetricType.MuscleMass, previousReadingId);
         if (muscleLast == null || weightLast == null)
         {
             return BravivanScoreItem;

@@ -7,7 +7,7 @@ public interface IMuscleMassMetricService : IBaseMetricService
 }
 
 /// <summary>
-/// Reports muscle mass (type 5), its share of weight (type 1) and the per-limb and trunk split. One
+/// Reports muscle mass (MuscleMass), its share of weight (BodyWeight) and the per-limb and trunk split. One
 /// generator instance is reused and reconfigured on each call, so calls must not overlap.
 /// </summary>
 public class MuscleMassMetricService : BaseMetricService,
@@ -40,9 +40,9 @@ public class MuscleMassMetricService : BaseMetricService,
                           (byte)BodyMetricType.BodyWeight
                       ];
 
-        CompareMetricTypes = [1, 5, 25];
-        GoalMetricTypes    = [1, 5];
-        TrackMetricTypes   = [5];
+        CompareMetricTypes = [(byte)BodyMetricType.BodyWeight, (byte)BodyMetricType.MuscleMass, (byte)BodyMetricType.Height];
+        GoalMetricTypes    = [(byte)BodyMetricType.BodyWeight, (byte)BodyMetricType.MuscleMass];
+        TrackMetricTypes   = [(byte)BodyMetricType.MuscleMass];
     }
 
     /// <summary>
@@ -286,13 +286,13 @@ public class MuscleMassMetricService : BaseMetricService,
 
     public GoalViewModel GetGoalViewModel(Reading latestReading, List<Goal> goals)
     {
-        // The latest reading must contain types 1 and 5, or the dereference throws.
+        // The latest reading must contain BodyWeight and MuscleMass, or the dereference throws.
         var latestModel = GetMetricWheel(new WheelRequestModel
                                          {
                                              Age    = GlobalMetricShared.Age,
-                                             Weight = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == 1)
+                                             Weight = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.BodyWeight)
                                                                    .BodyMetricValue,
-                                             MetricValue = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == 5)
+                                             MetricValue = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.MuscleMass)
                                                                         .BodyMetricValue
                                          });
 
@@ -323,17 +323,17 @@ public class MuscleMassMetricService : BaseMetricService,
     }
 
     /// <summary>
-    /// Requires types 5 and 1 in the latest reading, or it throws; a missing type 25 gives height 0.
+    /// Requires MuscleMass and BodyWeight in the latest reading, or it throws; a missing Height gives height 0.
     /// </summary>
     public CompareViewModel GetGompareViewModel(Reading latestReading)
     {
-        var latestHeight = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == 25)
+        var latestHeight = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.Height)
                                         ?.BodyMetricValue ?? 0;
 
-        var muscleMass = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == 5)
+        var muscleMass = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.MuscleMass)
                                       .BodyMetricValue;
 
-        var weight = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == 1)
+        var weight = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.BodyWeight)
                                   .BodyMetricValue;
 
         return new CompareViewModel
@@ -353,8 +353,8 @@ public class MuscleMassMetricService : BaseMetricService,
     /// </summary>
     public BaseMeasurementWheelModel GetGompareWheel(List<Tuple<byte, float>> averages, int age, float height)
     {
-        var muscleMass = averages.FirstOrDefault(m => m.Item1 == 5);
-        var weight     = averages.FirstOrDefault(m => m.Item1 == 1);
+        var muscleMass = averages.FirstOrDefault(m => m.Item1 == (byte)BodyMetricType.MuscleMass);
+        var weight     = averages.FirstOrDefault(m => m.Item1 == (byte)BodyMetricType.BodyWeight);
 
         if (muscleMass == null || weight == null)
         {
