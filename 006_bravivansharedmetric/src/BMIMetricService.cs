@@ -76,7 +76,7 @@ namespace bravivan.shared.metric
             return viewModel;
         }
 
-        public CompareViewModel GetGompareViewModel(Reading latestReading)
+        public CompareViewModel GetCompareViewModel(Reading latestReading)
         {
             // Throws if the reading has no BMI measurement; a missing height gives 0.
             var height = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.Height)?.BodyMetricValue ?? 0;
@@ -91,7 +91,7 @@ namespace bravivan.shared.metric
         /// <summary>
         /// Age and height are not used; the wheel depends only on the averaged BMI score.
         /// </summary>
-        public BaseMeasurementWheelModel? GetGompareWheel(List<Tuple<byte, float>> averages, int age, float height)
+        public BaseMeasurementWheelModel? GetCompareWheel(List<Tuple<byte, float>> averages, int age, float height)
         {
             var bmiScore = averages.FirstOrDefault(m => m.Item1 == (byte)BodyMetricType.BodyMassIndex);
             if (bmiScore == null) return null;

@@ -93,7 +93,7 @@ namespace bravivan.shared.metric
             return viewModel;
         }
 
-        public CompareViewModel GetGompareViewModel(Reading latestReading)
+        public CompareViewModel GetCompareViewModel(Reading latestReading)
         {
             var height = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.Height)?.BodyMetricValue ?? 0;
             return new CompareViewModel
@@ -104,7 +104,7 @@ namespace bravivan.shared.metric
             };
         }
 
-        public BaseMeasurementWheelModel? GetGompareWheel(List<Tuple<byte, float>> averages, int age, float height)
+        public BaseMeasurementWheelModel? GetCompareWheel(List<Tuple<byte, float>> averages, int age, float height)
         {
             var bodyMetric = averages.FirstOrDefault(m => m.Item1 == (byte)BodyMetricType.BasalMetabolicRatekJ);
             if (bodyMetric == null) return null;

@@ -129,7 +129,7 @@ namespace bravivan.shared.metric
         /// Uses First-style lookups with no null guard, so the latest reading must contain mass and
         /// weight; a missing height gives 0.
         /// </summary>
-        public CompareViewModel GetGompareViewModel(Reading latestReading)
+        public CompareViewModel GetCompareViewModel(Reading latestReading)
         {
             var height = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.Height)?.BodyMetricValue ?? 0;
             return new CompareViewModel()
@@ -148,7 +148,7 @@ namespace bravivan.shared.metric
         /// Returns null when the averages lack either the mass or the weight entry. Age and height
         /// are not used here.
         /// </summary>
-        public BaseMeasurementWheelModel GetGompareWheel(List<Tuple<byte, float>> averages, int age, float height)
+        public BaseMeasurementWheelModel GetCompareWheel(List<Tuple<byte, float>> averages, int age, float height)
         {
             var massAverage = averages.FirstOrDefault(m => m.Item1 == (byte)BodyMetricType.BoneMass);
             var weightAverage = averages.FirstOrDefault(m => m.Item1 == (byte)BodyMetricType.BodyWeight);
@@ -272,7 +272,7 @@ namespace bravivan.shared.metric
             }
             return result;
         }
-        public CompareViewModel GetGompareViewModel(Reading latestReading)
+        public CompareViewModel GetCompareViewModel(Reading latestReading)
         {
             var height = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.Height)?.BodyMetricValue ?? 0;
             return new CompareViewModel()
@@ -292,7 +292,7 @@ namespace bravivan.shared.metric
         /// Returns null unless both the fat-free mass average and the weight average are present.
         /// Height is not used.
         /// </summary>
-        public BaseMeasurementWheelModel GetGompareWheel(List<Tuple<byte, float>> averages, int age, float height)
+        public BaseMeasurementWheelModel GetCompareWheel(List<Tuple<byte, float>> averages, int age, float height)
         {
             var massAverage = averages.FirstOrDefault(m => m.Item1 == (byte)BodyMetricType.FatFreeMass);
             var weightAverage = averages.FirstOrDefault(m => m.Item1 == (byte)BodyMetricType.BodyWeight);

@@ -240,7 +240,7 @@ namespace bravivan.shared.metric
         /// The latest reading must contain FatMass and Mass, or the member access throws; a missing
         /// Height gives 0.
         /// </summary>
-        public CompareViewModel GetGompareViewModel(Reading latestReading)
+        public CompareViewModel GetCompareViewModel(Reading latestReading)
         {
             var height = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.Height)?.BodyMetricValue ?? 0;
             return new CompareViewModel
@@ -259,7 +259,7 @@ namespace bravivan.shared.metric
         /// <summary>
         /// Averages are pairs of metric type id and value. The height argument is not used.
         /// </summary>
-        public BaseMeasurementWheelModel GetGompareWheel(List<Tuple<byte, float>> averages, int age, float height)
+        public BaseMeasurementWheelModel GetCompareWheel(List<Tuple<byte, float>> averages, int age, float height)
         {
             var measurement = averages.FirstOrDefault(m => m.Item1 == (byte)BodyMetricType.FatMass);
             var weight = averages.FirstOrDefault(m => m.Item1 == (byte)BodyMetricType.BodyWeight);

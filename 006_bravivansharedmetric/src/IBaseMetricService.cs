@@ -31,11 +31,11 @@ public interface IBaseMetricService
     List<T> GetIndexData<T>(List<Reading> readings) where T : class;
     BaseMeasurementWheelModel GetMetricWheel(WheelRequestModel request);
     GoalViewModel GetGoalViewModel(Reading latestReading, List<Goal> goals);
-    CompareViewModel GetGompareViewModel(Reading latestReading);
+    CompareViewModel GetCompareViewModel(Reading latestReading);
     /// <summary>
     /// Builds a compare wheel from averages keyed by metric type code.
     /// </summary>
-    BaseMeasurementWheelModel GetGompareWheel(List<Tuple<byte, float>> averages, int age, float height);
+    BaseMeasurementWheelModel GetCompareWheel(List<Tuple<byte, float>> averages, int age, float height);
 
     TrackViewModel GetTrackViewModel(List<Reading> readings, int maxYear, int minYear, int currentYear);
 }

@@ -125,7 +125,7 @@ namespace bravivan.shared.metric
         /// <summary>
         /// The latest reading must contain SegmentalMuscleScore; a missing Height gives 0.
         /// </summary>
-        public CompareViewModel GetGompareViewModel(Reading latestReading)
+        public CompareViewModel GetCompareViewModel(Reading latestReading)
         {
             var height = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.Height)?.BodyMetricValue ?? 0;
             return new CompareViewModel
@@ -143,7 +143,7 @@ namespace bravivan.shared.metric
         /// <summary>
         /// Height is unused. Returns null when there is no average score.
         /// </summary>
-        public BaseMeasurementWheelModel GetGompareWheel(List<Tuple<byte, float>> averages, int age, float height)
+        public BaseMeasurementWheelModel GetCompareWheel(List<Tuple<byte, float>> averages, int age, float height)
         {
             var measurement = averages.FirstOrDefault(m => m.Item1 == (byte)BodyMetricType.LegMuscleScore);
             if (measurement == null) return null;

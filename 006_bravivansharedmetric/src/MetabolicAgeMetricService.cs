@@ -128,7 +128,7 @@ public class MetabolicAgeMetricService : BaseMetricService,
     /// Requires MetabolicAge in the latest reading, or it throws; a missing Height gives height 0. The
     /// wheel uses the shared age, not the reading's Age.
     /// </summary>
-    public CompareViewModel GetGompareViewModel(Reading latestReading)
+    public CompareViewModel GetCompareViewModel(Reading latestReading)
     {
         var latestHeight = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.Height)
                                         ?.BodyMetricValue ?? 0;
@@ -150,7 +150,7 @@ public class MetabolicAgeMetricService : BaseMetricService,
     /// <summary>
     /// Returns null when the averages hold no MetabolicAge. Height is not used.
     /// </summary>
-    public BaseMeasurementWheelModel GetGompareWheel(List<Tuple<byte, float>> averages, int age, float height)
+    public BaseMeasurementWheelModel GetCompareWheel(List<Tuple<byte, float>> averages, int age, float height)
     {
         var average = averages.FirstOrDefault(m => m.Item1 == (byte)BodyMetricType.MetabolicAge);
 

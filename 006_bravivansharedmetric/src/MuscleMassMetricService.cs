@@ -325,7 +325,7 @@ public class MuscleMassMetricService : BaseMetricService,
     /// <summary>
     /// Requires MuscleMass and BodyWeight in the latest reading, or it throws; a missing Height gives height 0.
     /// </summary>
-    public CompareViewModel GetGompareViewModel(Reading latestReading)
+    public CompareViewModel GetCompareViewModel(Reading latestReading)
     {
         var latestHeight = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.Height)
                                         ?.BodyMetricValue ?? 0;
@@ -351,7 +351,7 @@ public class MuscleMassMetricService : BaseMetricService,
     /// Both the muscle mass and the weight average are needed for the percentage. If either is
     /// absent, null is returned. Height is not used.
     /// </summary>
-    public BaseMeasurementWheelModel GetGompareWheel(List<Tuple<byte, float>> averages, int age, float height)
+    public BaseMeasurementWheelModel GetCompareWheel(List<Tuple<byte, float>> averages, int age, float height)
     {
         var muscleMass = averages.FirstOrDefault(m => m.Item1 == (byte)BodyMetricType.MuscleMass);
         var weight     = averages.FirstOrDefault(m => m.Item1 == (byte)BodyMetricType.BodyWeight);

@@ -120,7 +120,7 @@ public class PhaseAngleMetricService : BaseMetricService, IPhaseAngleMetricServi
         return viewModel;
     }
 
-    public CompareViewModel GetGompareViewModel(Reading latestReading)
+    public CompareViewModel GetCompareViewModel(Reading latestReading)
     {
         // First() throws when the latest reading has no non-zero phase angle, because such a
         // reading is filtered out.
@@ -139,7 +139,7 @@ public class PhaseAngleMetricService : BaseMetricService, IPhaseAngleMetricServi
         };
     }
 
-    public BaseMeasurementWheelModel GetGompareWheel(List<Tuple<byte, float>> averages, int age, float height)
+    public BaseMeasurementWheelModel GetCompareWheel(List<Tuple<byte, float>> averages, int age, float height)
     {
         // The averages are wrapped as one reading so the same scoring path as real readings is
         // used; First() throws if every average is zero.

@@ -92,7 +92,7 @@ public class VisceralFatMetricService : BaseMetricService, IVisceralFatMetricSer
         return viewModel;
     }
 
-    public CompareViewModel GetGompareViewModel(Reading latestReading)
+    public CompareViewModel GetCompareViewModel(Reading latestReading)
     {
         var height = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.Height)?.BodyMetricValue ?? 0;
 
@@ -107,7 +107,7 @@ public class VisceralFatMetricService : BaseMetricService, IVisceralFatMetricSer
         };
     }
 
-    public BaseMeasurementWheelModel GetGompareWheel(List<Tuple<byte, float>> averages, int age, float height)
+    public BaseMeasurementWheelModel GetCompareWheel(List<Tuple<byte, float>> averages, int age, float height)
     {
         var measurement = averages.FirstOrDefault(m => m.Item1 == (byte)BodyMetricType.VisceralFatRating);
         // Returns null when no visceral fat average is given, so callers have to handle a missing

@@ -178,7 +178,7 @@ namespace bravivan.shared.metric
         /// <summary>
         /// A reading without a height gives height 0.
         /// </summary>
-        public CompareViewModel GetGompareViewModel(Reading latestReading)
+        public CompareViewModel GetCompareViewModel(Reading latestReading)
         {
             var height = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.Height)?.BodyMetricValue ?? 0;
             return new CompareViewModel
@@ -197,7 +197,7 @@ namespace bravivan.shared.metric
         /// Age and height are not used here. This returns null when the averages lack either water
         /// mass or weight, so callers must handle a missing comparison wheel.
         /// </summary>
-        public BaseMeasurementWheelModel GetGompareWheel(List<Tuple<byte, float>> averages, int age, float height)
+        public BaseMeasurementWheelModel GetCompareWheel(List<Tuple<byte, float>> averages, int age, float height)
         {
             var water = averages.FirstOrDefault(m => m.Item1 == (byte)BodyMetricType.WaterMass);
             var weight = averages.FirstOrDefault(m => m.Item1 == (byte)BodyMetricType.BodyWeight);

@@ -127,18 +127,18 @@ public class MetricTests
     public void Compare_views_pair_the_latest_wheel_with_the_wheel_of_an_average()
     {
         var weight = Get<IWeightMetricService>();
-        var model = weight.GetGompareViewModel(At(3, 1, 80, 25, 180));
+        var model = weight.GetCompareViewModel(At(3, 1, 80, 25, 180));
         Assert.Equal((30, 180f, "176.37"), (model.Age, model.Height, model.Latest.ValueInUnitAsStr));
-        var average = weight.GetGompareWheel([Tuple.Create((byte)1, 85f)], 40, 180).Properties;
+        var average = weight.GetCompareWheel([Tuple.Create((byte)1, 85f)], 40, 180).Properties;
         Assert.Equal((Yellow, 187.39f), (average.ValueColour, MathF.Round(average.Value, 2)));
-        Assert.Null(weight.GetGompareWheel([Tuple.Create((byte)25, 180f)], 40, 180));
+        Assert.Null(weight.GetCompareWheel([Tuple.Create((byte)25, 180f)], 40, 180));
         // A latest reading without a height is compared at height 0.
-        Assert.Equal((0f, "6"), (Get<IPhaseAngleMetricService>().GetGompareViewModel(At(3, 77, 6)).Height, Get<IVisceralFatMetricService>().GetGompareViewModel(At(3, 12, 6)).Latest.ValueInUnitAsStr));
+        Assert.Equal((0f, "6"), (Get<IPhaseAngleMetricService>().GetCompareViewModel(At(3, 77, 6)).Height, Get<IVisceralFatMetricService>().GetCompareViewModel(At(3, 12, 6)).Latest.ValueInUnitAsStr));
 
         // The average's age picks the fat bands: 21.5 % is over-fat at 30 but healthy at 45.
         var fat = Get<IFatMassMetricService>();
-        Assert.Equal(Yellow, fat.GetGompareViewModel(At(3, 1, 80, 3, 17.2f, 25, 180)).Latest.Properties.ValueColour);
-        Assert.Equal(Green, fat.GetGompareWheel([Tuple.Create((byte)3, 17.2f), Tuple.Create((byte)1, 80f)], 45, 180).Properties.ValueColour);
+        Assert.Equal(Yellow, fat.GetCompareViewModel(At(3, 1, 80, 3, 17.2f, 25, 180)).Latest.Properties.ValueColour);
+        Assert.Equal(Green, fat.GetCompareWheel([Tuple.Create((byte)3, 17.2f), Tuple.Create((byte)1, 80f)], 45, 180).Properties.ValueColour);
     }
 
     [Fact]

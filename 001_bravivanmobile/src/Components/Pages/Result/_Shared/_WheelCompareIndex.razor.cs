@@ -186,7 +186,7 @@ public class _WheelCompareIndex : ComponentBase
         }
         if (latestReading != null)
         {
-            Model = MetricService.GetGompareViewModel(ResultUtil.GetMetricReading(latestReading));
+            Model = MetricService.GetCompareViewModel(ResultUtil.GetMetricReading(latestReading));
         }
 
     }
@@ -258,7 +258,7 @@ public class _WheelCompareIndex : ComponentBase
             }
             // Only a non-null wheel is pushed to the script, so the average gauge keeps its
             // previous values otherwise.
-            var wheelModel = MetricService.GetGompareWheel(avgritd.Data, age, Model.Height);
+            var wheelModel = MetricService.GetCompareWheel(avgritd.Data, age, Model.Height);
             if (wheelModel is not null)
             {
                 await JS.InvokeVoidAsync("RefreshAvarega", wheelModel, MetricService.UnitSymbol);
