@@ -49,7 +49,7 @@ public static class MauiProgram
         builder.Services.ConfigureServices(dbpath);
 
         builder.Services.ConfigureDataServices();
-        builder.Services.ConfigureMetriceServices();
+        builder.Services.ConfigureMetricServices();
 
         builder.Services.AddSingleton<LoginState>();
         builder.Services.AddSingleton<RefreshViewState>();

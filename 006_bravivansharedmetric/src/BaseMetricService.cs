@@ -61,7 +61,7 @@ namespace bravivan.shared.metric
                 Interval = Interval,
                 DecimalPoint = DecimalFormat,
                 UnitSymbol = UnitSymbol,
-                HasComplated = goals.Any(m => m.CompletedDate is not null),
+                HasCompleted = goals.Any(m => m.CompletedDate is not null),
                 Latest = latestWheel
             };
             // The first goal without a completion date is treated as the active one; any later
@@ -82,7 +82,7 @@ namespace bravivan.shared.metric
                 m.StartValueInUnitAsStr = (m.Goal.StartValue * UnitFormula).ToString(DecimalFormat, new CultureInfo("en-GB")) ?? "";
                 m.StartValueInUnitWithSymbol = GetLabel(m.Goal.StartValue);
                 m.TargetValueInUnitAsStr = (m.Goal.TargetValue * UnitFormula).ToString(DecimalFormat, new CultureInfo("en-GB")) ?? "";
-                m.TargetValueInUnitWithSymbo = GetLabel(m.Goal.TargetValue);
+                m.TargetValueInUnitWithSymbol = GetLabel(m.Goal.TargetValue);
                 m.StartDateAsStr = m.Goal.StartDate.ToString("dd-MMM-yyyy");
                 if (m.Goal.CompletedDate != null)
                 {

@@ -51,7 +51,7 @@ public class BravivanScoreGenerator : IBravivanScoreGenerator
     /// Types are concatenated per generator, so a type used by several generators appears more than
     /// once.
     /// </summary>
-    public List<byte> GetBodiMetricTypes()
+    public List<byte> GetBodyMetricTypes()
     {
         var bodyMetricTypes = new List<byte>();
         ScoreGenerators.ForEach(m =>

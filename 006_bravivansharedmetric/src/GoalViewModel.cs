@@ -18,7 +18,7 @@ namespace bravivan.shared.metric
         /// <summary>
         /// False until a goal is marked completed.
         /// </summary>
-        public bool HasComplated { get; set; } = false;
+        public bool HasCompleted { get; set; } = false;
         public bool HasGoal { get; set; }
         /// <summary>
         /// Starts as an empty list, so callers can add to it without a null check unless it is
@@ -39,7 +39,7 @@ namespace bravivan.shared.metric
         public string StartValueInUnitAsStr { get; set; } = string.Empty;
         public string StartValueInUnitWithSymbol { get; set; } = string.Empty;
         public string TargetValueInUnitAsStr { get; set; } = string.Empty;
-        public string TargetValueInUnitWithSymbo { get; set; } = string.Empty;
+        public string TargetValueInUnitWithSymbol { get; set; } = string.Empty;
         public string CompletedDateTimeSpanAsStr { get; set; } = string.Empty;
         public string CompletedDateAsStr { get; set; } = string.Empty;
         public string ButtonLabel { get; set; } = string.Empty;

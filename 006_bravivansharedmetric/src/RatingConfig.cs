@@ -6,7 +6,7 @@ namespace bravivan.shared.metric
     /// Blood pressure band. A reading fits when its systolic and diastolic values fall in the
     /// From/To ranges. Order ranks the bands.
     /// </summary>
-    public class BloodPressureHealtyInterval
+    public class BloodPressureHealthyInterval
     {
      
         public float DiastolicValueFrom { get; set; }
@@ -19,7 +19,7 @@ namespace bravivan.shared.metric
     /// <summary>
     /// Rating band that matches on age, metric value, weight and gender together.
     /// </summary>
-    public class BodyHealtyInterval
+    public class BodyHealthyInterval
     {
         public int AgeFrom { get; set; }
         public int AgeTo { get; set; }
@@ -42,8 +42,8 @@ namespace bravivan.shared.metric
     /// </summary>
     public class BodyPhysiqueRating
     {
-        public BodyHealtyInterval Fat { get; set; }
-        public BodyHealtyInterval Muscle { get; set; }
+        public BodyHealthyInterval Fat { get; set; }
+        public BodyHealthyInterval Muscle { get; set; }
         public PhysiqueScoreType Value { get; set; }
     }
 
@@ -104,19 +104,19 @@ namespace bravivan.shared.metric
         /// for every user; the static constructor below fills each one. Bands are inclusive at both
         /// ends and the first match wins.
         /// </summary>
-        public static List<BodyHealtyInterval> MuscleRating { get; set; }
-        public static List<BodyHealtyInterval> FatRating { get; set; }
-        public static List<BodyHealtyInterval> BoneRating { get; set; }
-        public static List<BodyHealtyInterval> WaterRating { get; set; }
-        public static List<BodyHealtyInterval> WeightRating { get; set; }
-        public static List<BodyHealtyInterval> FatFreeMassRating { get; set; }
+        public static List<BodyHealthyInterval> MuscleRating { get; set; }
+        public static List<BodyHealthyInterval> FatRating { get; set; }
+        public static List<BodyHealthyInterval> BoneRating { get; set; }
+        public static List<BodyHealthyInterval> WaterRating { get; set; }
+        public static List<BodyHealthyInterval> WeightRating { get; set; }
+        public static List<BodyHealthyInterval> FatFreeMassRating { get; set; }
         public static List<BodyPhysiqueRating> BodyPhysiqueRating { get; set; }
-        public static List<BodyHealtyInterval> VisceralFatRating { get; set; }
-        public static List<BodyHealtyInterval> BMRScoreRating { get; set; }
-        public static List<BodyHealtyInterval> BodiraxScore { get; set; }
-        public static List<BodyHealtyInterval> LegMuscleScore { get; set; }
+        public static List<BodyHealthyInterval> VisceralFatRating { get; set; }
+        public static List<BodyHealthyInterval> BMRScoreRating { get; set; }
+        public static List<BodyHealthyInterval> BodiraxScore { get; set; }
+        public static List<BodyHealthyInterval> LegMuscleScore { get; set; }
 
-        public static List<BloodPressureHealtyInterval> BloodPressure
+        public static List<BloodPressureHealthyInterval> BloodPressure
         {
             get;
             set;
@@ -197,29 +197,29 @@ namespace bravivan.shared.metric
             ];
         }
 
-        private static BodyHealtyInterval Band(float from, float to, MeasurementColour colour, string gender = null, int ageFrom = minAge,
+        private static BodyHealthyInterval Band(float from, float to, MeasurementColour colour, string gender = null, int ageFrom = minAge,
             int ageTo = maxAge, float weightFrom = 0, float weightTo = 500, bool isReverse = false, bool ignoreForScore = false) => new()
         {
             MetricValueFrom = from, MetricValueTo = to, Value = to, Colour = colour, Gender = gender, AgeFrom = ageFrom, AgeTo = ageTo,
             WeightFrom = weightFrom, WeightTo = weightTo, IsReverse = isReverse, IgnoreForScore = ignoreForScore
         };
 
-        private static BodyHealtyInterval[] MuscleBands(string gender, int ageFrom, int ageTo, float normal, float high) =>
+        private static BodyHealthyInterval[] MuscleBands(string gender, int ageFrom, int ageTo, float normal, float high) =>
         [
             Band(0, normal, MeasurementColour.Yellow, gender, ageFrom, ageTo), Band(normal, high, MeasurementColour.Green, gender, ageFrom, ageTo),
             Band(high, 100, MeasurementColour.Blue, gender, ageFrom, ageTo)
         ];
 
-        private static BodyHealtyInterval[] FatBands(string gender, int ageFrom, int ageTo, float healthy, float over, float obese) =>
+        private static BodyHealthyInterval[] FatBands(string gender, int ageFrom, int ageTo, float healthy, float over, float obese) =>
         [
             Band(0, healthy, MeasurementColour.Blue, gender, ageFrom, ageTo), Band(healthy, over, MeasurementColour.Green, gender, ageFrom, ageTo),
             Band(over, obese, MeasurementColour.Yellow, gender, ageFrom, ageTo), Band(obese, 100, MeasurementColour.Red, gender, ageFrom, ageTo)
         ];
 
-        private static BodyHealtyInterval[] BoneBands(string gender, float weightFrom, float weightTo, float average) =>
+        private static BodyHealthyInterval[] BoneBands(string gender, float weightFrom, float weightTo, float average) =>
             [Band(0, average, MeasurementColour.Yellow, gender, weightFrom: weightFrom, weightTo: weightTo), Band(average, 100, MeasurementColour.Green, gender, weightFrom: weightFrom, weightTo: weightTo)];
 
-        private static BodyHealtyInterval[] LegBands(string gender, int ageFrom, int ageTo, float standard) =>
+        private static BodyHealthyInterval[] LegBands(string gender, int ageFrom, int ageTo, float standard) =>
         [
             Band(0, standard - 20, MeasurementColour.Red, gender, ageFrom, ageTo), Band(standard - 20, standard, MeasurementColour.Yellow, gender, ageFrom, ageTo),
             Band(standard, standard + 25, MeasurementColour.Green, gender, ageFrom, ageTo)

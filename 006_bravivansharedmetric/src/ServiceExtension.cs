@@ -8,7 +8,7 @@ namespace bravivan.shared.metric
         /// <summary>
         /// Registers the metric services. Each is transient, so every resolve gets a new instance.
         /// </summary>
-        public static void ConfigureMetriceServices(this IServiceCollection services)
+        public static void ConfigureMetricServices(this IServiceCollection services)
         {
             services.AddTransient<IWeightMetricService, WeightMetricService>();
             services.AddTransient<IWaterMassMetricService, WaterMassMetricService>();

@@ -17,7 +17,7 @@ public class MetricTests
         (GlobalMetricShared.Gender, GlobalMetricShared.Age) = ("M", 30);
         (GlobalMetricShared.UnitFormula, GlobalMetricShared.UnitSymbol, GlobalMetricShared.UnitName) = (2.20462f, "lb", "lb");
         var collection = new ServiceCollection();
-        collection.ConfigureMetriceServices();
+        collection.ConfigureMetricServices();
         services = collection.BuildServiceProvider();
     }
 
@@ -108,9 +108,9 @@ public class MetricTests
     {
         var done = new Goal { StartValue = 85, TargetValue = 80, CompletedDate = new DateTime(2024, 2, 1), SecondryMetricTypeId = 180 };
         var weight = Get<IWeightMetricService>().GetGoalViewModel(At(3, 1, 80, 25, 180), [new Goal { StartValue = 82, TargetValue = 75 }, done]);
-        Assert.Equal((true, true, "165.35lb", 165.35f), (weight.HasGoal, weight.HasComplated, weight.GoalLabelValue, weight.Goal.TargetValueInUnit));
+        Assert.Equal((true, true, "165.35lb", 165.35f), (weight.HasGoal, weight.HasCompleted, weight.GoalLabelValue, weight.Goal.TargetValueInUnit));
         var completed = Assert.Single(weight.CompletedGoals);
-        Assert.Equal(("Goal Completed", "176.37lb", Green), (completed.ButtonLabel, completed.TargetValueInUnitWithSymbo, completed.WheelProperties.ValueColour));
+        Assert.Equal(("Goal Completed", "176.37lb", Green), (completed.ButtonLabel, completed.TargetValueInUnitWithSymbol, completed.WheelProperties.ValueColour));
 
         var bone = Get<IBoneMassMetricService>().GetGoalViewModel(At(3, 1, 80, 7, 3.6f), []);
         // The placeholder goal is stored in kg, so the pound user is offered the latest value once converted.
