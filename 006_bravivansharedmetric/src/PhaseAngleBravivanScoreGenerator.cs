@@ -143,9 +143,9 @@ public class PhaseAngleBravivanScoreGenerator : BaseScoreGenerator, IScoreGenera
 
         // An average angle of 12 maps to 100. For example, 6.0 gives (6 / 12) * 100 = 50. Values
         // above 12 give scores above 100.
-        var scoreCalulated = (lastReadingValue.Value / 12) * 100;
+        var scoreCalculated = (lastReadingValue.Value / 12) * 100;
         BravivanScoreItem.MetricItems.Add(new BravivanScoreMetricItemModel { LastValue = lastReadingValue.Value });
-        BravivanScoreItem.Score = (int)(float.Round(scoreCalulated));
+        BravivanScoreItem.Score = (int)(float.Round(scoreCalculated));
 
         // Each previous value was already coalesced to a non-null number above, so this block runs
         // whenever the method gets this far.

@@ -12,7 +12,7 @@ public class PhaseAngleMetricService : BaseMetricService, IPhaseAngleMetricServi
 
     public PhaseAngleMetricService()
     {
-        _wheelGenerator = new PhangeAngleWheelGenerator();
+        _wheelGenerator = new PhaseAngleWheelGenerator();
         MetricTypes=
             [
                 (byte)BodyMetricType.PhaseAngleLeftArm, (byte)BodyMetricType.PhaseAngleRightArm,
@@ -68,7 +68,7 @@ public class PhaseAngleMetricService : BaseMetricService, IPhaseAngleMetricServi
 
             // The score is taken from the already filled model, so the substitution above has to
             // happen before this call.
-            phaseAngle.PhaseAngleScore = CalcuatePhaseAngle(phaseAngle);
+            phaseAngle.PhaseAngleScore = CalculatePhaseAngle(phaseAngle);
             phaseAngle.PhaseAngleScoreAsStr = phaseAngle.PhaseAngleScore.ToString("0.0");
             if (phaseAngle.PhaseAngleScore != 0)
                 data.Add(phaseAngle);
@@ -82,23 +82,23 @@ public class PhaseAngleMetricService : BaseMetricService, IPhaseAngleMetricServi
     /// Averages only the non-zero angles. Example: 5.0, 6.0 and 7.0 with the rest zero give 18.0 /
     /// 3 = 6.0; all zero returns 0 and avoids dividing by zero.
     /// </summary>
-    private float CalcuatePhaseAngle(PhaseAngleModel phaseangle)
+    private float CalculatePhaseAngle(PhaseAngleModel phaseAngle)
     {
         var numOfReading = 0;
 
-        if (phaseangle.PhaseAngleRightLegRightArm == 0) phaseangle.PhaseAngleRightLegRightArm = phaseangle.PhaseAngleLeftLegLeftArm;
+        if (phaseAngle.PhaseAngleRightLegRightArm == 0) phaseAngle.PhaseAngleRightLegRightArm = phaseAngle.PhaseAngleLeftLegLeftArm;
 
-        if (phaseangle.PhaseAngleLeftArm != 0) numOfReading++;
-        if (phaseangle.PhaseAngleRightArm != 0) numOfReading++;
-        if (phaseangle.PhaseAngleLeftLegLeftArm != 0) numOfReading++;
-        if (phaseangle.PhaseAngleRightLegRightArm != 0) numOfReading++;
-        if (phaseangle.PhaseAngleLeftLeg != 0) numOfReading++;
-        if (phaseangle.PhaseAngleRightLeg != 0) numOfReading++;
-        if (phaseangle.PhaseAngleRightLegLeftLeg != 0) numOfReading++;
-        var totalPhaseAngle = phaseangle.PhaseAngleLeftArm + phaseangle.PhaseAngleRightArm +
-                              phaseangle.PhaseAngleLeftLegLeftArm + phaseangle.PhaseAngleRightLegRightArm +
-                              phaseangle.PhaseAngleLeftLeg
-                              + phaseangle.PhaseAngleRightLeg + phaseangle.PhaseAngleRightLegLeftLeg;
+        if (phaseAngle.PhaseAngleLeftArm != 0) numOfReading++;
+        if (phaseAngle.PhaseAngleRightArm != 0) numOfReading++;
+        if (phaseAngle.PhaseAngleLeftLegLeftArm != 0) numOfReading++;
+        if (phaseAngle.PhaseAngleRightLegRightArm != 0) numOfReading++;
+        if (phaseAngle.PhaseAngleLeftLeg != 0) numOfReading++;
+        if (phaseAngle.PhaseAngleRightLeg != 0) numOfReading++;
+        if (phaseAngle.PhaseAngleRightLegLeftLeg != 0) numOfReading++;
+        var totalPhaseAngle = phaseAngle.PhaseAngleLeftArm + phaseAngle.PhaseAngleRightArm +
+                              phaseAngle.PhaseAngleLeftLegLeftArm + phaseAngle.PhaseAngleRightLegRightArm +
+                              phaseAngle.PhaseAngleLeftLeg
+                              + phaseAngle.PhaseAngleRightLeg + phaseAngle.PhaseAngleRightLegLeftLeg;
         if (numOfReading == 0) return 0;
         // Rounding goes through decimal to one place, so 6.25 becomes 6.2 under the default
         // banker's rounding.
@@ -143,7 +143,7 @@ public class PhaseAngleMetricService : BaseMetricService, IPhaseAngleMetricServi
     {
         // The averages are wrapped as one reading so the same scoring path as real readings is
         // used; First() throws if every average is zero.
-        var measurements = new List<Reading>()
+        var readings = new List<Reading>()
         {
             new()
             {
@@ -155,20 +155,20 @@ public class PhaseAngleMetricService : BaseMetricService, IPhaseAngleMetricServi
             }
         };
 
-        var avergaePhaseAngle = GetIndexData<PhaseAngleModel>(measurements).First();
+        var averagePhaseAngle = GetIndexData<PhaseAngleModel>(readings).First();
 
         return GetMetricWheel(new WheelRequestModel
         {
-            MetricValue = avergaePhaseAngle.PhaseAngleScore
+            MetricValue = averagePhaseAngle.PhaseAngleScore
         });
     }
 
     public override TrackViewModel GetTrackViewModel(List<Reading> readings, int maxYear, int minYear,int currentYear)
     {
-        var phaseangles = GetIndexData<PhaseAngleModel>(readings);
+        var phaseAngles = GetIndexData<PhaseAngleModel>(readings);
 
         var model = new TrackViewModel();
-        var trackModels = phaseangles.Select(m => new TrackModel
+        var trackModels = phaseAngles.Select(m => new TrackModel
         {
             Id = m.ReadingId,
             Date = m.Date,

@@ -6,7 +6,7 @@ namespace bravivan.shared.metric;
 /// <summary>
 /// Dial with a fixed 0 to 12 scale drawn entirely in the track colour.
 /// </summary>
-public class PhangeAngleWheelGenerator : IRatingWheelGenerator
+public class PhaseAngleWheelGenerator : IRatingWheelGenerator
 {
     #region Properties
     public float MetricValue { get; set; }
