@@ -114,9 +114,9 @@ namespace bravivan.shared.metric
             result.WheelLabel = "Bone";
             foreach (var goal in result.CompletedGoals.ToList())
             {
-                if (goal.Goal.SecondryMetricTypeId != null)
+                if (goal.Goal.SecondaryMetricValue != null)
                 {
-                    goal.WheelProperties = GetMetricWheel(new WheelRequestModel() { MetricValue = goal.Goal.TargetValue, Weight = goal.Goal.SecondryMetricTypeId }).Properties;
+                    goal.WheelProperties = GetMetricWheel(new WheelRequestModel() { MetricValue = goal.Goal.TargetValue, Weight = goal.Goal.SecondaryMetricValue }).Properties;
                 }
                 else
                 {
@@ -236,7 +236,7 @@ namespace bravivan.shared.metric
         }
 
         /// <summary>
-        /// Completed goals without a secondary metric id are removed. Iterating a ToList copy makes
+        /// Completed goals without a secondary metric value are removed. Iterating a ToList copy makes
         /// that removal safe during the loop.
         /// </summary>
         public GoalViewModel GetGoalViewModel(Reading latestReading, List<Goal> goals)
@@ -253,15 +253,15 @@ namespace bravivan.shared.metric
             result.WheelLabel = "Fat Free";
             foreach (var goal in result.CompletedGoals.ToList())
             {
-                if (goal.Goal.SecondryMetricTypeId != null)
+                if (goal.Goal.SecondaryMetricValue != null)
                 {
-                    // The secondary metric id is passed as the weight, so the target wheel is
+                    // The secondary metric value is passed as the weight, so the target wheel is
                     // computed against that stored value.
                     var lean1 = GetMetricWheel(new()
                     {
                         Age = GlobalMetricShared.Age,
                         MetricValue = goal.Goal.TargetValue,
-                        Weight = goal.Goal.SecondryMetricTypeId,
+                        Weight = goal.Goal.SecondaryMetricValue,
                     });
                     goal.WheelProperties = lean1.Properties;
                 }

@@ -220,15 +220,15 @@ namespace bravivan.shared.metric
             // loop.
             foreach (var item in result.CompletedGoals.ToList())
             {
-                // Completed goals with no SecondryMetricTypeId are dropped from the result.
-                if (!item.Goal.SecondryMetricTypeId.HasValue) { result.CompletedGoals.Remove(item); continue; }
+                // Completed goals with no SecondaryMetricValue are dropped from the result.
+                if (!item.Goal.SecondaryMetricValue.HasValue) { result.CompletedGoals.Remove(item); continue; }
                 // Each remaining completed goal gets its own wheel, drawn at the goal's target
                 // value.
                 var progressInBase = GetMetricWheel(new WheelRequestModel
                 {
                     Age = GlobalMetricShared.Age,
                     MetricValue = item.Goal.TargetValue,
-                    Weight = item.Goal.SecondryMetricTypeId
+                    Weight = item.Goal.SecondaryMetricValue
                 });
                 item.WheelProperties = progressInBase.Properties;
             }

@@ -68,6 +68,6 @@ namespace bravivan.shared.metric
         public float TargetValue { get; set; }
         public DateTime StartDate { get; set; }
         public DateTime? CompletedDate { get; set; }
-        public float? SecondryMetricTypeId { get; set; }
+        public float? SecondaryMetricValue { get; set; }
     }
 }

@@ -106,12 +106,12 @@ public class MetabolicAgeMetricService : BaseMetricService,
         // Remove the goals with no age
         foreach (var goalModel in goalViewModel.CompletedGoals.ToList())
         {
-            if (goalModel.Goal.SecondryMetricTypeId != null)
+            if (goalModel.Goal.SecondaryMetricValue != null)
             {
                 var goalWheel = GetMetricWheel(new WheelRequestModel
                 {
                     MetricValue = goalModel.Goal.TargetValue,
-                    Age         = (int)goalModel.Goal.SecondryMetricTypeId.Value
+                    Age         = (int)goalModel.Goal.SecondaryMetricValue.Value
                 });
 
                 goalModel.WheelProperties = goalWheel.Properties;

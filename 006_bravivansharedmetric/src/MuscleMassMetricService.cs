@@ -303,13 +303,13 @@ public class MuscleMassMetricService : BaseMetricService,
         // Remove the goals with no weight
         foreach (var goalModel in goalViewModel.CompletedGoals.ToList())
         {
-            if (goalModel.Goal.SecondryMetricTypeId != null)
+            if (goalModel.Goal.SecondaryMetricValue != null)
             {
                 var goalWheel = GetMetricWheel(new WheelRequestModel
                                                {
                                                    Age = GlobalMetricShared.Age,
                                                    MetricValue = goalModel.Goal.TargetValue,
-                                                   Weight        = goalModel.Goal.SecondryMetricTypeId.Value
+                                                   Weight        = goalModel.Goal.SecondaryMetricValue.Value
                                                });
 
                 goalModel.WheelProperties = goalWheel.Properties;

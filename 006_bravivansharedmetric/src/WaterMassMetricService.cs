@@ -157,14 +157,14 @@ namespace bravivan.shared.metric
             // inside it.
             foreach (var completedGoal in goalModel.CompletedGoals.ToList())
             {
-                // For water goals, SecondryMetricTypeId is passed as the weight for the goal
+                // For water goals, SecondaryMetricValue is passed as the weight for the goal
                 // wheel. Goals without it are dropped from the completed list.
-                if (completedGoal.Goal.SecondryMetricTypeId.HasValue)
+                if (completedGoal.Goal.SecondaryMetricValue.HasValue)
                 {
                     var wheel = GetMetricWheel(new WheelRequestModel
                     {
                         MetricValue = completedGoal.Goal.TargetValue,
-                        Weight = completedGoal.Goal.SecondryMetricTypeId
+                        Weight = completedGoal.Goal.SecondaryMetricValue
                     });
                     completedGoal.WheelProperties = wheel.Properties;
                 }

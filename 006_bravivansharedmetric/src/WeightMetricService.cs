@@ -83,14 +83,14 @@ namespace bravivan.shared.metric
             goalModel.WheelLabel = "Weight";
             foreach (var completedGoal in goalModel.CompletedGoals.ToList())
             {
-                if (completedGoal.Goal.SecondryMetricTypeId.HasValue)
+                if (completedGoal.Goal.SecondaryMetricValue.HasValue)
                 {
-                    // For weight goals, SecondryMetricTypeId is supplied as the height for the
+                    // For weight goals, SecondaryMetricValue is supplied as the height for the
                     // goal wheel.
                     var wheel = GetMetricWheel(new WheelRequestModel
                     {
                         MetricValue = completedGoal.Goal.TargetValue,
-                        Height = completedGoal.Goal.SecondryMetricTypeId
+                        Height = completedGoal.Goal.SecondaryMetricValue
                     });
                     completedGoal.WheelProperties = wheel.Properties;
                 }

@@ -106,7 +106,7 @@ public class MetricTests
     [Fact]
     public void Goal_views_hold_the_open_goal_and_completed_goals_with_their_wheels()
     {
-        var done = new Goal { StartValue = 85, TargetValue = 80, CompletedDate = new DateTime(2024, 2, 1), SecondryMetricTypeId = 180 };
+        var done = new Goal { StartValue = 85, TargetValue = 80, CompletedDate = new DateTime(2024, 2, 1), SecondaryMetricValue = 180 };
         var weight = Get<IWeightMetricService>().GetGoalViewModel(At(3, 1, 80, 25, 180), [new Goal { StartValue = 82, TargetValue = 75 }, done]);
         Assert.Equal((true, true, "165.35lb", 165.35f), (weight.HasGoal, weight.HasCompleted, weight.GoalLabelValue, weight.Goal.TargetValueInUnit));
         var completed = Assert.Single(weight.CompletedGoals);

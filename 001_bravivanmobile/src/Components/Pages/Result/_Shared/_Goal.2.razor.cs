@@ -59,7 +59,7 @@ public partial class _Goal : ComponentBase
 
             if (SecondryBodyMetricTypeId.HasValue)
             {
-                _goal.SecondryMetricTypeId = await readingService.GetMesurementForGoalAsync(goal.StartDate, SecondryBodyMetricTypeId.Value);
+                _goal.SecondaryMetricValue = await readingService.GetMesurementForGoalAsync(goal.StartDate, SecondryBodyMetricTypeId.Value);
             }
             metricGoals.Add(_goal);
         }
