@@ -70,8 +70,8 @@ namespace bravivan.shared.metric
             {
                 // Goal targets are stored in the same unit as readings, so they feed the wheel
                 // directly.
-                var c = GetMetricWheel(new WheelRequestModel { MetricValue = g.Goal.TargetValue });
-                g.WheelProperties = c.Properties;
+                var goalWheel = GetMetricWheel(new WheelRequestModel { MetricValue = g.Goal.TargetValue });
+                g.WheelProperties = goalWheel.Properties;
             }
             return viewModel;
         }

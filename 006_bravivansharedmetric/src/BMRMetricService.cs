@@ -52,9 +52,9 @@ namespace bravivan.shared.metric
         {
             // This overwrites the caller's request, so passing the same request twice would
             // convert it twice.
-            request.MetricValue = MeasurementHelper.ConvertJoulToCal(request.MetricValue);
+            request.MetricValue = MeasurementHelper.ConvertJouleToCal(request.MetricValue);
             // The previous value is converted too, so the change is computed in kilocalories.
-            request.PreviousMetricValue = MeasurementHelper.ConvertJoulToCal(request.PreviousMetricValue);
+            request.PreviousMetricValue = MeasurementHelper.ConvertJouleToCal(request.PreviousMetricValue);
             _wheelGenerator.MetricValue = request.MetricValue;
             return MetricWheel(_wheelGenerator, request);
         }
@@ -65,14 +65,14 @@ namespace bravivan.shared.metric
         /// </summary>
         public override string GetValueInUnitAsStr(float value)
         {
-            value = MeasurementHelper.ConvertJoulToCal(value);
+            value = MeasurementHelper.ConvertJouleToCal(value);
             return base.GetValueInUnitAsStr(value);
         }
 
         public override float GetValueInUnit(float value)
         {
             // Converted before rounding, so DigitToRound applies to the kilocalorie value.
-            value = MeasurementHelper.ConvertJoulToCal(value);
+            value = MeasurementHelper.ConvertJouleToCal(value);
             return base.GetValueInUnit(value);
         }
 
@@ -87,8 +87,8 @@ namespace bravivan.shared.metric
             {
                 // Goal targets are held in kilocalories, so they are turned back into joules
                 // because GetMetricWheel converts its input again.
-                var c = GetMetricWheel(new WheelRequestModel { MetricValue = MeasurementHelper.ConvertCalToJoul(g.Goal.TargetValue) });
-                g.WheelProperties = c.Properties;
+                var goalWheel = GetMetricWheel(new WheelRequestModel { MetricValue = MeasurementHelper.ConvertCalToJoule(g.Goal.TargetValue) });
+                g.WheelProperties = goalWheel.Properties;
             }
             return viewModel;
         }

@@ -198,11 +198,10 @@ namespace bravivan.shared.metric
             for (var i = 0; i < readings.Count; i++)
             {
                 var reading = readings[i];
-                // The name reads backwards: this is true for the last element, which is the oldest
-                // visit, so it has no previous value.
-                var isFirst = i + 1 == readings.Count;
+                // The last element is the oldest visit, so it has no previous value.
+                var isLast = i + 1 == readings.Count;
                 var massMeasure = reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.FatFreeMass)?.BodyMetricValue;
-                float? previousMassMeasurement = isFirst ? null : readings[i + 1].Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.FatFreeMass)?.BodyMetricValue;
+                float? previousMassMeasurement = isLast ? null : readings[i + 1].Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.FatFreeMass)?.BodyMetricValue;
                 var weightMeasure = reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.BodyWeight)?.BodyMetricValue;
                 if (massMeasure != null && weightMeasure != null)
                 {
@@ -257,13 +256,13 @@ namespace bravivan.shared.metric
                 {
                     // The secondary metric value is passed as the weight, so the target wheel is
                     // computed against that stored value.
-                    var lean1 = GetMetricWheel(new()
+                    var goalWheel = GetMetricWheel(new()
                     {
                         Age = GlobalMetricShared.Age,
                         MetricValue = goal.Goal.TargetValue,
                         Weight = goal.Goal.SecondaryMetricValue,
                     });
-                    goal.WheelProperties = lean1.Properties;
+                    goal.WheelProperties = goalWheel.Properties;
                 }
                 else
                 {

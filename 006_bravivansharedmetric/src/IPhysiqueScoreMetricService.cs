@@ -20,5 +20,5 @@ public interface IPhysiqueScoreMetricService
     /// <summary>
     /// Muscle score goals and fat goals are passed separately.
     /// </summary>
-    PhysiqueScoreGoalViewModel GetGoalViewModel(Reading latestReading, List<Goal> muscleScoreGaols, List<Goal> fatGaols);
+    PhysiqueScoreGoalViewModel GetGoalViewModel(Reading latestReading, List<Goal> muscleScoreGoals, List<Goal> fatGoals);
 }

@@ -63,54 +63,54 @@ public class MeasurementHelper
     /// <summary>
     /// Gets the change between two metric values.
     /// </summary>
-    /// <param name="oldVaue">The old value.</param>
+    /// <param name="oldValue">The old value.</param>
     /// <param name="newValue">The new value.</param>
     /// <returns>The metric change between the two values.</returns>
-    public static float? GetMetricChange(float? oldVaue, float? newValue)
+    public static float? GetMetricChange(float? oldValue, float? newValue)
     {
         // Null is returned when either side is missing, so no change is shown instead of a change
         // from 0.
-        if (newValue == null || oldVaue == null)
+        if (newValue == null || oldValue == null)
         {
             return null;
         }
         // The result is positive when the value rose.
-        return newValue - oldVaue;
+        return newValue - oldValue;
     }
 
     /// <summary>
     /// Converts kilojoules to kilocalories.
     /// </summary>
-    /// <param name="kjoul">The kjoul value.</param>
-    /// <returns>The conversion of kjoul to cal.</returns>
-    public static float? ConvertJoulToCal(float? kjoul)
+    /// <param name="kilojoules">The value in kilojoules.</param>
+    /// <returns>The value in kilocalories.</returns>
+    public static float? ConvertJouleToCal(float? kilojoules)
     {
-        if (kjoul == null)
+        if (kilojoules == null)
         {
             return null;
         }
         // 1 kJ ≈ 0.239 kcal. For example, 100 kJ gives about 23.9 kcal.
-        return kjoul * 0.23900573F;
+        return kilojoules * 0.23900573F;
     }
 
     /// <summary>
     /// Converts kilojoules to kilocalories.
     /// </summary>
-    /// <param name="kjoul">The kjoul value.</param>
-    /// <returns>The conversion of kjoul to cal.</returns>
-    public static float ConvertJoulToCal(float kjoul)
+    /// <param name="kilojoules">The value in kilojoules.</param>
+    /// <returns>The value in kilocalories.</returns>
+    public static float ConvertJouleToCal(float kilojoules)
     {
-        return kjoul * 0.23900573F;
+        return kilojoules * 0.23900573F;
     }
 
     /// <summary>
     /// Converts kilocalories to kilojoules.
     /// </summary>
     /// <param name="cal">The cal value.</param>
-    /// <returns>The conversion of cal to kjoul.</returns>
-    public static float ConvertCalToJoul(float cal)
+    /// <returns>The value in kilojoules.</returns>
+    public static float ConvertCalToJoule(float cal)
     {
-        // Dividing by the same factor keeps this the exact inverse of ConvertJoulToCal.
+        // Dividing by the same factor keeps this the exact inverse of ConvertJouleToCal.
         return cal / 0.23900573F;
     }
 

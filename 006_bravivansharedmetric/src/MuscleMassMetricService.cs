@@ -55,7 +55,7 @@ public class MuscleMassMetricService : BaseMetricService,
 
         for (var i = 0; i < readings.Count(); ++i)
         {
-            var measurement = readings[i].Measurements;
+            var measurements = readings[i].Measurements;
 
             float? previousLeftArmMuscleMass = default,
                    previousRightArmMuscleMass = default,
@@ -97,9 +97,9 @@ public class MuscleMassMetricService : BaseMetricService,
 
             // A reading with null measurements, or with no total muscle mass, produces no entry.
             // Its own values are still used as the previous values for the reading before it.
-            if (measurement != null)
+            if (measurements != null)
             {
-                var muscleMass = measurement.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.MuscleMass)
+                var muscleMass = measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.MuscleMass)
                                             ?.BodyMetricValue;
 
                 if (muscleMass == null)
@@ -108,20 +108,20 @@ public class MuscleMassMetricService : BaseMetricService,
                 }
 
                 // Weight may be missing. It is passed to the percentage helper as null.
-                var weight = measurement.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.BodyWeight)
+                var weight = measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.BodyWeight)
                                         ?.BodyMetricValue;
 
                 var model = new MuscleModel
                             {
-                                LeftArmMuscleMass = measurement                                 .FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.LeftArmMuscleMass)
+                                LeftArmMuscleMass = measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.LeftArmMuscleMass)
                                                     ?.BodyMetricValue,
-                                RightArmMuscleMass = measurement                                 .FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.RightArmMuscleMass)
+                                RightArmMuscleMass = measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.RightArmMuscleMass)
                                                      ?.BodyMetricValue,
-                                LeftLegMuscleMass = measurement                                 .FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.LeftLegMuscleMass)
+                                LeftLegMuscleMass = measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.LeftLegMuscleMass)
                                                     ?.BodyMetricValue,
-                                RightLegMuscleMass = measurement                                 .FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.RightLegMuscleMass)
+                                RightLegMuscleMass = measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.RightLegMuscleMass)
                                                      ?.BodyMetricValue,
-                                TrunkMuscleMass = measurement                                 .FirstOrDefault(a => a.BodyMetricTypeId
+                                TrunkMuscleMass = measurements.FirstOrDefault(a => a.BodyMetricTypeId
                                                                                                                    == (byte)BodyMetricType.TrunkMuscleMass)
                                                   ?.BodyMetricValue,
                                 MuscleMass           = muscleMass,

@@ -83,13 +83,13 @@ public class PhysiqueScoreMetricService : IPhysiqueScoreMetricService
         return model;
     }
 
-    public PhysiqueScoreGoalViewModel GetGoalViewModel(Reading latestReading, List<Goal>muscleScoreGaols, List<Goal> fatGaols)
+    public PhysiqueScoreGoalViewModel GetGoalViewModel(Reading latestReading, List<Goal>muscleScoreGoals, List<Goal> fatGoals)
     {
         var model = new PhysiqueScoreGoalViewModel
         {
             Latest = this.GetIndexData<PhysiqueScoreModel>(new List<Reading> { latestReading }).FirstOrDefault(),
-            GoalFat = fatGaols.FirstOrDefault(m => !m.CompletedDate.HasValue),
-            GoalMuscle = muscleScoreGaols.FirstOrDefault(m => !m.CompletedDate.HasValue),
+            GoalFat = fatGoals.FirstOrDefault(m => !m.CompletedDate.HasValue),
+            GoalMuscle = muscleScoreGoals.FirstOrDefault(m => !m.CompletedDate.HasValue),
             BodyPhysiqueRatings = this.GetPhysiqueRatings(GlobalMetricShared.Age),
         };
 
