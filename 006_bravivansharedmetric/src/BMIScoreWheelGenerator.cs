@@ -32,7 +32,7 @@ public class BMIScoreWheelGenerator : IRatingWheelGenerator
         var result = new WheelProperties();
 
         result.Min = 0;
-        result.Max = (float)50;
+        result.Max = 50;
 
         //Numbers
         const decimal step = 8.333333333333333333333333333M;

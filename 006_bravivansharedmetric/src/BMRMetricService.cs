@@ -127,7 +127,7 @@ namespace bravivan.shared.metric
                 Value = GetValueInUnit(m.Measurements.FirstOrDefault()!.BodyMetricValue)
             }).ToList();
 
-            var trackViewModel = new TrackViewModel
+            return new TrackViewModel
             {
                 Tracks = tracks,
                 MinYear = minYear,
@@ -136,7 +136,6 @@ namespace bravivan.shared.metric
                 MaxValue = tracks.Count > 0 ? tracks.Max(m => m.Value!.Value) : 0,
                 CurrentYear = currentYear
             };
-            return trackViewModel;
         }
     }
 }

@@ -37,7 +37,7 @@ namespace bravivan.shared.metric
             var valueInUnit = (float)Math.Round(request.MetricValue * UnitFormula, DigitToRound);
             // Change is derived from the unconverted values and multiplied by UnitFormula for display.
             var changeInUnit = MeasurementHelper.GetMetricChange(request.PreviousMetricValue, request.MetricValue);
-            var model = new BaseMeasurementWheelModel
+            return new BaseMeasurementWheelModel
             {
                 Date = request.CreatedDate ?? DateTime.Now,
                 Change = changeInUnit,
@@ -51,7 +51,6 @@ namespace bravivan.shared.metric
                 Percentage = request.Percentage,
                 PercentageAsStr = request.Percentage == null ? "" : request.Percentage.Value.ToString("0.0", new CultureInfo("en-GB"))
             };
-            return model;
         }
 
         public GoalViewModel SetGoalBase(List<Goal> goals, BaseMeasurementWheelModel latestWheel)
@@ -132,7 +131,7 @@ namespace bravivan.shared.metric
                 Value = GetValueInUnit(m.Measurements.FirstOrDefault()!.BodyMetricValue)
             }).ToList();
 
-            var trackViewModel = new TrackViewModel
+            return new TrackViewModel
             {
                 Tracks = tracks,
                 MinYear = minYear,
@@ -141,7 +140,6 @@ namespace bravivan.shared.metric
                 MaxValue = tracks.Count > 0 ? tracks.Max(m => m.Value!.Value) : 0,
                 CurrentYear = currentYear
             };
-            return trackViewModel;
         }
 
         /// <summary>

@@ -65,9 +65,7 @@ namespace bravivan.shared.metric
                 score.ScoreDateAsStr = score.ScoreDate.ToString("dd-MMM-yyyy HH:mm");
                 scores.Add(score);
             }
-            List<BravivanScoreModel> s = [];
-            s.AddRange(scores.OrderBy(m => m.ScoreDate));
-            scores = s;
+            scores = [.. scores.OrderBy(m => m.ScoreDate)];
 
 
 

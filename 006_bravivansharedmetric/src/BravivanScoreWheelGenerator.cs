@@ -30,7 +30,7 @@ namespace bravivan.shared.metric
             var result = new WheelProperties();
 
             result.Min = 0;
-            result.Max = (float)1000; 
+            result.Max = 1000; 
 
             //Colours
             result.ValueColour = GetRatingColourCode(MetricValue);

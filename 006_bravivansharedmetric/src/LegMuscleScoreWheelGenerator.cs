@@ -39,7 +39,7 @@ namespace bravivan.shared.metric
             var result = new WheelProperties();
 
             result.Min = 0;
-            result.Max = (float)150;
+            result.Max = 150;
 
             //Numbers
             for (int i = 0; i < 6; i++)

@@ -23,7 +23,7 @@ public class MeasurementHelper
         }
 
         // The result is rounded to 2 decimals. For example, 30 of 80 gives 37.5.
-        return (float)Math.Round((float)(metricValue.Value * 100 / bodyWeight.Value), 2);
+        return (float)Math.Round(metricValue.Value * 100 / bodyWeight.Value, 2);
     }
 
     /// <summary>
@@ -40,7 +40,7 @@ public class MeasurementHelper
         }
 
         // This is the inverse of GetMetricPercentage. For example, 37.5% of 80 gives 30.
-        return (float)Math.Round((float)(percentage.Value * bodyWeight.Value / 100), 2);
+        return (float)Math.Round(percentage.Value * bodyWeight.Value / 100, 2);
     }
 
     /// <summary>
@@ -57,7 +57,7 @@ public class MeasurementHelper
         }
 
         // The whole is recovered from a part and its share. For example, 30 at 37.5% gives 80.
-        return (float)Math.Round((float)(metricValue.Value / percentage.Value * 100), 2);
+        return (float)Math.Round(metricValue.Value / percentage.Value * 100, 2);
     }
 
     /// <summary>

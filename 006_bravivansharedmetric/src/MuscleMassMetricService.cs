@@ -125,7 +125,7 @@ public class MuscleMassMetricService : BaseMetricService,
                                                                                                                    == (byte)BodyMetricType.TrunkMuscleMass)
                                                   ?.BodyMetricValue,
                                 MuscleMass           = muscleMass,
-                                MusclePercentage     = (float)MeasurementHelper.GetMetricPercentage(weight, muscleMass),
+                                MusclePercentage     = MeasurementHelper.GetMetricPercentage(weight, muscleMass),
                                 PreviousLeftArmMuscleMass  = previousLeftArmMuscleMass,
                                 PreviousRightArmMuscleMass = previousRightArmMuscleMass,
                                 PreviousLeftLegMuscleMass  = previousLeftLegMuscleMass,

@@ -34,7 +34,7 @@ public class PhaseAngleWheelGenerator : IRatingWheelGenerator
         var result = new WheelProperties();
 
         result.Min = 0;
-        result.Max = (float)12;
+        result.Max = 12;
 
         //Colours
         result.ValueColour = GetRatingColourCode();

@@ -71,8 +71,7 @@ public class PhysiqueScoreBravivanScoreGenerator : BaseScoreGenerator, IScoreGen
 
         // The score is the numeric physique type scaled by 11. For example, type 9 gives 99.
         // Unknown yields its own enum value times 11.
-        int score = 11 * (int)physiqueScore.PhysiqueScoreType;
-        BravivanScoreItem.Score = (int)(decimal.Round(score));
+        BravivanScoreItem.Score = 11 * (int)physiqueScore.PhysiqueScoreType;
 
         float? previousWeight = GetMetricValue(measurements, (byte)BodyMetricType.BodyWeight, previousReadingId);
         float? previousFat = GetMetricValue(measurements, (byte)BodyMetricType.FatMass, previousReadingId);

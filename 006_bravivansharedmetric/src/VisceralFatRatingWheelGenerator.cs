@@ -30,7 +30,7 @@ public class VisceralFatRatingWheelGenerator : IRatingWheelGenerator
         var result = new WheelProperties();
 
         result.Min = 0;
-        result.Max = (float)59;
+        result.Max = 59;
 
         //Numbers
         const decimal step = 9.833333333333333333333333333M;

@@ -69,7 +69,7 @@ namespace bravivan.shared.metric
                 // null rather than throwing.
                 var bodyweight = reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.BodyWeight)?.BodyMetricValue;
                 var mass = reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.WaterMass)?.BodyMetricValue;
-                var previousWaterMass = isLastIndex ? (float?)null : readings[i + 1].Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.WaterMass)?.BodyMetricValue;
+                var previousWaterMass = isLastIndex ? null : readings[i + 1].Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.WaterMass)?.BodyMetricValue;
                 var waterModel = new WaterModel
                 {
                     ExtraCellularWaterMass = reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.ExtraCellularWaterMass)?.BodyMetricValue,
