@@ -1,5 +1,3 @@
-using Microsoft.Extensions.DependencyInjection;
-
 namespace bravivan.shared.metric;
 
 public class BravivanScoreGenerator : IBravivanScoreGenerator

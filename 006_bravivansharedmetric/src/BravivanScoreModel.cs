@@ -1,4 +1,3 @@
-using bravivan.shared.constant.enums;
 using System.Collections.Generic;
 
 namespace bravivan.shared.metric

@@ -1,4 +1,3 @@
-using bravivan.shared.metric;
 using Microsoft.Extensions.DependencyInjection;
 
 namespace bravivan.shared.metric

@@ -1,5 +1,3 @@
-using bravivan.shared.constant.enums;
-
 namespace bravivan.shared.metric
 {
     /// <summary>
