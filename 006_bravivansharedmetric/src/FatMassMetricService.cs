@@ -36,7 +36,7 @@ namespace bravivan.shared.metric
             Interval = 5;
             Label = "Fat Mass:";
 
-            // These are the metric types this service reads. Mass is listed because the fat
+            // These are the metric types this service reads. BodyWeight is listed because the fat
             // percentage is worked out against body weight.
             MetricTypes = new byte[]
             {
@@ -204,7 +204,7 @@ namespace bravivan.shared.metric
 
         public GoalViewModel GetGoalViewModel(Reading latestReading, List<Goal> goals)
         {
-            // The latest reading must contain both Mass and FatMass. FirstOrDefault followed by a
+            // The latest reading must contain both BodyWeight and FatMass. FirstOrDefault followed by a
             // plain member access throws when either is missing.
             var latest = GetMetricWheel(new WheelRequestModel
             {
@@ -237,7 +237,7 @@ namespace bravivan.shared.metric
         }
 
         /// <summary>
-        /// The latest reading must contain FatMass and Mass, or the member access throws; a missing
+        /// The latest reading must contain FatMass and BodyWeight, or the member access throws; a missing
         /// Height gives 0.
         /// </summary>
         public CompareViewModel GetCompareViewModel(Reading latestReading)

@@ -94,7 +94,7 @@ namespace bravivan.shared.metric
 
 
         /// <summary>
-        /// The latest reading must contain a SegmentalMuscleScore, or the member access throws.
+        /// The latest reading must contain a LegMuscleScore, or the member access throws.
         /// </summary>
         public GoalViewModel GetGoalViewModel(Reading latestReading, List<Goal> goals)
         {
@@ -123,7 +123,7 @@ namespace bravivan.shared.metric
         }
 
         /// <summary>
-        /// The latest reading must contain SegmentalMuscleScore; a missing Height gives 0.
+        /// The latest reading must contain LegMuscleScore; a missing Height gives 0.
         /// </summary>
         public CompareViewModel GetCompareViewModel(Reading latestReading)
         {

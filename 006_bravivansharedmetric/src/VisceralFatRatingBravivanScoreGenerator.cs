@@ -12,7 +12,7 @@ public class VisceralFatRatingBravivanScoreGenerator : BaseScoreGenerator, IScor
     /// </summary>
     public VisceralFatRatingBravivanScoreGenerator(int sortIndex) : base(sortIndex, "visceral-fat-rating", "0")
     {
-        // Only VisceralLevel is registered. The rating table is read from RatingConfig.
+        // Only VisceralFatRating is registered. The rating table is read from RatingConfig.
         BodyMetricTypes.Add((byte)BodyMetricType.VisceralFatRating);
     }
 
