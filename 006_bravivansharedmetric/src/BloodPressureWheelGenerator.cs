@@ -78,26 +78,26 @@ namespace bravivan.shared.metric
             }
             var val = 0;
             var maxVal = 0f;
-            var endVal = 0f;
-            // maxVal is the segment count of the user's colour block and endVal its starting
+            var startVal = 0f;
+            // maxVal is the segment count of the user's colour block and startVal its starting
             // offset. These must match the segment loops above.
             switch (userRating.Colour)
             {
                 case MeasurementColour.Red:
                     maxVal = 37f;
-                    endVal = 36f;
+                    startVal = 36f;
                     break;
                 case MeasurementColour.Yellow:
                     maxVal = 15f;
-                    endVal = 21f;
+                    startVal = 21f;
                     break;
                 case MeasurementColour.Amber:
                     maxVal = 16f;
-                    endVal = 5f;
+                    startVal = 5f;
                     break;
                 case MeasurementColour.Green:
                     maxVal = 5f;
-                    endVal = 0f;
+                    startVal = 0f;
                     break;
             }
             var minDiastolic = RatingConfig.BloodPressure.Min(m => m.DiastolicValueFrom);
@@ -126,7 +126,7 @@ namespace bravivan.shared.metric
             {
                 val = ((int)(systolicDiff / (systolicTo - systolicFrom) * maxVal) + (int)(diastolicDiff / (diastolicTo - diastolicFrom) * maxVal)) / 2;
             }
-            wheelProperties.Value = val + endVal;
+            wheelProperties.Value = val + startVal;
             return wheelProperties;
         }
     }
