@@ -52,9 +52,9 @@ namespace bravivan.shared.metric
         {
             // This overwrites the caller's request, so passing the same request twice would
             // convert it twice.
-            request.MetricValue = MeasurementHelper.ConvertJoulToCal(request.MetricValue);
+            request.MetricValue = MeasurementHelper.ConvertJouleToCal(request.MetricValue);
             // The previous value is converted too, so the change is computed in kilocalories.
-            request.PreviousMetricValue = MeasurementHelper.ConvertJoulToCal(request.PreviousMetricValue);
+            request.PreviousMetricValue = MeasurementHelper.ConvertJouleToCal(request.PreviousMetricValue);
             _wheelGenerator.MetricValue = request.MetricValue;
             return MetricWheel(_wheelGenerator, request);
         }
@@ -65,14 +65,14 @@ namespace bravivan.shared.metric
         /// </summary>
         public override string GetValueInUnitAsStr(float value)
         {
-            value = MeasurementHelper.ConvertJoulToCal(value);
+            value = MeasurementHelper.ConvertJouleToCal(value);
             return base.GetValueInUnitAsStr(value);
         }
 
         public override float GetValueInUnit(float value)
         {
             // Converted before rounding, so DigitToRound applies to the kilocalorie value.
-            value = MeasurementHelper.ConvertJoulToCal(value);
+            value = MeasurementHelper.ConvertJouleToCal(value);
             return base.GetValueInUnit(value);
         }
 
@@ -87,13 +87,13 @@ namespace bravivan.shared.metric
             {
                 // Goal targets are held in kilocalories, so they are turned back into joules
                 // because GetMetricWheel converts its input again.
-                var c = GetMetricWheel(new WheelRequestModel { MetricValue = MeasurementHelper.ConvertCalToJoul(g.Goal.TargetValue) });
-                g.WheelProperties = c.Properties;
+                var goalWheel = GetMetricWheel(new WheelRequestModel { MetricValue = MeasurementHelper.ConvertCalToJoule(g.Goal.TargetValue) });
+                g.WheelProperties = goalWheel.Properties;
             }
             return viewModel;
         }
 
-        public CompareViewModel GetGompareViewModel(Reading latestReading)
+        public CompareViewModel GetCompareViewModel(Reading latestReading)
         {
             var height = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.Height)?.BodyMetricValue ?? 0;
             return new CompareViewModel
@@ -104,7 +104,7 @@ namespace bravivan.shared.metric
             };
         }
 
-        public BaseMeasurementWheelModel? GetGompareWheel(List<Tuple<byte, float>> averages, int age, float height)
+        public BaseMeasurementWheelModel? GetCompareWheel(List<Tuple<byte, float>> averages, int age, float height)
         {
             var bodyMetric = averages.FirstOrDefault(m => m.Item1 == (byte)BodyMetricType.BasalMetabolicRatekJ);
             if (bodyMetric == null) return null;
@@ -127,7 +127,7 @@ namespace bravivan.shared.metric
                 Value = GetValueInUnit(m.Measurements.FirstOrDefault()!.BodyMetricValue)
             }).ToList();
 
-            var trackViewModel = new TrackViewModel
+            return new TrackViewModel
             {
                 Tracks = tracks,
                 MinYear = minYear,
@@ -136,7 +136,6 @@ namespace bravivan.shared.metric
                 MaxValue = tracks.Count > 0 ? tracks.Max(m => m.Value!.Value) : 0,
                 CurrentYear = currentYear
             };
-            return trackViewModel;
         }
     }
 }

@@ -1,3 +1,5 @@
+using bravivan.shared.constant.enums;
+
 namespace bravivan.shared.metric
 {
     public interface IBoneMassMetricService : IBaseMetricService
@@ -9,8 +11,8 @@ namespace bravivan.shared.metric
     }
 
     /// <summary>
-    /// Bone mineral mass history, gauge and comparison views. Type 7 is the mass, 1 is the weight
-    /// and 25 is the height.
+    /// Bone mineral mass history, gauge and comparison views. BoneMass is the mass, BodyWeight the
+    /// weight and Height the height.
     /// </summary>
     public class BoneMassMetricService : BaseMetricService, IBoneMassMetricService
     {
@@ -28,10 +30,10 @@ namespace bravivan.shared.metric
             Label = "Bone Mineral Mass:";
 
             // The wheel needs both mass and weight, and comparison also needs the height reading.
-            MetricTypes = [7, 1];
-            CompareMetricTypes = [.. MetricTypes, 25];
+            MetricTypes = [(byte)BodyMetricType.BoneMass, (byte)BodyMetricType.BodyWeight];
+            CompareMetricTypes = [.. MetricTypes, (byte)BodyMetricType.Height];
             GoalMetricTypes = [.. MetricTypes];
-            TrackMetricTypes = [7];
+            TrackMetricTypes = [(byte)BodyMetricType.BoneMass];
         }
 
         /// <summary>
@@ -46,14 +48,14 @@ namespace bravivan.shared.metric
             for (int i = 0; i < readings.Count; i++)
             {
                 var reading = readings[i];
-                var massMeasure = reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == 7)?.BodyMetricValue;
-                var weightMeasure = reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == 1)?.BodyMetricValue;
+                var massMeasure = reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.BoneMass)?.BodyMetricValue;
+                var weightMeasure = reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.BodyWeight)?.BodyMetricValue;
 
                 if (massMeasure != null && weightMeasure != null)
                 {
                     // The final reading has no prior visit, so it has no change value and no
                     // arrow.
-                    float? previousMassMeasurement = (i + 1 == readings.Count) ? null : readings[i + 1].Measurements.FirstOrDefault(a => a.BodyMetricTypeId == 7)?.BodyMetricValue;
+                    float? previousMassMeasurement = (i + 1 == readings.Count) ? null : readings[i + 1].Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.BoneMass)?.BodyMetricValue;
 
                     var result = new BoneModel
                     {
@@ -105,16 +107,16 @@ namespace bravivan.shared.metric
         {
             var latest = GetMetricWheel(new WheelRequestModel()
             {
-                Weight = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == 1).BodyMetricValue,
-                MetricValue = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == 7).BodyMetricValue,
+                Weight = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.BodyWeight).BodyMetricValue,
+                MetricValue = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.BoneMass).BodyMetricValue,
             });
             var result = SetGoalBase(goals, latest);
             result.WheelLabel = "Bone";
             foreach (var goal in result.CompletedGoals.ToList())
             {
-                if (goal.Goal.SecondryMetricTypeId != null)
+                if (goal.Goal.SecondaryMetricValue != null)
                 {
-                    goal.WheelProperties = GetMetricWheel(new WheelRequestModel() { MetricValue = goal.Goal.TargetValue, Weight = goal.Goal.SecondryMetricTypeId }).Properties;
+                    goal.WheelProperties = GetMetricWheel(new WheelRequestModel() { MetricValue = goal.Goal.TargetValue, Weight = goal.Goal.SecondaryMetricValue }).Properties;
                 }
                 else
                 {
@@ -127,17 +129,17 @@ namespace bravivan.shared.metric
         /// Uses First-style lookups with no null guard, so the latest reading must contain mass and
         /// weight; a missing height gives 0.
         /// </summary>
-        public CompareViewModel GetGompareViewModel(Reading latestReading)
+        public CompareViewModel GetCompareViewModel(Reading latestReading)
         {
-            var height = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == 25)?.BodyMetricValue ?? 0;
+            var height = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.Height)?.BodyMetricValue ?? 0;
             return new CompareViewModel()
             {
                 Age = GlobalMetricShared.Age,
                 Height = height,
                 Latest = GetMetricWheel(new WheelRequestModel()
                 {
-                    MetricValue = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == 7).BodyMetricValue,
-                    Weight = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == 1).BodyMetricValue,
+                    MetricValue = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.BoneMass).BodyMetricValue,
+                    Weight = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.BodyWeight).BodyMetricValue,
                 })
 
             };
@@ -146,10 +148,10 @@ namespace bravivan.shared.metric
         /// Returns null when the averages lack either the mass or the weight entry. Age and height
         /// are not used here.
         /// </summary>
-        public BaseMeasurementWheelModel GetGompareWheel(List<Tuple<byte, float>> averages, int age, float height)
+        public BaseMeasurementWheelModel GetCompareWheel(List<Tuple<byte, float>> averages, int age, float height)
         {
-            var massAverage = averages.FirstOrDefault(m => m.Item1 == 7);
-            var weightAverage = averages.FirstOrDefault(m => m.Item1 == 1);
+            var massAverage = averages.FirstOrDefault(m => m.Item1 == (byte)BodyMetricType.BoneMass);
+            var weightAverage = averages.FirstOrDefault(m => m.Item1 == (byte)BodyMetricType.BodyWeight);
             if (massAverage == null || weightAverage == null)
             {
                 return null;
@@ -160,8 +162,8 @@ namespace bravivan.shared.metric
     }
 
     /// <summary>
-    /// Fat-free mass history, gauge, goal and comparison views. Type 4 is the mass and 1 is the
-    /// weight.
+    /// Fat-free mass history, gauge, goal and comparison views. FatFreeMass is the mass and BodyWeight
+    /// the weight.
     /// </summary>
     public class FatFreeMassMetricService : BaseMetricService, IFatFreeMassMetricService
     {
@@ -178,10 +180,10 @@ namespace bravivan.shared.metric
             DigitToRound = 2;
             Interval = 10;
             Label = "Total Fat Free Mass:";
-            MetricTypes = [4, 1];
-            CompareMetricTypes = [.. MetricTypes, 25];
+            MetricTypes = [(byte)BodyMetricType.FatFreeMass, (byte)BodyMetricType.BodyWeight];
+            CompareMetricTypes = [.. MetricTypes, (byte)BodyMetricType.Height];
             GoalMetricTypes = [.. MetricTypes];
-            TrackMetricTypes = [4];
+            TrackMetricTypes = [(byte)BodyMetricType.FatFreeMass];
 
         }
 
@@ -196,12 +198,11 @@ namespace bravivan.shared.metric
             for (var i = 0; i < readings.Count; i++)
             {
                 var reading = readings[i];
-                // The name reads backwards: this is true for the last element, which is the oldest
-                // visit, so it has no previous value.
-                var isFirst = i + 1 == readings.Count;
-                var massMeasure = reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == 4)?.BodyMetricValue;
-                float? previousMassMeasurement = isFirst ? null : readings[i + 1].Measurements.FirstOrDefault(a => a.BodyMetricTypeId == 4)?.BodyMetricValue;
-                var weightMeasure = reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == 1)?.BodyMetricValue;
+                // The last element is the oldest visit, so it has no previous value.
+                var isLast = i + 1 == readings.Count;
+                var massMeasure = reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.FatFreeMass)?.BodyMetricValue;
+                float? previousMassMeasurement = isLast ? null : readings[i + 1].Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.FatFreeMass)?.BodyMetricValue;
+                var weightMeasure = reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.BodyWeight)?.BodyMetricValue;
                 if (massMeasure != null && weightMeasure != null)
                 {
                     response.Add(GetMetricWheel(new WheelRequestModel()
@@ -234,7 +235,7 @@ namespace bravivan.shared.metric
         }
 
         /// <summary>
-        /// Completed goals without a secondary metric id are removed. Iterating a ToList copy makes
+        /// Completed goals without a secondary metric value are removed. Iterating a ToList copy makes
         /// that removal safe during the loop.
         /// </summary>
         public GoalViewModel GetGoalViewModel(Reading latestReading, List<Goal> goals)
@@ -243,25 +244,25 @@ namespace bravivan.shared.metric
             var lean = GetMetricWheel(new()
             {
                 Age = GlobalMetricShared.Age,
-                Weight = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == 1).BodyMetricValue,
-                MetricValue = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == 4).BodyMetricValue,
+                Weight = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.BodyWeight).BodyMetricValue,
+                MetricValue = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.FatFreeMass).BodyMetricValue,
             });
 
             var result = SetGoalBase(goals, lean);
             result.WheelLabel = "Fat Free";
             foreach (var goal in result.CompletedGoals.ToList())
             {
-                if (goal.Goal.SecondryMetricTypeId != null)
+                if (goal.Goal.SecondaryMetricValue != null)
                 {
-                    // The secondary metric id is passed as the weight, so the target wheel is
+                    // The secondary metric value is passed as the weight, so the target wheel is
                     // computed against that stored value.
-                    var lean1 = GetMetricWheel(new()
+                    var goalWheel = GetMetricWheel(new()
                     {
                         Age = GlobalMetricShared.Age,
                         MetricValue = goal.Goal.TargetValue,
-                        Weight = goal.Goal.SecondryMetricTypeId,
+                        Weight = goal.Goal.SecondaryMetricValue,
                     });
-                    goal.WheelProperties = lean1.Properties;
+                    goal.WheelProperties = goalWheel.Properties;
                 }
                 else
                 {
@@ -270,9 +271,9 @@ namespace bravivan.shared.metric
             }
             return result;
         }
-        public CompareViewModel GetGompareViewModel(Reading latestReading)
+        public CompareViewModel GetCompareViewModel(Reading latestReading)
         {
-            var height = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == 25)?.BodyMetricValue ?? 0;
+            var height = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.Height)?.BodyMetricValue ?? 0;
             return new CompareViewModel()
             {
                 Age = GlobalMetricShared.Age,
@@ -280,8 +281,8 @@ namespace bravivan.shared.metric
                 Latest = GetMetricWheel(new WheelRequestModel()
                 {
                     Age = GlobalMetricShared.Age,
-                    MetricValue = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == 4).BodyMetricValue,
-                    Weight = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == 1).BodyMetricValue,
+                    MetricValue = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.FatFreeMass).BodyMetricValue,
+                    Weight = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.BodyWeight).BodyMetricValue,
                 })
 
             };
@@ -290,10 +291,10 @@ namespace bravivan.shared.metric
         /// Returns null unless both the fat-free mass average and the weight average are present.
         /// Height is not used.
         /// </summary>
-        public BaseMeasurementWheelModel GetGompareWheel(List<Tuple<byte, float>> averages, int age, float height)
+        public BaseMeasurementWheelModel GetCompareWheel(List<Tuple<byte, float>> averages, int age, float height)
         {
-            var massAverage = averages.FirstOrDefault(m => m.Item1 == 4);
-            var weightAverage = averages.FirstOrDefault(m => m.Item1 == 1);
+            var massAverage = averages.FirstOrDefault(m => m.Item1 == (byte)BodyMetricType.FatFreeMass);
+            var weightAverage = averages.FirstOrDefault(m => m.Item1 == (byte)BodyMetricType.BodyWeight);
             if (massAverage == null || weightAverage == null)
             {
                 return null;

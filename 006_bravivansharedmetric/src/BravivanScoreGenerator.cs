@@ -1,5 +1,3 @@
-using Microsoft.Extensions.DependencyInjection;
-
 namespace bravivan.shared.metric;
 
 public class BravivanScoreGenerator : IBravivanScoreGenerator
@@ -51,7 +49,7 @@ public class BravivanScoreGenerator : IBravivanScoreGenerator
     /// Types are concatenated per generator, so a type used by several generators appears more than
     /// once.
     /// </summary>
-    public List<byte> GetBodiMetricTypes()
+    public List<byte> GetBodyMetricTypes()
     {
         var bodyMetricTypes = new List<byte>();
         ScoreGenerators.ForEach(m =>

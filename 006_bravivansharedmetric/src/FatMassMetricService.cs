@@ -36,7 +36,7 @@ namespace bravivan.shared.metric
             Interval = 5;
             Label = "Fat Mass:";
 
-            // These are the metric types this service reads. Mass is listed because the fat
+            // These are the metric types this service reads. BodyWeight is listed because the fat
             // percentage is worked out against body weight.
             MetricTypes = new byte[]
             {
@@ -204,7 +204,7 @@ namespace bravivan.shared.metric
 
         public GoalViewModel GetGoalViewModel(Reading latestReading, List<Goal> goals)
         {
-            // The latest reading must contain both Mass and FatMass. FirstOrDefault followed by a
+            // The latest reading must contain both BodyWeight and FatMass. FirstOrDefault followed by a
             // plain member access throws when either is missing.
             var latest = GetMetricWheel(new WheelRequestModel
             {
@@ -220,15 +220,15 @@ namespace bravivan.shared.metric
             // loop.
             foreach (var item in result.CompletedGoals.ToList())
             {
-                // Completed goals with no SecondryMetricTypeId are dropped from the result.
-                if (!item.Goal.SecondryMetricTypeId.HasValue) { result.CompletedGoals.Remove(item); continue; }
+                // Completed goals with no SecondaryMetricValue are dropped from the result.
+                if (!item.Goal.SecondaryMetricValue.HasValue) { result.CompletedGoals.Remove(item); continue; }
                 // Each remaining completed goal gets its own wheel, drawn at the goal's target
                 // value.
                 var progressInBase = GetMetricWheel(new WheelRequestModel
                 {
                     Age = GlobalMetricShared.Age,
                     MetricValue = item.Goal.TargetValue,
-                    Weight = item.Goal.SecondryMetricTypeId
+                    Weight = item.Goal.SecondaryMetricValue
                 });
                 item.WheelProperties = progressInBase.Properties;
             }
@@ -237,10 +237,10 @@ namespace bravivan.shared.metric
         }
 
         /// <summary>
-        /// The latest reading must contain FatMass and Mass, or the member access throws; a missing
+        /// The latest reading must contain FatMass and BodyWeight, or the member access throws; a missing
         /// Height gives 0.
         /// </summary>
-        public CompareViewModel GetGompareViewModel(Reading latestReading)
+        public CompareViewModel GetCompareViewModel(Reading latestReading)
         {
             var height = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.Height)?.BodyMetricValue ?? 0;
             return new CompareViewModel
@@ -259,7 +259,7 @@ namespace bravivan.shared.metric
         /// <summary>
         /// Averages are pairs of metric type id and value. The height argument is not used.
         /// </summary>
-        public BaseMeasurementWheelModel GetGompareWheel(List<Tuple<byte, float>> averages, int age, float height)
+        public BaseMeasurementWheelModel GetCompareWheel(List<Tuple<byte, float>> averages, int age, float height)
         {
             var measurement = averages.FirstOrDefault(m => m.Item1 == (byte)BodyMetricType.FatMass);
             var weight = averages.FirstOrDefault(m => m.Item1 == (byte)BodyMetricType.BodyWeight);

@@ -23,7 +23,7 @@ public class MeasurementHelper
         }
 
         // The result is rounded to 2 decimals. For example, 30 of 80 gives 37.5.
-        return (float)Math.Round((float)(metricValue.Value * 100 / bodyWeight.Value), 2);
+        return (float)Math.Round(metricValue.Value * 100 / bodyWeight.Value, 2);
     }
 
     /// <summary>
@@ -40,7 +40,7 @@ public class MeasurementHelper
         }
 
         // This is the inverse of GetMetricPercentage. For example, 37.5% of 80 gives 30.
-        return (float)Math.Round((float)(percentage.Value * bodyWeight.Value / 100), 2);
+        return (float)Math.Round(percentage.Value * bodyWeight.Value / 100, 2);
     }
 
     /// <summary>
@@ -57,60 +57,60 @@ public class MeasurementHelper
         }
 
         // The whole is recovered from a part and its share. For example, 30 at 37.5% gives 80.
-        return (float)Math.Round((float)(metricValue.Value / percentage.Value * 100), 2);
+        return (float)Math.Round(metricValue.Value / percentage.Value * 100, 2);
     }
 
     /// <summary>
     /// Gets the change between two metric values.
     /// </summary>
-    /// <param name="oldVaue">The old value.</param>
+    /// <param name="oldValue">The old value.</param>
     /// <param name="newValue">The new value.</param>
     /// <returns>The metric change between the two values.</returns>
-    public static float? GetMetricChange(float? oldVaue, float? newValue)
+    public static float? GetMetricChange(float? oldValue, float? newValue)
     {
         // Null is returned when either side is missing, so no change is shown instead of a change
         // from 0.
-        if (newValue == null || oldVaue == null)
+        if (newValue == null || oldValue == null)
         {
             return null;
         }
         // The result is positive when the value rose.
-        return newValue - oldVaue;
+        return newValue - oldValue;
     }
 
     /// <summary>
     /// Converts kilojoules to kilocalories.
     /// </summary>
-    /// <param name="kjoul">The kjoul value.</param>
-    /// <returns>The conversion of kjoul to cal.</returns>
-    public static float? ConvertJoulToCal(float? kjoul)
+    /// <param name="kilojoules">The value in kilojoules.</param>
+    /// <returns>The value in kilocalories.</returns>
+    public static float? ConvertJouleToCal(float? kilojoules)
     {
-        if (kjoul == null)
+        if (kilojoules == null)
         {
             return null;
         }
         // 1 kJ ≈ 0.239 kcal. For example, 100 kJ gives about 23.9 kcal.
-        return kjoul * 0.23900573F;
+        return kilojoules * 0.23900573F;
     }
 
     /// <summary>
     /// Converts kilojoules to kilocalories.
     /// </summary>
-    /// <param name="kjoul">The kjoul value.</param>
-    /// <returns>The conversion of kjoul to cal.</returns>
-    public static float ConvertJoulToCal(float kjoul)
+    /// <param name="kilojoules">The value in kilojoules.</param>
+    /// <returns>The value in kilocalories.</returns>
+    public static float ConvertJouleToCal(float kilojoules)
     {
-        return kjoul * 0.23900573F;
+        return kilojoules * 0.23900573F;
     }
 
     /// <summary>
     /// Converts kilocalories to kilojoules.
     /// </summary>
     /// <param name="cal">The cal value.</param>
-    /// <returns>The conversion of cal to kjoul.</returns>
-    public static float ConvertCalToJoul(float cal)
+    /// <returns>The value in kilojoules.</returns>
+    public static float ConvertCalToJoule(float cal)
     {
-        // Dividing by the same factor keeps this the exact inverse of ConvertJoulToCal.
+        // Dividing by the same factor keeps this the exact inverse of ConvertJouleToCal.
         return cal / 0.23900573F;
     }
 

@@ -7,7 +7,7 @@ public interface IMuscleMassMetricService : IBaseMetricService
 }
 
 /// <summary>
-/// Reports muscle mass (type 5), its share of weight (type 1) and the per-limb and trunk split. One
+/// Reports muscle mass (MuscleMass), its share of weight (BodyWeight) and the per-limb and trunk split. One
 /// generator instance is reused and reconfigured on each call, so calls must not overlap.
 /// </summary>
 public class MuscleMassMetricService : BaseMetricService,
@@ -40,9 +40,9 @@ public class MuscleMassMetricService : BaseMetricService,
                           (byte)BodyMetricType.BodyWeight
                       ];
 
-        CompareMetricTypes = [1, 5, 25];
-        GoalMetricTypes    = [1, 5];
-        TrackMetricTypes   = [5];
+        CompareMetricTypes = [(byte)BodyMetricType.BodyWeight, (byte)BodyMetricType.MuscleMass, (byte)BodyMetricType.Height];
+        GoalMetricTypes    = [(byte)BodyMetricType.BodyWeight, (byte)BodyMetricType.MuscleMass];
+        TrackMetricTypes   = [(byte)BodyMetricType.MuscleMass];
     }
 
     /// <summary>
@@ -55,7 +55,7 @@ public class MuscleMassMetricService : BaseMetricService,
 
         for (var i = 0; i < readings.Count(); ++i)
         {
-            var measurement = readings[i].Measurements;
+            var measurements = readings[i].Measurements;
 
             float? previousLeftArmMuscleMass = default,
                    previousRightArmMuscleMass = default,
@@ -97,9 +97,9 @@ public class MuscleMassMetricService : BaseMetricService,
 
             // A reading with null measurements, or with no total muscle mass, produces no entry.
             // Its own values are still used as the previous values for the reading before it.
-            if (measurement != null)
+            if (measurements != null)
             {
-                var muscleMass = measurement.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.MuscleMass)
+                var muscleMass = measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.MuscleMass)
                                             ?.BodyMetricValue;
 
                 if (muscleMass == null)
@@ -108,24 +108,24 @@ public class MuscleMassMetricService : BaseMetricService,
                 }
 
                 // Weight may be missing. It is passed to the percentage helper as null.
-                var weight = measurement.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.BodyWeight)
+                var weight = measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.BodyWeight)
                                         ?.BodyMetricValue;
 
                 var model = new MuscleModel
                             {
-                                LeftArmMuscleMass = measurement                                 .FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.LeftArmMuscleMass)
+                                LeftArmMuscleMass = measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.LeftArmMuscleMass)
                                                     ?.BodyMetricValue,
-                                RightArmMuscleMass = measurement                                 .FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.RightArmMuscleMass)
+                                RightArmMuscleMass = measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.RightArmMuscleMass)
                                                      ?.BodyMetricValue,
-                                LeftLegMuscleMass = measurement                                 .FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.LeftLegMuscleMass)
+                                LeftLegMuscleMass = measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.LeftLegMuscleMass)
                                                     ?.BodyMetricValue,
-                                RightLegMuscleMass = measurement                                 .FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.RightLegMuscleMass)
+                                RightLegMuscleMass = measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.RightLegMuscleMass)
                                                      ?.BodyMetricValue,
-                                TrunkMuscleMass = measurement                                 .FirstOrDefault(a => a.BodyMetricTypeId
+                                TrunkMuscleMass = measurements.FirstOrDefault(a => a.BodyMetricTypeId
                                                                                                                    == (byte)BodyMetricType.TrunkMuscleMass)
                                                   ?.BodyMetricValue,
                                 MuscleMass           = muscleMass,
-                                MusclePercentage     = (float)MeasurementHelper.GetMetricPercentage(weight, muscleMass),
+                                MusclePercentage     = MeasurementHelper.GetMetricPercentage(weight, muscleMass),
                                 PreviousLeftArmMuscleMass  = previousLeftArmMuscleMass,
                                 PreviousRightArmMuscleMass = previousRightArmMuscleMass,
                                 PreviousLeftLegMuscleMass  = previousLeftLegMuscleMass,
@@ -286,13 +286,13 @@ public class MuscleMassMetricService : BaseMetricService,
 
     public GoalViewModel GetGoalViewModel(Reading latestReading, List<Goal> goals)
     {
-        // The latest reading must contain types 1 and 5, or the dereference throws.
+        // The latest reading must contain BodyWeight and MuscleMass, or the dereference throws.
         var latestModel = GetMetricWheel(new WheelRequestModel
                                          {
                                              Age    = GlobalMetricShared.Age,
-                                             Weight = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == 1)
+                                             Weight = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.BodyWeight)
                                                                    .BodyMetricValue,
-                                             MetricValue = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == 5)
+                                             MetricValue = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.MuscleMass)
                                                                         .BodyMetricValue
                                          });
 
@@ -303,13 +303,13 @@ public class MuscleMassMetricService : BaseMetricService,
         // Remove the goals with no weight
         foreach (var goalModel in goalViewModel.CompletedGoals.ToList())
         {
-            if (goalModel.Goal.SecondryMetricTypeId != null)
+            if (goalModel.Goal.SecondaryMetricValue != null)
             {
                 var goalWheel = GetMetricWheel(new WheelRequestModel
                                                {
                                                    Age = GlobalMetricShared.Age,
                                                    MetricValue = goalModel.Goal.TargetValue,
-                                                   Weight        = goalModel.Goal.SecondryMetricTypeId.Value
+                                                   Weight        = goalModel.Goal.SecondaryMetricValue.Value
                                                });
 
                 goalModel.WheelProperties = goalWheel.Properties;
@@ -323,17 +323,17 @@ public class MuscleMassMetricService : BaseMetricService,
     }
 
     /// <summary>
-    /// Requires types 5 and 1 in the latest reading, or it throws; a missing type 25 gives height 0.
+    /// Requires MuscleMass and BodyWeight in the latest reading, or it throws; a missing Height gives height 0.
     /// </summary>
-    public CompareViewModel GetGompareViewModel(Reading latestReading)
+    public CompareViewModel GetCompareViewModel(Reading latestReading)
     {
-        var latestHeight = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == 25)
+        var latestHeight = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.Height)
                                         ?.BodyMetricValue ?? 0;
 
-        var muscleMass = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == 5)
+        var muscleMass = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.MuscleMass)
                                       .BodyMetricValue;
 
-        var weight = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == 1)
+        var weight = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.BodyWeight)
                                   .BodyMetricValue;
 
         return new CompareViewModel
@@ -351,10 +351,10 @@ public class MuscleMassMetricService : BaseMetricService,
     /// Both the muscle mass and the weight average are needed for the percentage. If either is
     /// absent, null is returned. Height is not used.
     /// </summary>
-    public BaseMeasurementWheelModel GetGompareWheel(List<Tuple<byte, float>> averages, int age, float height)
+    public BaseMeasurementWheelModel GetCompareWheel(List<Tuple<byte, float>> averages, int age, float height)
     {
-        var muscleMass = averages.FirstOrDefault(m => m.Item1 == 5);
-        var weight     = averages.FirstOrDefault(m => m.Item1 == 1);
+        var muscleMass = averages.FirstOrDefault(m => m.Item1 == (byte)BodyMetricType.MuscleMass);
+        var weight     = averages.FirstOrDefault(m => m.Item1 == (byte)BodyMetricType.BodyWeight);
 
         if (muscleMass == null || weight == null)
         {

@@ -69,7 +69,7 @@ namespace bravivan.shared.metric
                 // null rather than throwing.
                 var bodyweight = reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.BodyWeight)?.BodyMetricValue;
                 var mass = reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.WaterMass)?.BodyMetricValue;
-                var previousWaterMass = isLastIndex ? (float?)null : readings[i + 1].Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.WaterMass)?.BodyMetricValue;
+                var previousWaterMass = isLastIndex ? null : readings[i + 1].Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.WaterMass)?.BodyMetricValue;
                 var waterModel = new WaterModel
                 {
                     ExtraCellularWaterMass = reading.Measurements.FirstOrDefault(a => a.BodyMetricTypeId == (byte)BodyMetricType.ExtraCellularWaterMass)?.BodyMetricValue,
@@ -157,14 +157,14 @@ namespace bravivan.shared.metric
             // inside it.
             foreach (var completedGoal in goalModel.CompletedGoals.ToList())
             {
-                // For water goals, SecondryMetricTypeId is passed as the weight for the goal
+                // For water goals, SecondaryMetricValue is passed as the weight for the goal
                 // wheel. Goals without it are dropped from the completed list.
-                if (completedGoal.Goal.SecondryMetricTypeId.HasValue)
+                if (completedGoal.Goal.SecondaryMetricValue.HasValue)
                 {
                     var wheel = GetMetricWheel(new WheelRequestModel
                     {
                         MetricValue = completedGoal.Goal.TargetValue,
-                        Weight = completedGoal.Goal.SecondryMetricTypeId
+                        Weight = completedGoal.Goal.SecondaryMetricValue
                     });
                     completedGoal.WheelProperties = wheel.Properties;
                 }
@@ -178,7 +178,7 @@ namespace bravivan.shared.metric
         /// <summary>
         /// A reading without a height gives height 0.
         /// </summary>
-        public CompareViewModel GetGompareViewModel(Reading latestReading)
+        public CompareViewModel GetCompareViewModel(Reading latestReading)
         {
             var height = latestReading.Measurements.FirstOrDefault(m => m.BodyMetricTypeId == (byte)BodyMetricType.Height)?.BodyMetricValue ?? 0;
             return new CompareViewModel
@@ -197,7 +197,7 @@ namespace bravivan.shared.metric
         /// Age and height are not used here. This returns null when the averages lack either water
         /// mass or weight, so callers must handle a missing comparison wheel.
         /// </summary>
-        public BaseMeasurementWheelModel GetGompareWheel(List<Tuple<byte, float>> averages, int age, float height)
+        public BaseMeasurementWheelModel GetCompareWheel(List<Tuple<byte, float>> averages, int age, float height)
         {
             var water = averages.FirstOrDefault(m => m.Item1 == (byte)BodyMetricType.WaterMass);
             var weight = averages.FirstOrDefault(m => m.Item1 == (byte)BodyMetricType.BodyWeight);
