@@ -229,36 +229,36 @@ public class _WheelCompareIndex : ComponentBase
 
             // An empty or whitespace value falls back to the model's age. Any other value goes to
             // int.Parse, which throws FormatException when it is not a whole number.
-            var age = string.IsNullOrWhiteSpace((e.Value?.ToString())) ? Model.Age : int.Parse((e.Value).ToString()!);
+            var age = string.IsNullOrWhiteSpace(e.Value?.ToString()) ? Model.Age : int.Parse(e.Value.ToString()!);
             // The trunk segmental impedance type is left out of the average request, while the
             // other compare types are sent.
-            var avgritd = await averageService.GetAverageAsync(MetricService.CompareMetricTypes.Where(m => m != (int)BodyMetricType.SegmentalImpedanceTrunk).ToList(), age, Model.Height, loginState.Gender);
+            var averages = await averageService.GetAverageAsync(MetricService.CompareMetricTypes.Where(m => m != (int)BodyMetricType.SegmentalImpedanceTrunk).ToList(), age, Model.Height, loginState.Gender);
             // Logs out and stops here: a failure has no averages to draw.
-            if (!avgritd.IsSuccessful && avgritd.StatusCode == StatusUserNotFound)
+            if (!averages.IsSuccessful && averages.StatusCode == StatusUserNotFound)
             {
                 navigationManager.NavigateTo(LogOutLink, false, false);
                 return;
             }
-            if (!avgritd.IsSuccessful && avgritd.StatusCode == StatusNoInternetConnectivity)
+            if (!averages.IsSuccessful && averages.StatusCode == StatusNoInternetConnectivity)
             {
                 await JS.InvokeVoidAsync("Alert", Localizer["shared.no.internet"].Value, Localizer["error.message.error.please.try.againg.later"].Value, Localizer["shared.ok"].Value, "error");
                 return;
             }
-            if (!avgritd.IsSuccessful)
+            if (!averages.IsSuccessful)
             {
                 await JS.InvokeVoidAsync("Alert", Localizer["shared.error"].Value, Localizer["error.message.error.please.try.againg.later"].Value, Localizer["shared.ok"].Value, "error");
                 return;
             }
             // A successful reply with no rows shows an alert instead of building an empty average
             // wheel.
-            if (avgritd.IsSuccessful && avgritd.Data.Count == 0)
+            if (averages.IsSuccessful && averages.Data.Count == 0)
             {
                 await JS.InvokeVoidAsync("Alert", Localizer["result.no.average.data"].Value, Localizer["result.no.average.data.desc", Title].Value, Localizer["shared.ok"].Value, "error");
                 return;
             }
             // Only a non-null wheel is pushed to the script, so the average gauge keeps its
             // previous values otherwise.
-            var wheelModel = MetricService.GetCompareWheel(avgritd.Data, age, Model.Height);
+            var wheelModel = MetricService.GetCompareWheel(averages.Data, age, Model.Height);
             if (wheelModel is not null)
             {
                 await JS.InvokeVoidAsync("RefreshAvarega", wheelModel, MetricService.UnitSymbol);
