@@ -99,15 +99,15 @@ namespace bravivan.mobile.Components.Pages.Account
                     // Login and unit must be set before SetMetricGlobalVariables, which reads
                     // Gender, Age and UserUnit from loginState.
                     loginState.SetLogin(true, user.Data);
-                    UserUnit m = await userUnitService.GetMassUnitAsync(user.Data.UserId);
-                    loginState.SetUnit(m);
+                    UserUnit massUnit = await userUnitService.GetMassUnitAsync(user.Data.UserId);
+                    loginState.SetUnit(massUnit);
                     SetMetricGlobalVariables();
 
-                    Response<GetLoginDataResponse> r = await syncService.SyncDatabaseForLoginAsync(user.Data.UserId);
+                    Response<GetLoginDataResponse> syncResponse = await syncService.SyncDatabaseForLoginAsync(user.Data.UserId);
 
                     // Only a failure with status 1001 signs out; any other failed sync still goes
                     // on to the notice screen.
-                    if (!r.IsSuccessful && r.StatusCode == 1001)
+                    if (!syncResponse.IsSuccessful && syncResponse.StatusCode == 1001)
                     {
                         // In-app navigation, so the logout page performs the wipe.
                         navigationManager.NavigateTo("/account/logout", false, false);

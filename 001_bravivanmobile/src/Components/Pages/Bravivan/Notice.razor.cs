@@ -108,8 +108,8 @@ namespace bravivan.mobile.Components.Pages.Bravivan
         {
             // The key must match the one written in Proceed. It defaults to false, so the notice
             // shows until it has been accepted.
-            var showNotice = Preferences.Default.Get<bool>("Bravivan-Notice", false);
-            if (showNotice)
+            var noticeAccepted = Preferences.Default.Get<bool>("Bravivan-Notice", false);
+            if (noticeAccepted)
             {
                 // forceLoad reloads the app's page and discards the current component state.
                 navigationManager.NavigateTo("/user/home", true);

@@ -138,11 +138,11 @@ namespace bravivan.mobile.Components.Pages.Register
 
         private async Task Verify()
         {
-            var response = SecurityService.GetBlockedMinutes(SecurityService.BlockAction.VerifyEmail);
+            var blockedMinutes = SecurityService.GetBlockedMinutes(SecurityService.BlockAction.VerifyEmail);
 
-            if (response > 0)
+            if (blockedMinutes > 0)
             {
-                await JS.InvokeVoidAsync("Alert", Localizer["shared.security.error"].Value, String.Format(this.Localizer["register.verify.blocked.minutes"],response), Localizer["shared.ok"].Value, "error");
+                await JS.InvokeVoidAsync("Alert", Localizer["shared.security.error"].Value, String.Format(this.Localizer["register.verify.blocked.minutes"],blockedMinutes), Localizer["shared.ok"].Value, "error");
                 return;
             }
 

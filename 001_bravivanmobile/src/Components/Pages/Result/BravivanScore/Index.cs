@@ -221,8 +221,8 @@ public class Index : ComponentBase
     protected override async Task OnInitializedAsync()
     {            
         // Requests 10 readings; how many score entries come back depends on GetBravivanScore.
-        var Readings = await readingService.GetAsync(10);
-        Measurements = metricService.GetBravivanScore(Readings);                              
+        var readings = await readingService.GetAsync(10);
+        Measurements = metricService.GetBravivanScore(readings);                              
     }
 
     protected override async Task OnAfterRenderAsync(bool firstRender)

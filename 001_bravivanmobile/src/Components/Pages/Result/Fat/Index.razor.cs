@@ -25,9 +25,9 @@ namespace bravivan.mobile.Components.Pages.Result.Fat
         protected override async Task OnInitializedAsync()
         {
             // Fetches the ten most recent readings for the metric types this service covers.
-            var Readings = await readingService.GetByBodyMetricTypeIdsAsync(this.metricService.MetricTypes, 10);
+            var readings = await readingService.GetByBodyMetricTypeIdsAsync(this.metricService.MetricTypes, 10);
 
-            this.Model = this.metricService.GetIndexData<FatModel>(Readings);
+            this.Model = this.metricService.GetIndexData<FatModel>(readings);
         }
 
         protected override async Task OnAfterRenderAsync(bool firstRender)

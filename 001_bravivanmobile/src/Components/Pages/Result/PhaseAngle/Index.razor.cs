@@ -181,8 +181,8 @@ namespace bravivan.mobile.Components.Pages.Result.PhaseAngle
         {
             // Reads MetricTypes as a property, unlike the physique page, and fetches at most 10
             // readings.
-            var result = await readingService.GetByBodyMetricTypeIdsAsync(metricService.MetricTypes, 10);
-            Measurements = metricService.GetIndexData<PhaseAngleModel>(result);
+            var readings = await readingService.GetByBodyMetricTypeIdsAsync(metricService.MetricTypes, 10);
+            Measurements = metricService.GetIndexData<PhaseAngleModel>(readings);
         }
 
         protected override async Task OnAfterRenderAsync(bool firstRender)

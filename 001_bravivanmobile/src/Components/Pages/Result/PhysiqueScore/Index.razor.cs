@@ -185,8 +185,8 @@ namespace bravivan.mobile.Components.Pages.Result.PhysiqueScore
         {
             // Asks for at most 10 readings of the metric types this service names. The page shows
             // as many slides as GetIndexData returns.
-            var results = await readingService.GetByBodyMetricTypeIdsAsync(metricService.GetMetricTypes(), 10);
-            Measurements = metricService.GetIndexData<PhysiqueScoreModel>(results);
+            var readings = await readingService.GetByBodyMetricTypeIdsAsync(metricService.GetMetricTypes(), 10);
+            Measurements = metricService.GetIndexData<PhysiqueScoreModel>(readings);
         }
 
         protected override async Task OnAfterRenderAsync(bool firstRender)

@@ -55,13 +55,13 @@ public partial class _Goal : ComponentBase
         var metricGoals = new List<bravivan.shared.metric.Goal>(goals.Count);
         foreach (var goal in goals)
         {
-            var _goal = ResultUtil.GetMetricGoal(goal);
+            var metricGoal = ResultUtil.GetMetricGoal(goal);
 
             if (SecondryBodyMetricTypeId.HasValue)
             {
-                _goal.SecondaryMetricValue = await readingService.GetMeasurementForGoalAsync(goal.StartDate, SecondryBodyMetricTypeId.Value);
+                metricGoal.SecondaryMetricValue = await readingService.GetMeasurementForGoalAsync(goal.StartDate, SecondryBodyMetricTypeId.Value);
             }
-            metricGoals.Add(_goal);
+            metricGoals.Add(metricGoal);
         }
 
         var goalViewModel = MetricService.GetGoalViewModel(ResultUtil.GetMetricReading(reading), metricGoals);

@@ -104,8 +104,8 @@ public class _WheelIndex : ComponentBase
     protected override async Task OnInitializedAsync()
     {            
         // Fetches up to 10 readings limited to this metric's types.
-        var Readings = await readingService.GetByBodyMetricTypeIdsAsync(MetricService.MetricTypes, 10);
-        Wheels = MetricService.GetIndexData<BaseMeasurementWheelModel>(Readings);                              
+        var readings = await readingService.GetByBodyMetricTypeIdsAsync(MetricService.MetricTypes, 10);
+        Wheels = MetricService.GetIndexData<BaseMeasurementWheelModel>(readings);                              
     }
 
     protected override async Task OnAfterRenderAsync(bool firstRender)
