@@ -4,6 +4,7 @@ using bravivan.shared.metric;
 using bravivan.mobile.Resources.Resource.Text;
 using bravivan.mobile.Components.Pages.Result._Shared;
 using Microsoft.Extensions.Localization;
+using bravivan.shared.constant.enums;
 
 namespace bravivan.mobile.Components.Pages.Result.BMI;
 
@@ -22,7 +23,7 @@ public class Goal : ComponentBase
     builder.AddComponentParameter(2, "MetricService", (IBaseMetricService)new BMIMetricService());
     // Must be the same type id as the BMI track page, or goal and track would read different data.
     // It is a byte to match the parameter type.
-    builder.AddComponentParameter(3, "BodyMetricTypeId", (byte)10);
+    builder.AddComponentParameter(3, "BodyMetricTypeId", (byte)BodyMetricType.BodyMassIndex);
     builder.AddComponentParameter(4, "Url", "/bmi/goal");
     builder.AddComponentParameter(5, "CompareLink", "/bmi/compare");
     builder.AddComponentParameter(6, "GoalLink", "/bmi/goal");

@@ -4,6 +4,7 @@ using bravivan.shared.metric;
 using bravivan.mobile.Resources.Resource.Text;
 using bravivan.mobile.Components.Pages.Result._Shared;
 using Microsoft.Extensions.Localization;
+using bravivan.shared.constant.enums;
 
 namespace bravivan.mobile.Components.Pages.Result.BMI;
 
@@ -22,7 +23,7 @@ public class Track : ComponentBase
     builder.AddComponentParameter(1, "Title", (string)Localizer["result.track"]);
     // Same type id as the BMI goal page. It is a byte because component parameters are assigned by
     // exact type.
-    builder.AddComponentParameter(2, "BodyMetricTypeId", (byte)10);
+    builder.AddComponentParameter(2, "BodyMetricTypeId", (byte)BodyMetricType.BodyMassIndex);
     builder.AddComponentParameter(3, "Url", "/bmi/track");
     builder.AddComponentParameter(4, "Year", Year);
     // A fresh BMIMetricService is built on each render, cast to the interface _Track expects.

@@ -4,6 +4,7 @@ using bravivan.shared.metric;
 using bravivan.mobile.Resources.Resource.Text;
 using bravivan.mobile.Components.Pages.Result._Shared;
 using Microsoft.Extensions.Localization;
+using bravivan.shared.constant.enums;
 
 namespace bravivan.mobile.Components.Pages.Result.BMR;
 
@@ -22,7 +23,7 @@ public class Goal : ComponentBase
     builder.AddComponentParameter(2, "MetricService", (IBaseMetricService)new BMRMetricService());
     // Must be the same type id as the BMR track page, or goal and track would read different data.
     // It is a byte to match the parameter type.
-    builder.AddComponentParameter(3, "BodyMetricTypeId", (byte)13);
+    builder.AddComponentParameter(3, "BodyMetricTypeId", (byte)BodyMetricType.BasalMetabolicRatekJ);
     builder.AddComponentParameter(4, "Url", "/bmr/goal");
     builder.AddComponentParameter(5, "Key", "BMRGoal");
     builder.AddComponentParameter(6, "IndexLink", "/bmr/index");

@@ -4,6 +4,7 @@ using bravivan.shared.metric;
 using bravivan.mobile.Resources.Resource.Text;
 using bravivan.mobile.Components.Pages.Result._Shared;
 using Microsoft.Extensions.Localization;
+using bravivan.shared.constant.enums;
 
 namespace bravivan.mobile.Components.Pages.Result.Bone;
 
@@ -22,7 +23,7 @@ public class Track : ComponentBase
     builder.AddComponentParameter(1, "Title", (string)Localizer["result.track"]);
     // Passed as a byte, since component parameters are set by exact type and an int would not
     // cast.
-    builder.AddComponentParameter(2, "BodyMetricTypeId", (byte)7);
+    builder.AddComponentParameter(2, "BodyMetricTypeId", (byte)BodyMetricType.BoneMass);
     builder.AddComponentParameter(3, "Url", "/bone/track");
     builder.AddComponentParameter(4, "Year", Year);
     // A new service is made on each render, separate from the injected IBoneMassMetricService used

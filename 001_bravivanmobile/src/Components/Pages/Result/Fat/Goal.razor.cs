@@ -3,6 +3,7 @@ using bravivan.mobile.Resources.Resource.Text;
 using bravivan.shared.metric;
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.Localization;
+using bravivan.shared.constant.enums;
 
 namespace bravivan.mobile.Components.Pages.Result.Fat;
 
@@ -30,12 +31,12 @@ public class Goal : ComponentBase
         __builder.OpenComponent<_Shared._Goal>(0);
         __builder.AddComponentParameter(1, "Title", (string)Localizer["result.goal"]);
         __builder.AddComponentParameter(2, "MetricService", (IBaseMetricService)new FatMassMetricService());
-        __builder.AddComponentParameter(3, "BodyMetricTypeId", (byte)3);
+        __builder.AddComponentParameter(3, "BodyMetricTypeId", (byte)BodyMetricType.FatMass);
         // Url matches this component's route "/fat/goal".
         __builder.AddComponentParameter(4, "Url", "/fat/goal");
         // The secondary id is passed as a nullable byte, like the metabolic age goal page passes
         // 18.
-        __builder.AddComponentParameter(5, "SecondryBodyMetricTypeId", (byte?)1);
+        __builder.AddComponentParameter(5, "SecondryBodyMetricTypeId", (byte?)BodyMetricType.BodyWeight);
         // The Key "FatGoal" must stay distinct from the keys of the other fat pages.
         __builder.AddComponentParameter(6, "Key", "FatGoal");
         __builder.AddComponentParameter(7, "CompareLink", "/fat/compare");

@@ -3,6 +3,7 @@ using bravivan.shared.metric;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.Extensions.Localization;
+using bravivan.shared.constant.enums;
 
 namespace bravivan.mobile.Components.Pages.Result.Fat;
 
@@ -23,7 +24,7 @@ public class Track : ComponentBase
         builder.AddComponentParameter(1, "Title", Localizer["result.track"].Value);
         // Keep the byte cast: parameters are unboxed into their property type, so a bare int
         // literal would fail for a byte property.
-        builder.AddComponentParameter(2, "BodyMetricTypeId", (byte)3);
+        builder.AddComponentParameter(2, "BodyMetricTypeId", (byte)BodyMetricType.FatMass);
         builder.AddComponentParameter(3, "Url", "/fat/track");
         builder.AddComponentParameter(4, "Year", Year);
         builder.AddComponentParameter(5, "MetricService", (IBaseMetricService)new FatMassMetricService());

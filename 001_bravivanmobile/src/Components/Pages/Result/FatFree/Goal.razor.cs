@@ -3,6 +3,7 @@ using bravivan.shared.metric;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.Extensions.Localization;
+using bravivan.shared.constant.enums;
 
 namespace bravivan.mobile.Components.Pages.Result.FatFree;
 
@@ -18,11 +19,11 @@ public class Goal : ComponentBase
         builder.OpenComponent<_Goal>(0);
         builder.AddComponentParameter(1, "Title", Localizer["result.goal"].Value);
         builder.AddComponentParameter(2, "MetricService", (IBaseMetricService)new FatFreeMassMetricService());
-        builder.AddComponentParameter(3, "BodyMetricTypeId", (byte)4);
+        builder.AddComponentParameter(3, "BodyMetricTypeId", (byte)BodyMetricType.FatFreeMass);
         builder.AddComponentParameter(4, "Url", "/fatFree/goal");
         // The byte? cast still boxes a plain byte, which a nullable byte property accepts; an int
         // literal would not.
-        builder.AddComponentParameter(5, "SecondryBodyMetricTypeId", (byte?)1);
+        builder.AddComponentParameter(5, "SecondryBodyMetricTypeId", (byte?)BodyMetricType.BodyWeight);
         builder.AddComponentParameter(6, "Key", "FatFreeGoal");
         builder.AddComponentParameter(7, "CompareLink", "/fatfree/compare");
         builder.AddComponentParameter(8, "GoalLink", "/fatfree/goal");

@@ -3,6 +3,7 @@ using bravivan.shared.metric;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.Extensions.Localization;
+using bravivan.shared.constant.enums;
 
 namespace bravivan.mobile.Components.Pages.Result.FatFree;
 
@@ -23,7 +24,7 @@ public class Track : ComponentBase
         builder.OpenComponent<_Track>(0);
         builder.AddComponentParameter(1, "Title", Localizer["result.track"].Value);
         // 4 is the fat-free type id, the same one the fat-free goal page passes.
-        builder.AddComponentParameter(2, "BodyMetricTypeId", (byte)4);
+        builder.AddComponentParameter(2, "BodyMetricTypeId", (byte)BodyMetricType.FatFreeMass);
         builder.AddComponentParameter(3, "Url", "/fatfree/track");
         builder.AddComponentParameter(4, "Year", Year);
         builder.AddComponentParameter(5, "MetricService", (IBaseMetricService)new FatFreeMassMetricService());

@@ -3,6 +3,7 @@ using bravivan.mobile.Resources.Resource.Text;
 using bravivan.shared.metric;
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.Localization;
+using bravivan.shared.constant.enums;
 
 namespace bravivan.mobile.Components.Pages.Result.LegMuscleScore;
 
@@ -32,7 +33,7 @@ public class Goal : ComponentBase
         __builder.AddComponentParameter(2, "MetricService", (IBaseMetricService)new LegMuscleScoreMetricService());
         // Id 30 must match the id the leg muscle track page passes, so the goal and track pages
         // use the same metric.
-        __builder.AddComponentParameter(3, "BodyMetricTypeId", (byte)30);
+        __builder.AddComponentParameter(3, "BodyMetricTypeId", (byte)BodyMetricType.LegMuscleScore);
         // Url matches this component's route "/legMuscleScore/goal".
         __builder.AddComponentParameter(4, "Url", "/legMuscleScore/goal");
         __builder.AddComponentParameter(5, "Key", "LegMuscleScoreGoal");

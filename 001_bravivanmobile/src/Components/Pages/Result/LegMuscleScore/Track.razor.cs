@@ -3,6 +3,7 @@ using bravivan.mobile.Resources.Resource.Text;
 using bravivan.shared.metric;
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.Localization;
+using bravivan.shared.constant.enums;
 
 namespace bravivan.mobile.Components.Pages.Result.LegMuscleScore;
 
@@ -37,7 +38,7 @@ public class Track : ComponentBase
         __builder.AddComponentParameter(1, "Title", (string)Localizer["result.track"]);
         // Id 30 must agree with the leg muscle goal page's id so the yearly progress and the goal
         // read the same metric.
-        __builder.AddComponentParameter(2, "BodyMetricTypeId", (byte)30);
+        __builder.AddComponentParameter(2, "BodyMetricTypeId", (byte)BodyMetricType.LegMuscleScore);
         // Url omits the optional {year?} segment; with 2022 as the year the full route is
         // "/legMuscleScore/track/2022".
         __builder.AddComponentParameter(3, "Url", "/legMuscleScore/track");

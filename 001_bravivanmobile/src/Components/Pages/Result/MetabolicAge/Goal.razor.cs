@@ -3,6 +3,7 @@ using bravivan.mobile.Resources.Resource.Text;
 using bravivan.shared.metric;
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.Localization;
+using bravivan.shared.constant.enums;
 
 namespace bravivan.mobile.Components.Pages.Result.MetabolicAge;
 
@@ -34,11 +35,11 @@ public class Goal : ComponentBase
         __builder.AddComponentParameter(2, "MetricService", (IBaseMetricService)new MetabolicAgeMetricService());
         // The metric id 15 is passed as a byte because the parameter is typed as byte; passing a
         // plain int literal would fail the parameter type check at render time.
-        __builder.AddComponentParameter(3, "BodyMetricTypeId", (byte)15);
+        __builder.AddComponentParameter(3, "BodyMetricTypeId", (byte)BodyMetricType.MetabolicAge);
         __builder.AddComponentParameter(4, "Url", "/metabolicAge/goal");
         // The secondary id is passed as a nullable byte, so pages without a second metric can omit
         // it and it stays null.
-        __builder.AddComponentParameter(5, "SecondryBodyMetricTypeId", (byte?)18);
+        __builder.AddComponentParameter(5, "SecondryBodyMetricTypeId", (byte?)BodyMetricType.Age);
         __builder.AddComponentParameter(6, "Key", "MetabolicAgeGoal");
         __builder.AddComponentParameter(7, "CompareLink", "/metabolicAge/compare");
         __builder.AddComponentParameter(8, "GoalLink", "/metabolicAge/goal");

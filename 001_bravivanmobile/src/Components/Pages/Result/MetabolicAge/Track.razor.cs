@@ -3,6 +3,7 @@ using bravivan.mobile.Resources.Resource.Text;
 using bravivan.shared.metric;
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.Localization;
+using bravivan.shared.constant.enums;
 
 namespace bravivan.mobile.Components.Pages.Result.MetabolicAge;
 
@@ -37,7 +38,7 @@ public class Track : ComponentBase
         __builder.AddComponentParameter(1, "Title", (string)Localizer["result.track"]);
         // This id must match the metabolic age goal page's id (15), so both pages read the same
         // metric.
-        __builder.AddComponentParameter(2, "BodyMetricTypeId", (byte)15);
+        __builder.AddComponentParameter(2, "BodyMetricTypeId", (byte)BodyMetricType.MetabolicAge);
         // Url is the base path without the year segment, so the shared view can append a year to
         // it; "/metabolicAge/track" with 2023 gives "/metabolicAge/track/2023".
         __builder.AddComponentParameter(3, "Url", "/metabolicAge/track");

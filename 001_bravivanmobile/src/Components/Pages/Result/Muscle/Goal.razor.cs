@@ -3,6 +3,7 @@ using bravivan.shared.metric;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.Extensions.Localization;
+using bravivan.shared.constant.enums;
 
 namespace bravivan.mobile.Components.Pages.Result.Muscle
 {
@@ -22,11 +23,11 @@ namespace bravivan.mobile.Components.Pages.Result.Muscle
             builder.AddComponentParameter(2, "MetricService", (IBaseMetricService)new MuscleMassMetricService());
             // A primary metric type id of 5 plus a secondary id of 1 are passed; the secondary is
             // a nullable byte, so pages without a second metric can pass null.
-            builder.AddComponentParameter(3, "BodyMetricTypeId", (byte)5);
+            builder.AddComponentParameter(3, "BodyMetricTypeId", (byte)BodyMetricType.MuscleMass);
             builder.AddComponentParameter(4, "Url", "/muscle/goal");
             // The parameter name must match the shared component's property spelling exactly,
             // since parameters are matched by name at runtime.
-            builder.AddComponentParameter(5, "SecondryBodyMetricTypeId", (byte?)1);
+            builder.AddComponentParameter(5, "SecondryBodyMetricTypeId", (byte?)BodyMetricType.BodyWeight);
             builder.AddComponentParameter(6, "Key", "MuscleGoal");
             builder.AddComponentParameter(7, "CompareLink", "/muscle/compare");
             builder.AddComponentParameter(8, "GoalLink", "/muscle/goal");

@@ -3,6 +3,7 @@ using bravivan.shared.metric;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.Extensions.Localization;
+using bravivan.shared.constant.enums;
 
 namespace bravivan.mobile.Components.Pages.Result.Muscle
 {
@@ -25,7 +26,7 @@ namespace bravivan.mobile.Components.Pages.Result.Muscle
             builder.AddComponentParameter(1, "Title", Localizer["result.track"].Value);
             // Uses the same metric type id 5 as the muscle goal page so both pages address the
             // same readings.
-            builder.AddComponentParameter(2, "BodyMetricTypeId", (byte)5);
+            builder.AddComponentParameter(2, "BodyMetricTypeId", (byte)BodyMetricType.MuscleMass);
             builder.AddComponentParameter(3, "Url", "/muscle/track");
             builder.AddComponentParameter(4, "Year", Year);
             builder.AddComponentParameter(5, "MetricService", (IBaseMetricService)new MuscleMassMetricService());

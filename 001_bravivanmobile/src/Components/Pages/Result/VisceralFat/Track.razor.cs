@@ -3,6 +3,7 @@ using bravivan.shared.metric;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.Extensions.Localization;
+using bravivan.shared.constant.enums;
 
 namespace bravivan.mobile.Components.Pages.Result.VisceralFat
 {
@@ -25,7 +26,7 @@ namespace bravivan.mobile.Components.Pages.Result.VisceralFat
             builder.AddComponentParameter(1, "Title", Localizer["result.track"].Value);
             // The metric type id is a raw byte; it must match the id the shared track component
             // uses to select this metric's readings.
-            builder.AddComponentParameter(2, "BodyMetricTypeId", (byte)12);
+            builder.AddComponentParameter(2, "BodyMetricTypeId", (byte)BodyMetricType.VisceralFatRating);
             // This Url differs in casing from the route template; Blazor route matching ignores
             // case, so both reach this page.
             builder.AddComponentParameter(3, "Url", "/VisceralFat/track");

@@ -4,6 +4,7 @@ using bravivan.shared.metric;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.Extensions.Localization;
+using bravivan.shared.constant.enums;
 
 namespace bravivan.mobile.Components.Pages.Result.Water;
 
@@ -22,11 +23,11 @@ public class Goal : ComponentBase
         builder.AddComponentParameter(1, "Title", Localizer["result.goal"].Value);
         builder.AddComponentParameter(2, "MetricService", (IBaseMetricService)new WaterMassMetricService());
         // This primary type id must match the one the water track page passes.
-        builder.AddComponentParameter(3, "BodyMetricTypeId", (byte)8);
+        builder.AddComponentParameter(3, "BodyMetricTypeId", (byte)BodyMetricType.WaterMass);
         builder.AddComponentParameter(4, "Url", "/water/goal");
         // The secondary id is nullable and filled here, while the visceral fat goal page leaves it
         // out altogether.
-        builder.AddComponentParameter(5, "SecondryBodyMetricTypeId", (byte?)1);
+        builder.AddComponentParameter(5, "SecondryBodyMetricTypeId", (byte?)BodyMetricType.BodyWeight);
         builder.AddComponentParameter(6, "Key", "WaterGoal");
         builder.AddComponentParameter(7, "CompareLink", "/water/compare");
         builder.AddComponentParameter(8, "GoalLink", "/water/goal");

@@ -4,6 +4,7 @@ using bravivan.shared.metric;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.Extensions.Localization;
+using bravivan.shared.constant.enums;
 
 namespace bravivan.mobile.Components.Pages.Result.Water;
 
@@ -18,7 +19,7 @@ public class Track : ComponentBase
     {
         builder.OpenComponent<_Track>(0);
         builder.AddComponentParameter(1, "Title", Localizer["result.track"].Value);
-        builder.AddComponentParameter(2, "BodyMetricTypeId", (byte)8);
+        builder.AddComponentParameter(2, "BodyMetricTypeId", (byte)BodyMetricType.WaterMass);
         builder.AddComponentParameter(3, "Url", "/Water/track");
         builder.AddComponentParameter(4, "Year", Year);
         builder.AddComponentParameter(5, "MetricService", (IBaseMetricService)new WaterMassMetricService());

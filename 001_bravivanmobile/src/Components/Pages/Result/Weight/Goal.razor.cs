@@ -4,6 +4,7 @@ using bravivan.shared.metric;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.Extensions.Localization;
+using bravivan.shared.constant.enums;
 
 namespace bravivan.mobile.Components.Pages.Result.Weight;
 
@@ -23,11 +24,11 @@ public class Goal : ComponentBase
         builder.AddComponentParameter(2, "MetricService", (IBaseMetricService)new WeightMetricService());
         // The primary type id here must match the one the weight track page passes, since both are
         // meant to address the same weight readings.
-        builder.AddComponentParameter(3, "BodyMetricTypeId", (byte)1);
+        builder.AddComponentParameter(3, "BodyMetricTypeId", (byte)BodyMetricType.BodyWeight);
         builder.AddComponentParameter(4, "Url", "/weight/goal");
         // The parameter name keeps its spelling because parameters are matched by this string;
         // correcting only this side would no longer bind.
-        builder.AddComponentParameter(5, "SecondryBodyMetricTypeId", (byte?)25);
+        builder.AddComponentParameter(5, "SecondryBodyMetricTypeId", (byte?)BodyMetricType.Height);
         builder.AddComponentParameter(6, "Key", "WeightGoal");
         builder.AddComponentParameter(7, "CompareLink", "/weight/compare");
         builder.AddComponentParameter(8, "GoalLink", "/weight/goal");

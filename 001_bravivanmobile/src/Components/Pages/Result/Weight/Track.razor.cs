@@ -4,6 +4,7 @@ using bravivan.shared.metric;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.Extensions.Localization;
+using bravivan.shared.constant.enums;
 
 namespace bravivan.mobile.Components.Pages.Result.Weight;
 
@@ -22,7 +23,7 @@ public class Track : ComponentBase
     {
         builder.OpenComponent<_Track>(0);
         builder.AddComponentParameter(1, "Title", Localizer["result.track"].Value);
-        builder.AddComponentParameter(2, "BodyMetricTypeId", (byte)1);
+        builder.AddComponentParameter(2, "BodyMetricTypeId", (byte)BodyMetricType.BodyWeight);
         // This base path differs in letter case from the route and links, so any code that
         // compares it to a path as text must not rely on matching case.
         builder.AddComponentParameter(3, "Url", "/Weight/track");
