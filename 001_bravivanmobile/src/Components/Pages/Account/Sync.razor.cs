@@ -2,6 +2,7 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.Extensions.Localization;
 using Microsoft.JSInterop;
+using bravivan.mobile.data;
 using bravivan.mobile.model;
 using bravivan.mobile.Resources.Resource.Text;
 using bravivan.shared.api.contract.model;
@@ -107,7 +108,7 @@ namespace bravivan.mobile.Components.Pages.Account
 
                     // Only a failure with status 1001 signs out; any other failed sync still goes
                     // on to the notice screen.
-                    if (!syncResponse.IsSuccessful && syncResponse.StatusCode == 1001)
+                    if (!syncResponse.IsSuccessful && syncResponse.StatusCode == (int)ApiInternalStatusCode.Unauthenticated)
                     {
                         // In-app navigation, so the logout page performs the wipe.
                         navigationManager.NavigateTo("/account/logout", false, false);

@@ -8,6 +8,7 @@ using Microsoft.Extensions.Localization;
 using Microsoft.JSInterop;
 using Microsoft.Maui.Devices;
 using Microsoft.Maui.Storage;
+using bravivan.mobile.data;
 using bravivan.mobile.model;
 using bravivan.mobile.Resources.Resource.Text;
 using bravivan.shared.api.contract.model.Mobile;
@@ -193,7 +194,7 @@ public class ResultHome : ComponentBase
                 ShowSyncLoading = false;
                 // Logs out only on a failed sync whose code is 1001. Any other failure leaves the
                 // user on this page with no message.
-                if (!response.IsSuccessful && response.StatusCode == 1001)
+                if (!response.IsSuccessful && response.StatusCode == (int)ApiInternalStatusCode.Unauthenticated)
                 {
                     navigationManager!.NavigateTo("/account/logout", false, false);
                 }

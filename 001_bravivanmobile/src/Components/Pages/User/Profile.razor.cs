@@ -10,6 +10,7 @@ using Microsoft.Maui.Controls;
 using bravivan.mobile.Resources.Resource.Text;
 using Microsoft.Maui.Devices;
 using Camera.MAUI;
+using bravivan.mobile.data;
 using bravivan.mobile.model;
 using bravivan.shared.metric;
 using bravivan.mobile.Components.Pages._Shared;
@@ -335,7 +336,7 @@ public class Profile : ComponentBase, IDisposable
 
         // Status code 1001 is treated as an invalid session, so the user is signed out instead of
         // shown an error.
-        if (!userResult.IsSuccessful && userResult.StatusCode == 1001)
+        if (!userResult.IsSuccessful && userResult.StatusCode == (int)ApiInternalStatusCode.Unauthenticated)
         {
             //token expired, just logout user
             navigationManager.NavigateTo("/account/logout", false, false);

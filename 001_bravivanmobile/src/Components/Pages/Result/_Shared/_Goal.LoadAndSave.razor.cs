@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using bravivan.mobile.data;
 using bravivan.mobile.model;
 using bravivan.shared.metric;
 using Microsoft.AspNetCore.Components;
@@ -97,7 +98,7 @@ public partial class _Goal : ComponentBase
 
             // Status 1001 logs out and stops here. Other failures are ignored, and the page
             // simply reloads.
-            if (!response.IsSuccessful && response.StatusCode == 1001)
+            if (!response.IsSuccessful && response.StatusCode == (int)ApiInternalStatusCode.Unauthenticated)
             {
                 navigationManager.NavigateTo("/account/logout", false);
                 return;
