@@ -20,13 +20,13 @@ public class Routes : ComponentBase
         __builder.AddComponentParameter(1, "AppAssembly", typeof(MauiProgram).Assembly);
         __builder.AddAttribute(2, "Found", (object)(Microsoft.AspNetCore.Components.RenderFragment<Microsoft.AspNetCore.Components.RouteData>)((routeData) => (__builder2) => {
             __builder2.OpenComponent<RouteView>(3);
-            __builder2.AddComponentParameter(4, "RouteData", (object)routeData);
+            __builder2.AddComponentParameter(4, "RouteData", routeData);
             __builder2.AddComponentParameter(5, "DefaultLayout", typeof(bravivan.mobile.Components.Layout.MainLayout));
             __builder2.CloseComponent();
             __builder2.AddMarkupContent(6, "\r\n        ");
             // After each navigation, focus moves to the first h1 on the new page.
             __builder2.OpenComponent<FocusOnNavigate>(7);
-            __builder2.AddComponentParameter(8, "RouteData", (object)routeData);
+            __builder2.AddComponentParameter(8, "RouteData", routeData);
             // Pages without an h1 get no focus change.
             __builder2.AddComponentParameter(9, "Selector", "h1");
             __builder2.CloseComponent();

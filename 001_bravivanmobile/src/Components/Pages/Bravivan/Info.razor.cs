@@ -82,10 +82,10 @@
 
                 if (infoRecord != null)
                 {
-                    // Casting a LocalizedString yields its value, which is the resource name
+                    // A LocalizedString converts to its value, which is the resource name
                     // itself when the resource is missing.
-                    Html = (string)LocalizerInfo[infoRecord.ContentHtmlKey];
-                    Title = (string)Localizer[infoRecord.TitleKey];
+                    Html = LocalizerInfo[infoRecord.ContentHtmlKey];
+                    Title = Localizer[infoRecord.TitleKey];
                     BackPath = infoRecord.Url;
                 }
 

@@ -156,9 +156,9 @@ public class Account : ComponentBase
         __builder.AddAttribute(111, "class", "form-field flex");
         __builder.AddAttribute(112, "b-p8t8fpi3u8");
         __builder.OpenComponent<Microsoft.AspNetCore.Components.Routing.NavLink>(113);
-        __builder.AddComponentParameter(114, "id", (object) "btnProceed");
-        __builder.AddComponentParameter(115, "class", (object) "evvenia-btn rectangle proceed");
-        __builder.AddComponentParameter(116, "onclick", (object) EventCallback.Factory.Create<MouseEventArgs>((object) this, new Func<Task>(Proceed)));
+        __builder.AddComponentParameter(114, "id", "btnProceed");
+        __builder.AddComponentParameter(115, "class", "evvenia-btn rectangle proceed");
+        __builder.AddComponentParameter(116, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, Proceed));
         __builder.AddAttribute(117, "ChildContent", new RenderFragment(__builder2 =>
         {
             __builder2.AddContent(118, Localizer["shared.proceed"]);
@@ -167,7 +167,7 @@ public class Account : ComponentBase
         __builder.CloseElement();
         __builder.AddMarkupContent(119, "\r\n                    <br b-p8t8fpi3u8>\r\n                    ");
         __builder.OpenComponent<Microsoft.AspNetCore.Components.Routing.NavLink>(120);
-        __builder.AddComponentParameter(121, "href", (object) "/account/login");
+        __builder.AddComponentParameter(121, "href", "/account/login");
         __builder.AddAttribute(122, "ChildContent", new RenderFragment(__builder2 =>
         {
             __builder2.AddContent(123, Localizer["shared.cancel"]);

@@ -19,9 +19,8 @@ public class Compare : ComponentBase
   {
     builder.OpenComponent<_WheelCompareIndex>(0);
     builder.AddComponentParameter(1, "Title", (string)Localizer["result.compare"]);
-    // A fresh BMIMetricService is built on each render. It is cast so that it matches the
-    // parameter's interface type.
-    builder.AddComponentParameter(2, "MetricService", (IBaseMetricService)new BMIMetricService());
+    // A fresh BMIMetricService is built on each render.
+    builder.AddComponentParameter(2, "MetricService", new BMIMetricService());
     builder.AddComponentParameter(3, "Key", "BMICompare");
     builder.AddComponentParameter(4, "CompareLink", "/bmi/compare");
     builder.AddComponentParameter(5, "GoalLink", "/bmi/goal");

@@ -20,7 +20,7 @@ public class Index : ComponentBase
     builder.OpenComponent<_WheelIndex>(0);
     builder.AddComponentParameter(1, "Title", (string)Localizer["shared.bmi"]);
     // A new service is built on each render rather than injected.
-    builder.AddComponentParameter(2, "MetricService", (IBaseMetricService)new BMIMetricService());
+    builder.AddComponentParameter(2, "MetricService", new BMIMetricService());
     builder.AddComponentParameter(3, "Key", "BMIIndex");
     builder.AddComponentParameter(4, "CompareLink", "/bmi/compare");
     builder.AddComponentParameter(5, "GoalLink", "/bmi/goal");

@@ -26,8 +26,8 @@ public class Track : ComponentBase
     builder.AddComponentParameter(2, "BodyMetricTypeId", (byte)BodyMetricType.BodyMassIndex);
     builder.AddComponentParameter(3, "Url", "/bmi/track");
     builder.AddComponentParameter(4, "Year", Year);
-    // A fresh BMIMetricService is built on each render, cast to the interface _Track expects.
-    builder.AddComponentParameter(5, "MetricService", (IBaseMetricService)new BMIMetricService());
+    // A fresh BMIMetricService is built on each render.
+    builder.AddComponentParameter(5, "MetricService", new BMIMetricService());
     builder.AddComponentParameter(6, "CompareLink", "/bmi/compare");
     builder.AddComponentParameter(7, "GoalLink", "/bmi/goal");
     builder.AddComponentParameter(8, "TrackLink", "/bmi/track");

@@ -19,9 +19,8 @@ public class Compare : ComponentBase
   {
     builder.OpenComponent<_WheelCompareIndex>(0);
     builder.AddComponentParameter(1, "Title", (string)Localizer["result.compare"]);
-    // A fresh BMRMetricService is built on each render. It is cast so that it matches the
-    // parameter's interface type.
-    builder.AddComponentParameter(2, "MetricService", (IBaseMetricService)new BMRMetricService());
+    // A fresh BMRMetricService is built on each render.
+    builder.AddComponentParameter(2, "MetricService", new BMRMetricService());
     builder.AddComponentParameter(3, "Key", "BMRCompare");
     builder.AddComponentParameter(4, "IndexLink", "/bmr/index");
     builder.AddComponentParameter(5, "CompareLink", "/bmr/compare");

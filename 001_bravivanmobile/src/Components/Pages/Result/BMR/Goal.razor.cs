@@ -20,7 +20,7 @@ public class Goal : ComponentBase
   {
     builder.OpenComponent<_Goal>(0);
     builder.AddComponentParameter(1, "Title", (string)Localizer["result.goal"]);
-    builder.AddComponentParameter(2, "MetricService", (IBaseMetricService)new BMRMetricService());
+    builder.AddComponentParameter(2, "MetricService", new BMRMetricService());
     // Must be the same type id as the BMR track page, or goal and track would read different data.
     // It is a byte to match the parameter type.
     builder.AddComponentParameter(3, "BodyMetricTypeId", (byte)BodyMetricType.BasalMetabolicRatekJ);

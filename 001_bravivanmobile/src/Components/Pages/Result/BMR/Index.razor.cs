@@ -20,7 +20,7 @@ public class Index : ComponentBase
     builder.OpenComponent<_WheelIndex>(0);
     builder.AddComponentParameter(1, "Title", (string)Localizer["shared.bmr"]);
     // A new service is built on each render rather than injected.
-    builder.AddComponentParameter(2, "MetricService", (IBaseMetricService)new BMRMetricService());
+    builder.AddComponentParameter(2, "MetricService", new BMRMetricService());
     builder.AddComponentParameter(3, "Key", "BMRIndex");
     builder.AddComponentParameter(4, "CompareLink", "/bmr/compare");
     builder.AddComponentParameter(5, "GoalLink", "/bmr/goal");

@@ -26,8 +26,8 @@ public class Track : ComponentBase
     builder.AddComponentParameter(2, "BodyMetricTypeId", (byte)BodyMetricType.BasalMetabolicRatekJ);
     builder.AddComponentParameter(3, "Url", "/bmr/track");
     builder.AddComponentParameter(4, "Year", Year);
-    // A fresh BMRMetricService is built on each render, cast to the interface _Track expects.
-    builder.AddComponentParameter(5, "MetricService", (IBaseMetricService)new BMRMetricService());
+    // A fresh BMRMetricService is built on each render.
+    builder.AddComponentParameter(5, "MetricService", new BMRMetricService());
     builder.AddComponentParameter(6, "CompareLink", "/bmr/compare");
     builder.AddComponentParameter(7, "GoalLink", "/bmr/goal");
     builder.AddComponentParameter(8, "TrackLink", "/bmr/track");

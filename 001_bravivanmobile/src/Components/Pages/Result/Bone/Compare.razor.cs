@@ -17,7 +17,7 @@ public class Compare : ComponentBase
         builder.OpenComponent<_WheelCompareIndex>(0);
         builder.AddComponentParameter(1, "Title", Localizer["result.compare"].Value);
         // A fresh instance on every render; nothing here keeps it between renders.
-        builder.AddComponentParameter(2, "MetricService", (IBaseMetricService)new BoneMassMetricService());
+        builder.AddComponentParameter(2, "MetricService", new BoneMassMetricService());
         builder.AddComponentParameter(3, "Key", "BoneCompare");
         builder.AddComponentParameter(4, "CompareLink", "/bone/compare");
         builder.AddComponentParameter(5, "TrackLink", "/bone/track");

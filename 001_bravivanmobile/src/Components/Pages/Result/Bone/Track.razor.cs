@@ -28,7 +28,7 @@ public class Track : ComponentBase
     builder.AddComponentParameter(4, "Year", Year);
     // A new service is made on each render, separate from the injected IBoneMassMetricService used
     // by the bone index page.
-    builder.AddComponentParameter(5, "MetricService", (IBaseMetricService)new BoneMassMetricService());
+    builder.AddComponentParameter(5, "MetricService", new BoneMassMetricService());
     // No GoalLink is passed here, unlike the BMR and BMI track pages.
     builder.AddComponentParameter(6, "CompareLink", "/bone/compare");
     builder.AddComponentParameter(7, "TrackLink", "/bone/track");

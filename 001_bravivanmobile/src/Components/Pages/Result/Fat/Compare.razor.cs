@@ -31,7 +31,7 @@ public class Compare : ComponentBase
         __builder.AddComponentParameter(1, "Title", (string)Localizer["result.compare"]);
         // FatMassMetricService must match the service used on the fat goal page, so compare and
         // goal show the same metric.
-        __builder.AddComponentParameter(2, "MetricService", (IBaseMetricService)new FatMassMetricService());
+        __builder.AddComponentParameter(2, "MetricService", new FatMassMetricService());
         __builder.AddComponentParameter(3, "Key", "FatCompare");
         // CompareLink is this page's own route "/fat/compare".
         __builder.AddComponentParameter(4, "CompareLink", "/fat/compare");

@@ -30,7 +30,7 @@ public class Goal : ComponentBase
         // byte and the secondary a nullable byte.
         __builder.OpenComponent<_Shared._Goal>(0);
         __builder.AddComponentParameter(1, "Title", (string)Localizer["result.goal"]);
-        __builder.AddComponentParameter(2, "MetricService", (IBaseMetricService)new FatMassMetricService());
+        __builder.AddComponentParameter(2, "MetricService", new FatMassMetricService());
         __builder.AddComponentParameter(3, "BodyMetricTypeId", (byte)BodyMetricType.FatMass);
         // Url matches this component's route "/fat/goal".
         __builder.AddComponentParameter(4, "Url", "/fat/goal");

@@ -27,7 +27,7 @@ public class Track : ComponentBase
         builder.AddComponentParameter(2, "BodyMetricTypeId", (byte)BodyMetricType.FatMass);
         builder.AddComponentParameter(3, "Url", "/fat/track");
         builder.AddComponentParameter(4, "Year", Year);
-        builder.AddComponentParameter(5, "MetricService", (IBaseMetricService)new FatMassMetricService());
+        builder.AddComponentParameter(5, "MetricService", new FatMassMetricService());
         builder.AddComponentParameter(6, "CompareLink", "/fat/compare");
         builder.AddComponentParameter(7, "GoalLink", "/fat/goal");
         builder.AddComponentParameter(8, "TrackLink", "/fat/track");

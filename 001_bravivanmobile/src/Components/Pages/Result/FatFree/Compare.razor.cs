@@ -20,7 +20,7 @@ public class Compare : ComponentBase
         builder.OpenComponent<_WheelCompareIndex>(0);
         builder.AddComponentParameter(1, "Title", Localizer["result.compare"].Value);
         // A new service instance is created on each render.
-        builder.AddComponentParameter(2, "MetricService", (IBaseMetricService)new FatFreeMassMetricService());
+        builder.AddComponentParameter(2, "MetricService", new FatFreeMassMetricService());
         builder.AddComponentParameter(3, "Key", "FatFreeCompare");
         builder.AddComponentParameter(4, "CompareLink", "/fatfree/compare");
         builder.AddComponentParameter(5, "GoalLink", "/fatfree/goal");

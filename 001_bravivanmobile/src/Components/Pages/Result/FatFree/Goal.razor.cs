@@ -18,7 +18,7 @@ public class Goal : ComponentBase
         // unique and ascending within this method.
         builder.OpenComponent<_Goal>(0);
         builder.AddComponentParameter(1, "Title", Localizer["result.goal"].Value);
-        builder.AddComponentParameter(2, "MetricService", (IBaseMetricService)new FatFreeMassMetricService());
+        builder.AddComponentParameter(2, "MetricService", new FatFreeMassMetricService());
         builder.AddComponentParameter(3, "BodyMetricTypeId", (byte)BodyMetricType.FatFreeMass);
         builder.AddComponentParameter(4, "Url", "/fatFree/goal");
         // The byte? cast still boxes a plain byte, which a nullable byte property accepts; an int

@@ -17,7 +17,7 @@ public class Index : ComponentBase
         // This title is the metric name rather than a result.* label; a missing resource key shows
         // the key text itself.
         builder.AddComponentParameter(1, "Title", Localizer["shared.fat.free"].Value);
-        builder.AddComponentParameter(2, "MetricService", (IBaseMetricService)new FatFreeMassMetricService());
+        builder.AddComponentParameter(2, "MetricService", new FatFreeMassMetricService());
         // Key is an ordinary parameter here, not the @key directive, so it plays no part in
         // diffing.
         builder.AddComponentParameter(3, "Key", "FatFreeIndex");

@@ -27,7 +27,7 @@ public class Track : ComponentBase
         builder.AddComponentParameter(2, "BodyMetricTypeId", (byte)BodyMetricType.FatFreeMass);
         builder.AddComponentParameter(3, "Url", "/fatfree/track");
         builder.AddComponentParameter(4, "Year", Year);
-        builder.AddComponentParameter(5, "MetricService", (IBaseMetricService)new FatFreeMassMetricService());
+        builder.AddComponentParameter(5, "MetricService", new FatFreeMassMetricService());
         builder.AddComponentParameter(6, "CompareLink", "/fatfree/compare");
         builder.AddComponentParameter(7, "GoalLink", "/fatfree/goal");
         builder.AddComponentParameter(8, "TrackLink", "/fatfree/track");

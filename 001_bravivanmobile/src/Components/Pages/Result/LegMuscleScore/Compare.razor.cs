@@ -31,7 +31,7 @@ public class Compare : ComponentBase
         __builder.AddComponentParameter(1, "Title", (string)Localizer["result.compare"]);
         // The leg muscle score service must match the one used on this segment's goal, overview
         // and track pages, or the compare view shows another metric's data.
-        __builder.AddComponentParameter(2, "MetricService", (IBaseMetricService)new LegMuscleScoreMetricService());
+        __builder.AddComponentParameter(2, "MetricService", new LegMuscleScoreMetricService());
         // The Key "LegMuscleScoreCompare" keeps this page distinct from the other leg muscle pages
         // that share views.
         __builder.AddComponentParameter(3, "Key", "LegMuscleScoreCompare");

@@ -30,7 +30,7 @@ public class Goal : ComponentBase
         // the shared goal view receives no SecondryBodyMetricTypeId.
         __builder.OpenComponent<_Shared._Goal>(0);
         __builder.AddComponentParameter(1, "Title", (string)Localizer["result.goal"]);
-        __builder.AddComponentParameter(2, "MetricService", (IBaseMetricService)new LegMuscleScoreMetricService());
+        __builder.AddComponentParameter(2, "MetricService", new LegMuscleScoreMetricService());
         // Id 30 must match the id the leg muscle track page passes, so the goal and track pages
         // use the same metric.
         __builder.AddComponentParameter(3, "BodyMetricTypeId", (byte)BodyMetricType.LegMuscleScore);

@@ -29,7 +29,7 @@ public class Index : ComponentBase
         // page-type key.
         __builder.OpenComponent<_Shared._WheelIndex>(0);
         __builder.AddComponentParameter(1, "Title", (string)Localizer["shared.leg.muscle.score"]);
-        __builder.AddComponentParameter(2, "MetricService", (IBaseMetricService)new LegMuscleScoreMetricService());
+        __builder.AddComponentParameter(2, "MetricService", new LegMuscleScoreMetricService());
         // Each page passes its own Key, "LegMuscleScoreIndex" here, so pages using the same shared
         // view stay apart.
         __builder.AddComponentParameter(3, "Key", "LegMuscleScoreIndex");

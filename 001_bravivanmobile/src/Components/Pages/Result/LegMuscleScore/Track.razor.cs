@@ -44,7 +44,7 @@ public class Track : ComponentBase
         __builder.AddComponentParameter(3, "Url", "/legMuscleScore/track");
         // Year is empty when no year segment is present in the route.
         __builder.AddComponentParameter(4, "Year", Year);
-        __builder.AddComponentParameter(5, "MetricService", (IBaseMetricService)new LegMuscleScoreMetricService());
+        __builder.AddComponentParameter(5, "MetricService", new LegMuscleScoreMetricService());
         __builder.AddComponentParameter(6, "CompareLink", "/legMuscleScore/compare");
         __builder.AddComponentParameter(7, "GoalLink", "/legMuscleScore/goal");
         __builder.AddComponentParameter(8, "TrackLink", "/legMuscleScore/track");

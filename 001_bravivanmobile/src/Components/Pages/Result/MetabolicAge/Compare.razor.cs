@@ -20,7 +20,7 @@ namespace bravivan.mobile.Components.Pages.Result.MetabolicAge
         {
             builder.OpenComponent<_WheelCompareIndex>(0);
             builder.AddComponentParameter(1, "Title", Localizer["result.compare"].Value);
-            builder.AddComponentParameter(2, "MetricService", (IBaseMetricService)new MetabolicAgeMetricService());
+            builder.AddComponentParameter(2, "MetricService", new MetabolicAgeMetricService());
             // Key identifies this page to the shared component and must differ from the keys of
             // other compare pages.
             builder.AddComponentParameter(3, "Key", "MetabolicAgeCompare");

@@ -32,7 +32,7 @@ public class Goal : ComponentBase
         __builder.AddComponentParameter(1, "Title", (string)Localizer["result.goal"]);
         // A new service instance is created on every render, so no state held in it survives from
         // one render to the next.
-        __builder.AddComponentParameter(2, "MetricService", (IBaseMetricService)new MetabolicAgeMetricService());
+        __builder.AddComponentParameter(2, "MetricService", new MetabolicAgeMetricService());
         // The metric id 15 is passed as a byte because the parameter is typed as byte; passing a
         // plain int literal would fail the parameter type check at render time.
         __builder.AddComponentParameter(3, "BodyMetricTypeId", (byte)BodyMetricType.MetabolicAge);

@@ -31,7 +31,7 @@ public class Index : ComponentBase
         // The title uses the metric's own name, not a generic result key as the compare, goal and
         // track pages do.
         __builder.AddComponentParameter(1, "Title", (string)Localizer["shared.metabolic.age"]);
-        __builder.AddComponentParameter(2, "MetricService", (IBaseMetricService)new MetabolicAgeMetricService());
+        __builder.AddComponentParameter(2, "MetricService", new MetabolicAgeMetricService());
         // The Key must differ from the other pages' keys; here it is "MetabolicAgeIndex" against
         // "MetabolicAgeGoal" and "MetabolicAgeTrack".
         __builder.AddComponentParameter(3, "Key", "MetabolicAgeIndex");

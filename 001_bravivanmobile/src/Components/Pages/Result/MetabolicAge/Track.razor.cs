@@ -44,7 +44,7 @@ public class Track : ComponentBase
         __builder.AddComponentParameter(3, "Url", "/metabolicAge/track");
         // Year is forwarded as the raw route text and is not parsed or checked here.
         __builder.AddComponentParameter(4, "Year", Year);
-        __builder.AddComponentParameter(5, "MetricService", (IBaseMetricService)new MetabolicAgeMetricService());
+        __builder.AddComponentParameter(5, "MetricService", new MetabolicAgeMetricService());
         __builder.AddComponentParameter(6, "Key", "MetabolicAgeTrack");
         __builder.AddComponentParameter(7, "CompareLink", "/metabolicAge/compare");
         __builder.AddComponentParameter(8, "GoalLink", "/metabolicAge/goal");

@@ -20,7 +20,7 @@ namespace bravivan.mobile.Components.Pages.Result.Muscle
         {
             builder.OpenComponent<_WheelCompareIndex>(0);
             builder.AddComponentParameter(1, "Title", Localizer["result.compare"].Value);
-            builder.AddComponentParameter(2, "MetricService", (IBaseMetricService)new MuscleMassMetricService());
+            builder.AddComponentParameter(2, "MetricService", new MuscleMassMetricService());
             // Key identifies this page instance to the shared component and differs from the other
             // muscle pages' keys.
             builder.AddComponentParameter(3, "Key", "MuscleCompare");

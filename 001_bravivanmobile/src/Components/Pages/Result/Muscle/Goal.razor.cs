@@ -20,7 +20,7 @@ namespace bravivan.mobile.Components.Pages.Result.Muscle
         {
             builder.OpenComponent<_Goal>(0);
             builder.AddComponentParameter(1, "Title", Localizer["result.goal"].Value);
-            builder.AddComponentParameter(2, "MetricService", (IBaseMetricService)new MuscleMassMetricService());
+            builder.AddComponentParameter(2, "MetricService", new MuscleMassMetricService());
             // A primary metric type id of 5 plus a secondary id of 1 are passed; the secondary is
             // a nullable byte, so pages without a second metric can pass null.
             builder.AddComponentParameter(3, "BodyMetricTypeId", (byte)BodyMetricType.MuscleMass);

@@ -29,7 +29,7 @@ namespace bravivan.mobile.Components.Pages.Result.Muscle
             builder.AddComponentParameter(2, "BodyMetricTypeId", (byte)BodyMetricType.MuscleMass);
             builder.AddComponentParameter(3, "Url", "/muscle/track");
             builder.AddComponentParameter(4, "Year", Year);
-            builder.AddComponentParameter(5, "MetricService", (IBaseMetricService)new MuscleMassMetricService());
+            builder.AddComponentParameter(5, "MetricService", new MuscleMassMetricService());
             builder.AddComponentParameter(6, "CompareLink", "/muscle/compare");
             builder.AddComponentParameter(7, "GoalLink", "/muscle/goal");
             builder.AddComponentParameter(8, "TrackLink", "/muscle/track");

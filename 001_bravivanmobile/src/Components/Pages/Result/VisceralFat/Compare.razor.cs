@@ -20,7 +20,7 @@ public class Compare : ComponentBase
     {
         builder.OpenComponent<_WheelCompareIndex>(0);
         builder.AddComponentParameter(1, "Title", Localizer["result.compare"].Value);
-        builder.AddComponentParameter(2, "MetricService", (IBaseMetricService)new VisceralFatMetricService());
+        builder.AddComponentParameter(2, "MetricService", new VisceralFatMetricService());
         // The route here begins in lowercase, while the goal page route begins with a capital
         // letter; the links below use lowercase.
         builder.AddComponentParameter(3, "Key", "VisceralFatCompare");

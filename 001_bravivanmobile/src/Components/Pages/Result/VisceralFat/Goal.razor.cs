@@ -21,7 +21,7 @@ public class Goal : ComponentBase
     {
         builder.OpenComponent<_Goal>(0);
         builder.AddComponentParameter(1, "Title", Localizer["result.goal"].Value);
-        builder.AddComponentParameter(2, "MetricService", (IBaseMetricService)new VisceralFatMetricService());
+        builder.AddComponentParameter(2, "MetricService", new VisceralFatMetricService());
         builder.AddComponentParameter(3, "BodyMetricTypeId", (byte)BodyMetricType.VisceralFatRating);
         builder.AddComponentParameter(4, "Key", "VisceralFatGoal");
         // The URL is lowercase and the route attribute is not; matching against this text must

@@ -21,9 +21,7 @@ namespace bravivan.mobile.Components.Pages.Result.VisceralFat
         {
             builder.OpenComponent<_WheelIndex>(0);
             builder.AddComponentParameter(1, "Title", Localizer["shared.visceral.fat"].Value);
-            // The cast makes the parameter value typed as the interface the shared component
-            // expects rather than the concrete service.
-            builder.AddComponentParameter(2, "MetricService", (IBaseMetricService)new VisceralFatMetricService());
+            builder.AddComponentParameter(2, "MetricService", new VisceralFatMetricService());
             builder.AddComponentParameter(3, "CompareLink", "/visceralFat/compare");
             builder.AddComponentParameter(4, "GoalLink", "/visceralFat/goal");
             builder.AddComponentParameter(5, "TrackLink", "/visceralFat/track");

@@ -31,7 +31,7 @@ namespace bravivan.mobile.Components.Pages.Result.VisceralFat
             // case, so both reach this page.
             builder.AddComponentParameter(3, "Url", "/VisceralFat/track");
             builder.AddComponentParameter(4, "Year", Year);
-            builder.AddComponentParameter(5, "MetricService", (IBaseMetricService)new VisceralFatMetricService());
+            builder.AddComponentParameter(5, "MetricService", new VisceralFatMetricService());
             builder.AddComponentParameter(6, "CompareLink", "/visceralFat/compare");
             builder.AddComponentParameter(7, "GoalLink", "/visceralFat/goal");
             builder.AddComponentParameter(8, "TrackLink", "/visceralFat/track");

@@ -20,7 +20,7 @@ public class Compare : ComponentBase
     {
         builder.OpenComponent<_WheelCompareIndex>(0);
         builder.AddComponentParameter(1, "Title", Localizer["result.compare"].Value);
-        builder.AddComponentParameter(2, "MetricService", (IBaseMetricService)new WaterMassMetricService());
+        builder.AddComponentParameter(2, "MetricService", new WaterMassMetricService());
         builder.AddComponentParameter(3, "CompareLink", "/water/compare");
         builder.AddComponentParameter(4, "GoalLink", "/water/goal");
         builder.AddComponentParameter(5, "TrackLink", "/water/track");

@@ -21,7 +21,7 @@ public class Goal : ComponentBase
     {
         builder.OpenComponent<_Goal>(0);
         builder.AddComponentParameter(1, "Title", Localizer["result.goal"].Value);
-        builder.AddComponentParameter(2, "MetricService", (IBaseMetricService)new WaterMassMetricService());
+        builder.AddComponentParameter(2, "MetricService", new WaterMassMetricService());
         // This primary type id must match the one the water track page passes.
         builder.AddComponentParameter(3, "BodyMetricTypeId", (byte)BodyMetricType.WaterMass);
         builder.AddComponentParameter(4, "Url", "/water/goal");

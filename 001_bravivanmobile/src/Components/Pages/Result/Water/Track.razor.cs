@@ -22,7 +22,7 @@ public class Track : ComponentBase
         builder.AddComponentParameter(2, "BodyMetricTypeId", (byte)BodyMetricType.WaterMass);
         builder.AddComponentParameter(3, "Url", "/Water/track");
         builder.AddComponentParameter(4, "Year", Year);
-        builder.AddComponentParameter(5, "MetricService", (IBaseMetricService)new WaterMassMetricService());
+        builder.AddComponentParameter(5, "MetricService", new WaterMassMetricService());
         builder.AddComponentParameter(6, "CompareLink", "/water/compare");
         builder.AddComponentParameter(7, "GoalLink", "/water/goal");
         builder.AddComponentParameter(8, "TrackLink", "/water/track");

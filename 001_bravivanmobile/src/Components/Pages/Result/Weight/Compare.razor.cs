@@ -22,7 +22,7 @@ public class Compare : ComponentBase
         // Route strings passed here are fixed literals, so they must match the Route attributes of
         // the sibling weight pages by hand.
         builder.AddComponentParameter(1, "Title", Localizer["result.compare"].Value);
-        builder.AddComponentParameter(2, "MetricService", (IBaseMetricService)new WeightMetricService());
+        builder.AddComponentParameter(2, "MetricService", new WeightMetricService());
         builder.AddComponentParameter(3, "Key", "WeightCompare");
         builder.AddComponentParameter(4, "CompareLink", "/weight/compare");
         builder.AddComponentParameter(5, "GoalLink", "/weight/goal");

@@ -21,7 +21,7 @@ public class Goal : ComponentBase
     {
         builder.OpenComponent<_Goal>(0);
         builder.AddComponentParameter(1, "Title", Localizer["result.goal"].Value);
-        builder.AddComponentParameter(2, "MetricService", (IBaseMetricService)new WeightMetricService());
+        builder.AddComponentParameter(2, "MetricService", new WeightMetricService());
         // The primary type id here must match the one the weight track page passes, since both are
         // meant to address the same weight readings.
         builder.AddComponentParameter(3, "BodyMetricTypeId", (byte)BodyMetricType.BodyWeight);

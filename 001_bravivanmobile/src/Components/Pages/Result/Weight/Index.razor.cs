@@ -20,7 +20,7 @@ public class Index : ComponentBase
     {
         builder.OpenComponent<_WheelIndex>(0);
         builder.AddComponentParameter(1, "Title", Localizer["shared.weight"].Value);
-        builder.AddComponentParameter(2, "MetricService", (IBaseMetricService)new WeightMetricService());
+        builder.AddComponentParameter(2, "MetricService", new WeightMetricService());
         // Key tells the shared component which page it is serving; each page passes a different
         // key.
         builder.AddComponentParameter(3, "Key", "WeightIndex");

@@ -30,7 +30,7 @@ public class Track : ComponentBase
         // The raw route text is passed through unparsed; any parsing or validation of the year is
         // left to the shared track component.
         builder.AddComponentParameter(4, "Year", Year);
-        builder.AddComponentParameter(5, "MetricService", (IBaseMetricService)new WeightMetricService());
+        builder.AddComponentParameter(5, "MetricService", new WeightMetricService());
         builder.AddComponentParameter(6, "CompareLink", "/weight/compare");
         builder.AddComponentParameter(7, "GoalLink", "/weight/goal");
         builder.AddComponentParameter(8, "TrackLink", "/weight/track");
