@@ -26,7 +26,7 @@ public class MenuFooter : ComponentBase
         __builder.OpenElement(3, "div");
         __builder.OpenComponent<Microsoft.AspNetCore.Components.Routing.NavLink>(4);
         __builder.AddComponentParameter(5, "class", "evvenia-btn menu home");
-        __builder.AddComponentParameter(6, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => NavigateToUrl("/user/home")));
+        __builder.AddComponentParameter(6, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => NavigateToUrl(UserHomePath)));
         __builder.CloseComponent();
         __builder.CloseElement();
         __builder.AddMarkupContent(7, "\r\n        ");
@@ -40,7 +40,7 @@ public class MenuFooter : ComponentBase
         __builder.OpenElement(13, "div");
         __builder.OpenComponent<Microsoft.AspNetCore.Components.Routing.NavLink>(14);
         __builder.AddComponentParameter(15, "class", "evvenia-btn menu settings");
-        __builder.AddComponentParameter(16, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => NavigateToUrl("/user/settings")));
+        __builder.AddComponentParameter(16, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => NavigateToUrl(UserSettingsPath)));
         __builder.CloseComponent();
         __builder.CloseElement();
         __builder.CloseElement();
@@ -54,8 +54,7 @@ public class MenuFooter : ComponentBase
 
     private void NavigateToUrl(string path)
     {
-        var hapticFeedback = HapticFeedback.Default;
-        hapticFeedback.Perform(HapticFeedbackType.Click);
+        HapticFeedback.Default.Perform(HapticFeedbackType.Click);
 
         navigationManager.NavigateTo(path, false);
     }

@@ -237,7 +237,7 @@ public class ResultHome : ComponentBase
         HapticFeedback.Default.Perform(HapticFeedbackType.Click);
         // Navigates inside the app without a full reload, and adds a history entry rather than
         // replacing one.
-        navigationManager!.NavigateTo($"{path}", false, false);
+        navigationManager!.NavigateTo(path, false, false);
     }
 
     private async Task GetScrollValue()

@@ -47,8 +47,7 @@ public class Profile : ComponentBase, IDisposable
             // The "en" culture's MonthNames has 13 entries with an empty last one, so the filter
             // leaves exactly 12 names, January first.
             var monthNames = new System.Globalization.CultureInfo("en").DateTimeFormat.MonthNames;
-            var result = monthNames.Where(a => !string.IsNullOrEmpty(a)).ToList();
-            return result.ToList();
+            return monthNames.Where(a => !string.IsNullOrEmpty(a)).ToList();
         }
     }
 
