@@ -3,7 +3,6 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Routing;
 using Microsoft.Extensions.Localization;
 using bravivan.mobile.Resources.Resource.Text;
-using System.Reflection;
 
 namespace bravivan.mobile.Components;
 

@@ -1,5 +1,4 @@
 using bravivan.mobile.Resources.Resource.Text;
-using bravivan.shared.api.contract.model;
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.Localization;
 

@@ -1,4 +1,3 @@
-using System;
 using System.Threading.Tasks;
 using bravivan.mobile.Resources.Resource.Text;
 using Microsoft.AspNetCore.Components;

@@ -1,4 +1,3 @@
-using bravivan.mobile.model;
 using bravivan.mobile.Components.Pages._Shared;
 using bravivan.mobile.Helpers;
 using Microsoft.AspNetCore.Components;

@@ -1,5 +1,4 @@
     using bravivan.mobile.Resources.Resource.Text;
-    using bravivan.shared.constant;
     using Microsoft.AspNetCore.Components;
     using Microsoft.AspNetCore.Components.Rendering;
     using Microsoft.Extensions.Localization;

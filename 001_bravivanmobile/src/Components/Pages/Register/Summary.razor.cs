@@ -1,22 +1,14 @@
-using bravivan.mobile.data;
-using bravivan.mobile.model;
 using bravivan.mobile.Components.Pages._Shared;
 using bravivan.mobile.Helpers;
 using bravivan.mobile.Resources.Resource.Text;
-using bravivan.shared.api.contract.model;
-using Camera.MAUI;
 using Microsoft.AspNetCore.Components;
-using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Routing;
 using Microsoft.AspNetCore.Components.Web;
-using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Localization;
 using Microsoft.JSInterop;
-using Microsoft.Maui.Devices;
 using Microsoft.Maui.Storage;
 using System.Globalization;
-using System.Text.Json;
 
 namespace bravivan.mobile.Components.Pages.Register
 {

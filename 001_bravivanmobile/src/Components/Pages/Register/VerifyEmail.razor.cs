@@ -1,4 +1,3 @@
-using bravivan.mobile.data;
 using System;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Components;

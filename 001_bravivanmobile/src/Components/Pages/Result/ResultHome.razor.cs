@@ -9,9 +9,7 @@ using Microsoft.JSInterop;
 using Microsoft.Maui.Devices;
 using Microsoft.Maui.Storage;
 using bravivan.mobile.data;
-using bravivan.mobile.model;
 using bravivan.mobile.Resources.Resource.Text;
-using bravivan.shared.api.contract.model.Mobile;
 
 namespace bravivan.mobile.Components.Pages.Result;
 

@@ -1,4 +1,3 @@
-using bravivan.mobile.Helpers;
 using System.Globalization;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
@@ -9,9 +8,7 @@ using Microsoft.JSInterop;
 using Microsoft.Maui.Controls;
 using bravivan.mobile.Resources.Resource.Text;
 using Microsoft.Maui.Devices;
-using Camera.MAUI;
 using bravivan.mobile.data;
-using bravivan.mobile.model;
 using bravivan.shared.metric;
 using bravivan.mobile.Components.Pages._Shared;
 

@@ -1,7 +1,6 @@
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.Localization;
 using Microsoft.JSInterop;
-using System;
 using System.Threading.Tasks;
 using bravivan.shared.metric;
 using _text = bravivan.mobile.Resources.Resource.Text;

@@ -1,4 +1,3 @@
-using bravivan.mobile.Components.Pages.Result;
 using bravivan.mobile.Resources.Resource.Text;
 using bravivan.shared.metric;
 using Microsoft.AspNetCore.Components;

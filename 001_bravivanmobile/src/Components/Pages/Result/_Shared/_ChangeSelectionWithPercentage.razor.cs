@@ -4,13 +4,7 @@
 namespace bravivan.mobile.Components.Pages.Result._Shared
 {
     #line hidden
-    using global::Camera.MAUI;
     using global::Microsoft.AspNetCore.Components;
-    using global::Microsoft.AspNetCore.Components.Web;
-    using global::Sentry;
-    using global::System;
-    using global::System.Net.Http;
-    using global::System.Threading.Tasks;
     /// <summary>
     /// Displays a labelled value with its change and percentage, followed by three radio inputs for
     /// picking how the value is shown. Every input is rendered unchecked and has no change handler,

@@ -4,15 +4,7 @@
 namespace bravivan.mobile.Components.Pages.Result._Shared
 {
     #line hidden
-    using global::Camera.MAUI;
     using global::Microsoft.AspNetCore.Components;
-    using global::Microsoft.AspNetCore.Components.Web;
-    using global::Microsoft.JSInterop;
-    using global::Sentry;
-    using global::System;
-    using global::System.Net.Http;
-    using global::System.Net.Http.Json;
-    using global::System.Threading.Tasks;
     public partial class _Goal : ComponentBase
     {
         #pragma warning disable 1998

@@ -1,15 +1,12 @@
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
-using System;
 using System.Linq;
 using System.Threading.Tasks;
 using bravivan.shared.metric;
 using Microsoft.JSInterop;
-using bravivan.shared.api.contract.model;
 using bravivan.mobile.Components.Pages._Shared;
 using Microsoft.Extensions.Localization;
 using bravivan.mobile.Resources.Resource.Text;
-using bravivan.mobile.model;
 using bravivan.shared.constant.enums;
 
 namespace bravivan.mobile.Components.Pages.Result._Shared;
