@@ -20,7 +20,7 @@ public class Routes : ComponentBase
         __builder.AddAttribute(2, "Found", (object)(Microsoft.AspNetCore.Components.RenderFragment<Microsoft.AspNetCore.Components.RouteData>)((routeData) => (__builder2) => {
             __builder2.OpenComponent<RouteView>(3);
             __builder2.AddComponentParameter(4, "RouteData", routeData);
-            __builder2.AddComponentParameter(5, "DefaultLayout", typeof(bravivan.mobile.Components.Layout.MainLayout));
+            __builder2.AddComponentParameter(5, "DefaultLayout", typeof(MainLayout));
             __builder2.CloseComponent();
             __builder2.AddMarkupContent(6, "\r\n        ");
             // After each navigation, focus moves to the first h1 on the new page.

@@ -14,7 +14,7 @@ using bravivan.mobile.Components.Pages._Shared;
 
 namespace bravivan.mobile.Components.Pages.User;
 
-[Microsoft.AspNetCore.Components.Route("/user/profile")]
+[Route("/user/profile")]
 public class Profile : ComponentBase, IDisposable
 {
     private bool isNavigatingToTakePhoto = false;
@@ -43,7 +43,7 @@ public class Profile : ComponentBase, IDisposable
         {
             // The "en" culture's MonthNames has 13 entries with an empty last one, so the filter
             // leaves exactly 12 names, January first.
-            var monthNames = new System.Globalization.CultureInfo("en").DateTimeFormat.MonthNames;
+            var monthNames = new CultureInfo("en").DateTimeFormat.MonthNames;
             return monthNames.Where(a => !string.IsNullOrEmpty(a)).ToList();
         }
     }
@@ -324,8 +324,8 @@ public class Profile : ComponentBase, IDisposable
             // The login state must be refreshed first, because Gender and Age below are read from
             // it.
             loginState.SetLogin(true, userResult.Data);
-            bravivan.shared.metric.GlobalMetricShared.Gender = loginState.Gender;
-            bravivan.shared.metric.GlobalMetricShared.Age = loginState.Age;
+            GlobalMetricShared.Gender = loginState.Gender;
+            GlobalMetricShared.Age = loginState.Age;
             navigationManager.NavigateTo("/user/settings", false, false);
             return;
         }

@@ -3,7 +3,7 @@ using Microsoft.Extensions.Localization;
 using Microsoft.JSInterop;
 using System.Threading.Tasks;
 using bravivan.shared.metric;
-using _text = bravivan.mobile.Resources.Resource.Text;
+using bravivan.mobile.Resources.Resource.Text;
 
 namespace bravivan.mobile.Components.Pages.Result.Fat
 {
@@ -14,12 +14,12 @@ namespace bravivan.mobile.Components.Pages.Result.Fat
         [Inject] private LoginState loginState { get; set; }
         [Inject] IReadingService readingService { get; set; }
         [Inject] IFatMassMetricService metricService { get; set; }
-        [Inject] IStringLocalizer<_text.TextResource> Localizer { get; set; }
+        [Inject] IStringLocalizer<TextResource> Localizer { get; set; }
 
         /// <summary>
         /// Stays null until loading finishes, which keeps the page body from rendering.
         /// </summary>
-        private System.Collections.Generic.List<FatModel> Model;
+        private List<FatModel> Model;
 
         protected override async Task OnInitializedAsync()
         {
