@@ -8,6 +8,7 @@ using bravivan.mobile.Components.Pages._Shared;
 using Microsoft.Extensions.Localization;
 using bravivan.mobile.Resources.Resource.Text;
 using bravivan.shared.constant.enums;
+using bravivan.mobile.data;
 
 namespace bravivan.mobile.Components.Pages.Result._Shared;
 
@@ -19,8 +20,8 @@ public class _WheelCompareIndex : ComponentBase
     /// </summary>
     private const string ScopeAttribute = "b-3oj1quponi";
     private const string LogOutLink = "/account/logout";
-    private const int StatusUserNotFound = 1001;
-    private const int StatusNoInternetConnectivity = 1003;
+    private const int StatusUnauthenticated = (int)ApiInternalStatusCode.Unauthenticated;
+    private const int StatusNoInternetConnectivity = (int)ApiInternalStatusCode.NoInternet;
 
     [Parameter]
     public string? Title { get; set; }
@@ -231,7 +232,7 @@ public class _WheelCompareIndex : ComponentBase
             // other compare types are sent.
             var averages = await averageService.GetAverageAsync(MetricService.CompareMetricTypes.Where(m => m != (int)BodyMetricType.SegmentalImpedanceTrunk).ToList(), age, Model.Height, loginState.Gender);
             // Logs out and stops here: a failure has no averages to draw.
-            if (!averages.IsSuccessful && averages.StatusCode == StatusUserNotFound)
+            if (!averages.IsSuccessful && averages.StatusCode == StatusUnauthenticated)
             {
                 navigationManager.NavigateTo(LogOutLink, false, false);
                 return;
