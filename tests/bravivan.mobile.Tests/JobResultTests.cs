@@ -167,19 +167,19 @@ public class JobResultTests(MobileApiFixture api)
         page.WaitForAssertion(() => ctx.JSInterop.VerifyInvoke("RenderCompare"));
         Assert.Equal(72.4f, (float)ctx.JSInterop.VerifyInvoke("RenderCompare").Arguments[5]!);
         await page.Find("#CurrentAge").ChangeAsync(new ChangeEventArgs { Value = "93" });
-        Assert.Equal(60f, ((BaseMeasurementWheelModel)ctx.JSInterop.VerifyInvoke("RefreshAvarega").Arguments[0]!).ValueInUnit);
+        Assert.Equal(60f, ((BaseMeasurementWheelModel)ctx.JSInterop.VerifyInvoke("RefreshAverage").Arguments[0]!).ValueInUnit);
 
         // A later reading at the stand-in changes its average, but the app answers from its cache.
         await PostReadingAsync(elder, Later.AddDays(1), 80f);
         await page.Find("#CurrentAge").ChangeAsync(new ChangeEventArgs { Value = "93" });
-        Assert.All(ctx.JSInterop.Invocations["RefreshAvarega"], i => Assert.Equal(60f, ((BaseMeasurementWheelModel)i.Arguments[0]!).ValueInUnit));
+        Assert.All(ctx.JSInterop.Invocations["RefreshAverage"], i => Assert.Equal(60f, ((BaseMeasurementWheelModel)i.Arguments[0]!).ValueInUnit));
 
         await page.Find("#CurrentAge").ChangeAsync(new ChangeEventArgs { Value = "63" });
         Assert.Equal(text["result.no.average.data"].Value, Alert(ctx));
         app.Get<LoginState>().User!.DateOfBirth = default;
         await page.Find("#CurrentAge").ChangeAsync(new ChangeEventArgs { Value = "93" });
         Assert.Equal(text["result.age.not.set"].Value, Alert(ctx));
-        Assert.Equal(2, ctx.JSInterop.Invocations["RefreshAvarega"].Count);
+        Assert.Equal(2, ctx.JSInterop.Invocations["RefreshAverage"].Count);
 
         // The session has ended at the stand-in: an age not in the cache logs out, and the page does not fail.
         app.Get<LoginState>().User!.DateOfBirth = new DateTime(1985, 2, 3);

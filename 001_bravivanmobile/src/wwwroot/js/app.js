@@ -32,7 +32,7 @@ function ButtonLoading(name, isLoading) {
     });
 }
 
-function SetPaswordField(inputId, iconId) {
+function SetPasswordField(inputId, iconId) {
     var input = byId(inputId), icon = byId(iconId);
     if (!input || !icon) return;
     icon.onclick = function () { input.type = input.type === 'password' ? 'text' : 'password'; };
@@ -287,7 +287,7 @@ function drawGauge(el, o) {
     }
 }
 
-// Places the labels of a .gauge-lables box at their values on the arc; with `numbers`, writes
+// Places the labels of a .gauge-labels box at their values on the arc; with `numbers`, writes
 // them first (the compare gauges' label boxes are rendered empty).
 function placeLabels(box, min, max, numbers) {
     if (!box) return;
@@ -313,7 +313,7 @@ function drawGaugeMeter(el, unitSymbol, goal, goalText) {
         text: shown(d.prepend) + shown(d.text), append: shown(d.append) || shown(unitSymbol),
         goal: goal, goalText: goalText
     });
-    if (el.parentNode) placeLabels(el.parentNode.querySelector('.gauge-lables'), min, max);
+    if (el.parentNode) placeLabels(el.parentNode.querySelector('.gauge-labels'), min, max);
 }
 
 function RenderGaugeMeters(unitSymbol) {
@@ -375,14 +375,14 @@ function RenderCompare(hasLatest, min, max, valueColour, numberList, valueInUnit
     if (isNaN(max)) max = 100;
     var value = hasLatest ? toNumber(valueInUnit) : NaN;
     drawFins(byId('LatestMetricFins'), colourList || []);
-    placeLabels(byId('LatestGuageLabels'), min, max, numberList || []);
+    placeLabels(byId('LatestGaugeLabels'), min, max, numberList || []);
     drawGauge(byId('LatestGaugeMeter'), {
         min: min, max: max, value: value, color: valueColour,
         text: isNaN(value) ? '-' : value.toFixed(Math.max(0, digitToRound || 0)), append: unitSymbol || '', goal: NaN
     });
     drawFins(byId('AverageMetricFins'), colourList || []);
-    placeLabels(byId('AverageGuageLabels'), min, max, numberList || []);
-    drawGauge(byId('AvarageGaugeMeter'), { min: min, max: max, value: NaN, text: '-', append: unitSymbol || '', goal: NaN });
+    placeLabels(byId('AverageGaugeLabels'), min, max, numberList || []);
+    drawGauge(byId('AverageGaugeMeter'), { min: min, max: max, value: NaN, text: '-', append: unitSymbol || '', goal: NaN });
 
     var ages = document.querySelector('.age-slider'), age = byId('CurrentAge');
     if (!ages) return;
@@ -401,12 +401,12 @@ function RenderCompare(hasLatest, min, max, valueColour, numberList, valueInUnit
     select(start);
 }
 
-function RefreshAvarega(wheelModel, unitSymbol) {
+function RefreshAverage(wheelModel, unitSymbol) {
     if (!wheelModel || !wheelModel.properties) return;
     var p = wheelModel.properties;
     drawFins(byId('AverageMetricFins'), p.colourList || []);
-    placeLabels(byId('AverageGuageLabels'), p.min, p.max, p.numberList || []);
-    drawGauge(byId('AvarageGaugeMeter'), {
+    placeLabels(byId('AverageGaugeLabels'), p.min, p.max, p.numberList || []);
+    drawGauge(byId('AverageGaugeMeter'), {
         min: p.min, max: p.max, value: toNumber(wheelModel.valueInUnit), color: p.valueColour,
         text: wheelModel.valueInUnitAsStr || String(wheelModel.valueInUnit), append: unitSymbol || '', goal: NaN
     });

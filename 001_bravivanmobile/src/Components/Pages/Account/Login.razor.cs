@@ -127,7 +127,7 @@ public class Login : ComponentBase
             return;
         }
 
-        await JS.InvokeVoidAsync("SetPaswordField", "password", "ShowPass");
+        await JS.InvokeVoidAsync("SetPasswordField", "password", "ShowPass");
     }
 
     private async Task LoginUser()

@@ -237,8 +237,8 @@ public class Account : ComponentBase
     protected override async Task OnAfterRenderAsync(bool firstRender)
     {
         await JS.InvokeVoidAsync("RenderAccount");
-        await JS.InvokeVoidAsync("SetPaswordField", "Password", "ShowPass");
-        await JS.InvokeVoidAsync("SetPaswordField", "ConfirmPassword", "ShowConfirmPass");
+        await JS.InvokeVoidAsync("SetPasswordField", "Password", "ShowPass");
+        await JS.InvokeVoidAsync("SetPasswordField", "ConfirmPassword", "ShowConfirmPass");
     }
 
     private async Task Proceed()

@@ -35,7 +35,7 @@ public class Goal : ComponentBase
         __builder.AddComponentParameter(4, "Url", "/fat/goal");
         // The secondary id is passed as a nullable byte, like the metabolic age goal page passes
         // 18.
-        __builder.AddComponentParameter(5, "SecondryBodyMetricTypeId", (byte?)BodyMetricType.BodyWeight);
+        __builder.AddComponentParameter(5, "SecondaryBodyMetricTypeId", (byte?)BodyMetricType.BodyWeight);
         // The Key "FatGoal" must stay distinct from the keys of the other fat pages.
         __builder.AddComponentParameter(6, "Key", "FatGoal");
         __builder.AddComponentParameter(7, "CompareLink", "/fat/compare");

@@ -23,7 +23,7 @@ public class Goal : ComponentBase
         builder.AddComponentParameter(4, "Url", "/fatFree/goal");
         // The byte? cast still boxes a plain byte, which a nullable byte property accepts; an int
         // literal would not.
-        builder.AddComponentParameter(5, "SecondryBodyMetricTypeId", (byte?)BodyMetricType.BodyWeight);
+        builder.AddComponentParameter(5, "SecondaryBodyMetricTypeId", (byte?)BodyMetricType.BodyWeight);
         builder.AddComponentParameter(6, "Key", "FatFreeGoal");
         builder.AddComponentParameter(7, "CompareLink", "/fatfree/compare");
         builder.AddComponentParameter(8, "GoalLink", "/fatfree/goal");

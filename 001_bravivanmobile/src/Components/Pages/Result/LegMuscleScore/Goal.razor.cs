@@ -26,7 +26,7 @@ public class Goal : ComponentBase
     protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
     {
         // Unlike the metabolic age and fat goal pages, no secondary metric id is passed here, so
-        // the shared goal view receives no SecondryBodyMetricTypeId.
+        // the shared goal view receives no SecondaryBodyMetricTypeId.
         __builder.OpenComponent<_Shared._Goal>(0);
         __builder.AddComponentParameter(1, "Title", (string)Localizer["result.goal"]);
         __builder.AddComponentParameter(2, "MetricService", new LegMuscleScoreMetricService());

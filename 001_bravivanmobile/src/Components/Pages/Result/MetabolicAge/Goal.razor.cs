@@ -38,7 +38,7 @@ public class Goal : ComponentBase
         __builder.AddComponentParameter(4, "Url", "/metabolicAge/goal");
         // The secondary id is passed as a nullable byte, so pages without a second metric can omit
         // it and it stays null.
-        __builder.AddComponentParameter(5, "SecondryBodyMetricTypeId", (byte?)BodyMetricType.Age);
+        __builder.AddComponentParameter(5, "SecondaryBodyMetricTypeId", (byte?)BodyMetricType.Age);
         __builder.AddComponentParameter(6, "Key", "MetabolicAgeGoal");
         __builder.AddComponentParameter(7, "CompareLink", "/metabolicAge/compare");
         __builder.AddComponentParameter(8, "GoalLink", "/metabolicAge/goal");

@@ -27,7 +27,7 @@ namespace bravivan.mobile.Components.Pages.Result.Muscle
             builder.AddComponentParameter(4, "Url", "/muscle/goal");
             // The parameter name must match the shared component's property spelling exactly,
             // since parameters are matched by name at runtime.
-            builder.AddComponentParameter(5, "SecondryBodyMetricTypeId", (byte?)BodyMetricType.BodyWeight);
+            builder.AddComponentParameter(5, "SecondaryBodyMetricTypeId", (byte?)BodyMetricType.BodyWeight);
             builder.AddComponentParameter(6, "Key", "MuscleGoal");
             builder.AddComponentParameter(7, "CompareLink", "/muscle/compare");
             builder.AddComponentParameter(8, "GoalLink", "/muscle/goal");

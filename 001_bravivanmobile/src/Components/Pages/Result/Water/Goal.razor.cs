@@ -27,7 +27,7 @@ public class Goal : ComponentBase
         builder.AddComponentParameter(4, "Url", "/water/goal");
         // The secondary id is nullable and filled here, while the visceral fat goal page leaves it
         // out altogether.
-        builder.AddComponentParameter(5, "SecondryBodyMetricTypeId", (byte?)BodyMetricType.BodyWeight);
+        builder.AddComponentParameter(5, "SecondaryBodyMetricTypeId", (byte?)BodyMetricType.BodyWeight);
         builder.AddComponentParameter(6, "Key", "WaterGoal");
         builder.AddComponentParameter(7, "CompareLink", "/water/compare");
         builder.AddComponentParameter(8, "GoalLink", "/water/goal");

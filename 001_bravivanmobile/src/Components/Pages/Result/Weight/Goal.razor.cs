@@ -28,7 +28,7 @@ public class Goal : ComponentBase
         builder.AddComponentParameter(4, "Url", "/weight/goal");
         // The parameter name keeps its spelling because parameters are matched by this string;
         // correcting only this side would no longer bind.
-        builder.AddComponentParameter(5, "SecondryBodyMetricTypeId", (byte?)BodyMetricType.Height);
+        builder.AddComponentParameter(5, "SecondaryBodyMetricTypeId", (byte?)BodyMetricType.Height);
         builder.AddComponentParameter(6, "Key", "WeightGoal");
         builder.AddComponentParameter(7, "CompareLink", "/weight/compare");
         builder.AddComponentParameter(8, "GoalLink", "/weight/goal");

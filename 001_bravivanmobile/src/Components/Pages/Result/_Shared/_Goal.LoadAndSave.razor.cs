@@ -14,7 +14,7 @@ public partial class _Goal : ComponentBase
     [Parameter] public string? Title { get; set; }
     [Parameter] public IBaseMetricService MetricService { get; set; }
     [Parameter] public byte BodyMetricTypeId { get; set; }
-    [Parameter] public byte? SecondryBodyMetricTypeId { get; set; }
+    [Parameter] public byte? SecondaryBodyMetricTypeId { get; set; }
     [Parameter] public string? Url { get; set; }
     [Parameter] public string? IndexLink { get; set; }
     [Parameter] public string? CompareLink { get; set; }
@@ -57,9 +57,9 @@ public partial class _Goal : ComponentBase
         {
             var metricGoal = ResultUtil.GetMetricGoal(goal);
 
-            if (SecondryBodyMetricTypeId.HasValue)
+            if (SecondaryBodyMetricTypeId.HasValue)
             {
-                metricGoal.SecondaryMetricValue = await readingService.GetMeasurementForGoalAsync(goal.StartDate, SecondryBodyMetricTypeId.Value);
+                metricGoal.SecondaryMetricValue = await readingService.GetMeasurementForGoalAsync(goal.StartDate, SecondaryBodyMetricTypeId.Value);
             }
             metricGoals.Add(metricGoal);
         }

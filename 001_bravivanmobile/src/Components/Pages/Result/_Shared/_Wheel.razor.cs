@@ -72,7 +72,7 @@ namespace bravivan.mobile.Components.Pages.Result._Shared
             builder.AddMarkupContent(30, "\r\n    ");
 
             builder.OpenElement(31, "div");
-            builder.AddAttribute(32, "class", "gauge-lables");
+            builder.AddAttribute(32, "class", "gauge-labels");
             builder.AddAttribute(33, "b-68whcuiy9z");
             // When NumberList is null, the labels container still renders, just empty.
             if (WheelModel.Properties.NumberList != null)

@@ -7,7 +7,7 @@ namespace bravivan.mobile.Components.Pages.Result._Shared
 {
     /// <summary>
     /// Comparison gauge with no readings of its own: no min, used or total attributes are set. Id,
-    /// MetricFinId and GuageLabelId are its only handles, so each instance on a page needs its own
+    /// MetricFinId and GaugeLabelId are its only handles, so each instance on a page needs its own
     /// distinct ids.
     /// </summary>
     public class _WheelCompare: ComponentBase
@@ -17,7 +17,7 @@ namespace bravivan.mobile.Components.Pages.Result._Shared
         [Parameter]
         public string MetricFinId { get; set; }
         [Parameter]
-        public string GuageLabelId { get; set; }
+        public string GaugeLabelId { get; set; }
         [Parameter]
         public string Label { get; set; }
 
@@ -60,8 +60,8 @@ namespace bravivan.mobile.Components.Pages.Result._Shared
             builder.AddMarkupContent(25, "\r\n    ");
 
             builder.OpenElement(26, "div");
-            builder.AddAttribute(27, "class", "gauge-lables");
-            builder.AddAttribute(28, "id", GuageLabelId);
+            builder.AddAttribute(27, "class", "gauge-labels");
+            builder.AddAttribute(28, "id", GaugeLabelId);
             builder.AddAttribute(29, "b-99lpeq0aaa");
             builder.CloseElement();
 

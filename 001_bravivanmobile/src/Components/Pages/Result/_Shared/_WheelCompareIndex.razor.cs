@@ -72,9 +72,9 @@ public class _WheelCompareIndex : ComponentBase
         {
             // Each gauge gets its own meter, fins and label ids. The script draws the latest
             // reading into the first set and the averages into the second.
-            builder.AddContent(9, RenderGauge(Localizer["result.you"].Value, "LatestGaugeMeter", "LatestMetricFins", "LatestGuageLabels"));
+            builder.AddContent(9, RenderGauge(Localizer["result.you"].Value, "LatestGaugeMeter", "LatestMetricFins", "LatestGaugeLabels"));
             builder.AddMarkupContent(10, "<br " + ScopeAttribute + "><br " + ScopeAttribute + ">");
-            builder.AddContent(11, RenderGauge(Localizer["result.average"].Value, "AvarageGaugeMeter", "AverageMetricFins", "AverageGuageLabels"));
+            builder.AddContent(11, RenderGauge(Localizer["result.average"].Value, "AverageGaugeMeter", "AverageMetricFins", "AverageGaugeLabels"));
             builder.AddMarkupContent(12, "<br " + ScopeAttribute + "><br " + ScopeAttribute + ">");
             builder.AddContent(13, RenderAgeSlider(Model.Age));
 
@@ -126,7 +126,7 @@ public class _WheelCompareIndex : ComponentBase
         builder.AddComponentParameter(13, "Label", label);
         builder.AddComponentParameter(14, "id", gaugeId);
         builder.AddComponentParameter(15, "MetricFinId", metricFinId);
-        builder.AddComponentParameter(16, "GuageLabelId", gaugeLabelId);
+        builder.AddComponentParameter(16, "GaugeLabelId", gaugeLabelId);
         builder.CloseComponent();
 
         builder.CloseElement();
@@ -162,7 +162,7 @@ public class _WheelCompareIndex : ComponentBase
         builder.CloseElement();
 
         builder.OpenElement(12, "div");
-        builder.AddAttribute(13, "class", "age-silector");
+        builder.AddAttribute(13, "class", "age-selector");
         builder.AddAttribute(14, ScopeAttribute);
         builder.OpenElement(15, "span");
         builder.AddAttribute(16, ScopeAttribute);
@@ -259,7 +259,7 @@ public class _WheelCompareIndex : ComponentBase
             var wheelModel = MetricService.GetCompareWheel(averages.Data, age, Model.Height);
             if (wheelModel is not null)
             {
-                await JS.InvokeVoidAsync("RefreshAvarega", wheelModel, MetricService.UnitSymbol);
+                await JS.InvokeVoidAsync("RefreshAverage", wheelModel, MetricService.UnitSymbol);
             }
 
         }
